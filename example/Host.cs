@@ -41,8 +41,12 @@ public static class Host
                 case "show": Show(words); break;
                 case "click":
                     Need(words, 3);
-                    Engine.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
-                    Engine.mouseDown = true;
+                    Engine.pointer.Enqueue((Point(words, 1), true, true));
+                    break;
+                case "drag":
+                    Need(words, 5);
+                    Engine.pointer.Enqueue((Point(words, 1), true, true));
+                    Engine.pointer.Enqueue((Point(words, 3), false, true));
                     break;
                 case "key": Need(words, 2); Engine.keysDown.Add(words[1]); break;
                 case "platform": Need(words, 2); Engine.platform = (RuntimePlatform)Convert(words[1], typeof(RuntimePlatform)); break;
@@ -56,10 +60,11 @@ public static class Host
 
     static void Need(string[] words, int count)
     {
-        if (words.Length < count) throw new CommandError("usage: scene NAME | frames N | call OBJECT COMPONENT METHOD [ARGS...] | set OBJECT COMPONENT MEMBER VALUE | show OBJECT [COMPONENT [MEMBER]] | click X Y | key NAME | platform NAME");
+        if (words.Length < count) throw new CommandError("usage: scene NAME | frames N | call OBJECT COMPONENT METHOD [ARGS...] | set OBJECT COMPONENT MEMBER VALUE | show OBJECT [COMPONENT [MEMBER]] | click X Y | drag X1 Y1 X2 Y2 | key NAME | platform NAME");
     }
 
-    static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+    static Vector3 Point(string[] words, int at) =>
+        new Vector3(float.Parse(words[at], CultureInfo.InvariantCulture), float.Parse(words[at + 1], CultureInfo.InvariantCulture), 0);
 
     // Active objects first, as a player sees them; a hidden one is still found by name.
     static GameObject Find(string name) =>

@@ -1,0 +1,111 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Front-end menu manager: campaign or skirmish mode, the skirmish CP wallet, the popup and what
+/// its buttons do, upgrades bought from the front end and the front-end lights.
+/// </summary>
+[System.Serializable]
+public class MGR_UI : MonoBehaviour {
+
+	public GameObject MGR_Game;
+	public GameObject MGR_CampaignUSF;
+
+	// Set by the menu's buttons: campaign or skirmish, and which side's campaign.
+	public bool campaignMode;
+	public eAffiliation curCampaign;
+	public int skirmishCPs;
+	public bool canShowRemoveUpgradesPopup;
+
+	public GameObject Canvas_Popup;
+	public GameObject dispPopupText;
+	/// <summary>
+	/// The popup's two buttons; the second is hidden for a one-button popup.
+	/// </summary>
+	public GameObject[] Button_Popup;
+	public eFunc popupFunc;
+	public GameObject Canvas_Upgrades;
+	public GameObject Canvas_PurchaseCPs;
+
+	public GameObject[] sceneLights;
+	public bool[] excludedLight;
+	public float[] lightIntensityDefault;
+
+	public virtual void Start () {
+		MGR_Game = GameObject.Find("MGR_Game_Test");
+		MGR_CampaignUSF = GameObject.Find("MGR_CampaignUSF");
+	}
+
+	/// <summary>
+	/// The balance of the current mode: the campaign's command points, or the skirmish wallet.
+	/// </summary>
+	public virtual int getCPs () {
+		if (campaignMode)
+			return MGR_Game.GetComponent<MGR_GameS>().commandPts;
+		return skirmishCPs;
+	}
+
+	/// <summary>
+	/// Upgrade codes 0 to 13 follow eUpgrade. true marks it in the save and saves, through the
+	/// campaign's own acquireUpgrade; false marks it in the skirmish data.
+	/// </summary>
+	public virtual void acquireUpgrade (int shipID, int upgrade, bool writeToSaveFile) {
+		if (writeToSaveFile) {
+			MGR_CampaignUSF.GetComponent<MGR_CampaignS>().acquireUpgrade(shipID, upgrade, true);
+			return;
+		}
+		skirmishS add = MGR_Game.GetComponent<skirmishS>();
+		bool[][] upgradeFlags = {add.PplasmaAPPresent, add.PplasmaHEASPresent, add.PplasmaSPPresent, add.PmissilesPresent,
+			add.PradarRangePresent, add.PantiMissiles, add.PArmorPresent, add.PablativeArmorPresent, add.PcoreUpgradePresent,
+			add.PshieldsPresent, add.PstealthPresent, add.PEMPPresent, add.PemergencyRepairsPresent, add.PupgradedDronePresent};
+		if (upgrade >= 0 && upgrade < upgradeFlags.Length)
+			upgradeFlags[upgrade][shipID] = true;
+	}
+
+	/// <summary>
+	/// Saves the game's own values under the tags the mission outcome writes them with.
+	/// </summary>
+	public virtual void saveGameData () {
+		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
+		ES2.Save(game.commandPts, "starlighttactics.dat?tag=commandPts");
+		ES2.Save(game.gamePoints, "starlighttactics.dat?tag=gamePoints");
+		ES2.Save(game.USFGamePts, "starlighttactics.dat?tag=USFGamePts");
+		ES2.Save(game.NANGamePts, "starlighttactics.dat?tag=NANGamePts");
+		Debug.Log("Game Data Saved");
+	}
+
+	public virtual void invokePopup (int numButtons, string message, string button1, string button2, eFunc action) {
+		Canvas_Popup.SetActive(true);
+		dispPopupText.GetComponent<Text>().text = message;
+		Button_Popup[0].GetComponent<Text>().text = button1;
+		Button_Popup[1].GetComponent<Text>().text = button2;
+		Button_Popup[1].SetActive(numButtons == 2);
+		popupFunc = action;
+	}
+
+	/// <summary>
+	/// A popup button (0 or 1). The one labelled OK or NO closes the popup; the other runs the
+	/// popup's function, so "YES", "SPACEDOCK", "GO PURCHASE CPS" and "ADD 10000 CPs" confirm.
+	/// </summary>
+	public virtual void buttonPopup (int button) {
+		string label = Button_Popup[button].GetComponent<Text>().text;
+		eFunc action = (label == "OK" || label == "NO") ? eFunc.Dismiss : popupFunc;
+		Canvas_Popup.SetActive(false);
+
+		switch (action) {
+		case eFunc.Purchase:
+			Canvas_Upgrades.GetComponent<cUpgradeS>().purchaseUpgrade();
+			break;
+		case eFunc.AddCPs:
+			skirmishCPs += 10000;
+			Canvas_Upgrades.GetComponent<cUpgradeS>().displayCPs();
+			break;
+		case eFunc.GoToSpaceDock:
+			Application.LoadLevel("starlightSpaceDock");
+			break;
+		case eFunc.GoToCPs:
+			Canvas_PurchaseCPs.SetActive(true);
+			break;
+		}
+	}
+}
