@@ -16,12 +16,37 @@ public static class Host
         public CommandError(string message) : base(message) { }
     }
 
+    // A line logged again straight after itself is counted, not printed again, as an engine
+    // console collapses repeats.
+    static string lastLine;
+    static int repeats;
+
+    static void Log(string line)
+    {
+        if (line == lastLine)
+        {
+            repeats++;
+            return;
+        }
+        FlushRepeats();
+        output(line);
+        lastLine = line;
+    }
+
+    static void FlushRepeats()
+    {
+        if (repeats > 0) output("(repeated " + repeats + " more times)");
+        repeats = 0;
+        lastLine = null;
+    }
+
     public static void Start()
     {
-        Engine.log = line => output(line);
+        Engine.log = Log;
         Scenes.Register();
         Engine.LoadScene(Scenes.FrontEnd);
         Engine.Frame();
+        FlushRepeats();
     }
 
     public static void Execute(string line)
@@ -56,6 +81,7 @@ public static class Host
         catch (CommandError e) { output(e.Message); }
         catch (FormatException e) { output("bad value: " + e.Message); }
         catch (TargetInvocationException e) { output("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+        FlushRepeats();
     }
 
     static void Need(string[] words, int count)

@@ -26,6 +26,7 @@ public class MGR_UI : MonoBehaviour {
 	public eFunc popupFunc;
 	public GameObject Canvas_Upgrades;
 	public GameObject Canvas_PurchaseCPs;
+	public GameObject Canvas_CampaignScreen;
 
 	public GameObject[] sceneLights;
 	public bool[] excludedLight;
@@ -107,5 +108,29 @@ public class MGR_UI : MonoBehaviour {
 			Canvas_PurchaseCPs.SetActive(true);
 			break;
 		}
+	}
+
+	/// <summary>
+	/// Closes the options by reloading the front end.
+	/// </summary>
+	public virtual void reloadFE () {
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).Canvas_Options.SetActive(false);
+		Application.LoadLevel("starlightFE");
+	}
+
+	/// <summary>
+	/// Opens the campaign screen, after the intro news report.
+	/// </summary>
+	public virtual void loadGameScreenCampaign () {
+		campaignMode = true;
+		Canvas_CampaignScreen.SetActive(true);
+	}
+
+	/// <summary>
+	/// Closes the tutorial screen and goes on in the menus.
+	/// </summary>
+	public virtual void dismissTutorialCanvas (bool accept, eTutorialProgress calledFrom) {
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).Canvas_Tutorial.SetActive(false);
+		Debug.Log("Tutorial dismissed: " + calledFrom);
 	}
 }

@@ -34,7 +34,7 @@ public class touchShipTest : MonoBehaviour
         RaycastHit hit = default(RaycastHit);
 		
         // Read every frame, so overUI values written here by other scripts are replaced.
-        overUI = (mainCamera.GetComponent(typeof(touchTest)) as touchTest).overUI;
+        overUI = (mainCamera.GetComponent(typeof(touchTestS)) as touchTestS).overUI;
 		
         if (waitHit == 1) // block script until UIPanel capture is complete helper function with touchTest.cs script
         {

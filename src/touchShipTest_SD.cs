@@ -36,7 +36,7 @@ public class touchShipTest_SD : MonoBehaviour
 		
 		// On iPhone overUI is not refreshed, so it keeps whatever value it last held.
 		if (Application.platform != RuntimePlatform.IPhonePlayer){
-			overUI 							= (mainCamera.GetComponent(typeof(touchTest)) as touchTest).overUI;
+			overUI 							= (mainCamera.GetComponent(typeof(touchTestS)) as touchTestS).overUI;
 		}
 		
         if (waitHit == 1) // block script until UIPanel capture is complete helper function with touchTest.cs script

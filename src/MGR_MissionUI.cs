@@ -1,0 +1,304 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle's turn and screen manager. Each ship in turn moves (phase 0) and then fires or
+/// defends (phase 1); when its turn is over control passes on as MGR_GameS.turnMethod says. It
+/// also places the move target, answers taps on ships, awards achievements, plays the battle's
+/// effects and brings up the outcome at the end of the mission.
+/// </summary>
+[System.Serializable]
+public class MGR_MissionUI : MonoBehaviour {
+
+	public GameObject MGR_Game;
+	public GameObject MGR_Level;
+	public GameObject MGR_ShipInformation;
+	public GameObject saveGame;
+	public GameObject mainCamera;
+
+	public GameObject Canvas_Title;
+	public GameObject Canvas_InGame_Move;
+	public GameObject Canvas_AreYouSure;
+	public GameObject Canvas_Missile;
+	public GameObject Canvas_Stats;
+	public GameObject Canvas_Outcome;
+	public GameObject moveButton;
+	public GameObject moveTarget;
+	public GameObject radarRange;
+	public GameObject lightFill;
+	public GameObject[] sceneLights;
+	public bool[] excludedLight;
+	public float[] lightIntensityDefault;
+	public Material matRed;
+	public Material matGreen;
+
+	public GameObject aegisPrefab;
+	public GameObject protectorPrefab;
+	public GameObject alQuamPrefab;
+	public GameObject drone;
+	public GameObject markerPrefab;
+	public GameObject impactPrefab;
+	public GameObject shieldImpactPrefab;
+	public GameObject fireLoopPrefab;
+	public GameObject explodePrefab;
+	public GameObject stealthPrefab;
+	public GameObject missileDoorsPrefab;
+	public GameObject explosionSmallPrefab;
+	public GameObject explosionBigPrefab;
+
+	public GameObject currentControlledShip;
+	public GameObject currentFocusedShip;
+	/// <summary>
+	/// 0 while the controlled ship moves, 1 while it fires or defends.
+	/// </summary>
+	public int currentPhase;
+	/// <summary>
+	/// 0 for the left (NAN) side, 1 for the right (USF) side.
+	/// </summary>
+	public int currentPlayer;
+	public int maxSlots = 3;
+	public eCurCamera curCamera;
+	public weaponSettingDD currentWeapon;
+	// The move sliders, in degrees.
+	public float heading;
+	public float pitch;
+	public float roll;
+	public int radarHit;
+	public int shipSelectorVisible;
+	/// <summary>
+	/// 1 once a side has no ships left.
+	/// </summary>
+	public int endOfMission;
+
+	public virtual void Start () {
+		MGR_Game = GameObject.Find("MGR_Game_Test");
+		MGR_Level = GameObject.Find("MGR_Level");
+		MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
+		saveGame = GameObject.Find("SaveGame");
+		if (MGR_Game != null)
+			maxSlots = MGR_Game.GetComponent<MGR_GameS>().maxSlots;
+	}
+
+	MGR_LevelS level () {
+		return (MGR_LevelS)MGR_Level.GetComponent(typeof(MGR_LevelS));
+	}
+
+	GameObject[] side (int player) {
+		if (player == 0)
+			return level().levelShipsLeft;
+		return level().levelShipsRight;
+	}
+
+	// A slot holds a ship that can take a turn: present and not a marker.
+	bool isShip (GameObject ship) {
+		return ship != null && ship.tag != "shipMarker";
+	}
+
+	/// <summary>
+	/// Starts the first turn: the human player's side (player 1 on the right when it is human),
+	/// with its first ship in the move phase.
+	/// </summary>
+	public virtual void initialLoadDone () {
+		lastSlot = new int[] {-1, -1};
+		int player = (level().typeLeftPlayer == eTypePlayer.human1 && level().typeRightPlayer != eTypePlayer.human1) ? 0 : 1;
+		if (!takeTurn(player, false))
+			takeTurn(1 - player, false);
+	}
+
+	// The slot of the ship that last had a turn on each side.
+	int[] lastSlot = {-1, -1};
+
+	// Gives control to the next ship of that side after the last one that had a turn; with wrap
+	// false only a later slot counts.
+	bool takeTurn (int player, bool wrap) {
+		GameObject[] ships = side(player);
+		int count = ships.Length < maxSlots ? ships.Length : maxSlots;
+		for (int n = 1; n <= count; n++) {
+			int i = lastSlot[player] + n;
+			if (i >= count) {
+				if (!wrap)
+					return false;
+				i -= count;
+			}
+			if (isShip(ships[i])) {
+				currentPlayer = player;
+				advanceToTargetInc(i);
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Gives control to the ship in that slot of the current side, at the start of its move.
+	/// </summary>
+	public virtual void advanceToTargetInc (int slot) {
+		lastSlot[currentPlayer] = slot;
+		currentControlledShip = side(currentPlayer)[slot];
+		currentPhase = 0;
+		setFocusedShip(currentControlledShip);
+		((mouseOrbitS)mainCamera.GetComponent(typeof(mouseOrbitS))).setFocus(currentControlledShip);
+		Debug.Log("Controlled ship: " + currentControlledShip);
+	}
+
+	/// <summary>
+	/// Moves the turn on by step phases; after the last phase the next ship takes its turn.
+	/// </summary>
+	public virtual void setNextPhase (int step) {
+		currentPhase += step;
+		if (currentPhase > 1)
+			advancePastCurrentShip();
+	}
+
+	/// <summary>
+	/// Ends the controlled ship's turn. With alternateUnit the sides take one ship each in turn;
+	/// otherwise a side moves all its ships before the other side starts again from its first.
+	/// </summary>
+	public virtual void advancePastCurrentShip () {
+		if (endOfMission == 1)
+			return;
+		int player = currentPlayer;
+		int other = 1 - player;
+		bool passed;
+		if (MGR_Game.GetComponent<MGR_GameS>().turnMethod == eTurnMethod.alternateUnit)
+			passed = takeTurn(other, true) || takeTurn(player, true);
+		else {
+			passed = takeTurn(player, false);
+			if (!passed) {
+				lastSlot = new int[] {-1, -1};
+				passed = takeTurn(other, false) || takeTurn(player, false);
+			}
+		}
+		if (!passed)
+			currentControlledShip = null;
+	}
+
+	/// <summary>
+	/// Shows and places the move target, or hides it. Shown, it takes the given pose turned by the
+	/// heading, pitch and roll sliders and moved ahead by the controlled ship's coming speed, as
+	/// the ship's move line shows it.
+	/// </summary>
+	public virtual void activateMoveTarget (bool show, Vector3 position, Quaternion rotation) {
+		moveTarget.SetActive(show);
+		if (!show)
+			return;
+		ShipMove move = (ShipMove)currentControlledShip.GetComponent(typeof(ShipMove));
+		move.calculateNewSpeed();
+		moveTarget.transform.position = position;
+		moveTarget.transform.rotation = rotation * Quaternion.Euler(-pitch, heading, -roll);
+		moveTarget.transform.Translate(Vector3.forward * move.newSpeed * 2.2f);
+	}
+
+	/// <summary>
+	/// Switches every ship's move collider on or off.
+	/// </summary>
+	public virtual void activateGlobalMoveCollision (bool on) {
+		for (int player = 0; player < 2; player++)
+			foreach (GameObject ship in side(player))
+				if (isShip(ship))
+					((ShipMove)ship.GetComponent(typeof(ShipMove))).setMoveCollider(on);
+	}
+
+	public virtual void setFocusedShip (GameObject ship) {
+		currentFocusedShip = ship;
+	}
+
+	/// <summary>
+	/// 1 opens the stats panel for the focused ship, 0 closes it.
+	/// </summary>
+	public virtual void displayStats (int show) {
+		Canvas_Stats.SetActive(show == 1);
+		if (show == 1)
+			((cStats)Canvas_Stats.GetComponent(typeof(cStats))).displayCurrentInfo();
+	}
+
+	/// <summary>
+	/// Shows the radar range, the ship's weapon range, around the tapped ship.
+	/// </summary>
+	public virtual void displayRadarRange (GameObject ship) {
+		float range = ((shipStats)ship.GetComponent(typeof(shipStats))).weaponRange;
+		radarRange.SetActive(true);
+		radarRange.transform.position = ship.transform.position;
+		Debug.Log("Radar range of " + ship.name + ": " + range);
+	}
+
+	public virtual void camChangeManual (int cam) {
+		curCamera = (eCurCamera)cam;
+	}
+
+	/// <summary>
+	/// Marks the achievement in the save, saves it and reports it.
+	/// </summary>
+	public virtual void awardAchievement (int idx) {
+		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
+		save.achievementCompleted[idx] = true;
+		save.saveAchievements();
+		((achievements)MGR_Game.GetComponent(typeof(achievements))).ReportAchievement(idx);
+	}
+
+	/// <summary>
+	/// A side has no ships left: the mission ends and the outcome is shown.
+	/// </summary>
+	public virtual void setEndOfMission () {
+		endOfMission = 1;
+		Canvas_InGame_Move.SetActive(false);
+		Canvas_Outcome.SetActive(true);
+		((cOutcomeS)Canvas_Outcome.GetComponent(typeof(cOutcomeS))).loadOutcome();
+	}
+
+	/// <summary>
+	/// Places a marker where a ship was lost; the ship's stats fill it in.
+	/// </summary>
+	public virtual GameObject spawnMarker (Vector3 position, Quaternion rotation) {
+		return (GameObject)Instantiate(markerPrefab, position, rotation);
+	}
+
+	// Effects and sounds remove themselves after a few seconds.
+	void playEffect (GameObject prefab, Vector3 position, Quaternion rotation) {
+		GameObject effect = (GameObject)Instantiate(prefab, position, rotation);
+		Destroy(effect, 3);
+	}
+
+	public virtual void playImpact (Vector3 position, Quaternion rotation) { playEffect(impactPrefab, position, rotation); }
+	public virtual void playShieldImpact (Vector3 position, Quaternion rotation) { playEffect(shieldImpactPrefab, position, rotation); }
+	public virtual void playExplode (Vector3 position, Quaternion rotation) { playEffect(explodePrefab, position, rotation); }
+	public virtual void playStealth (Vector3 position, Quaternion rotation) { playEffect(stealthPrefab, position, rotation); }
+	public virtual void playMissileDoors (Vector3 position, Quaternion rotation) { playEffect(missileDoorsPrefab, position, rotation); }
+
+	public virtual void playGfxExplosion (eExplosion size, Vector3 position, Quaternion rotation) {
+		if (size == eExplosion.big)
+			playEffect(explosionBigPrefab, position, rotation);
+		else
+			playEffect(explosionSmallPrefab, position, rotation);
+	}
+
+	/// <summary>
+	/// The fire loop lasts until the caller removes it.
+	/// </summary>
+	public virtual GameObject playFireLoop (Vector3 position, Quaternion rotation) {
+		return (GameObject)Instantiate(fireLoopPrefab, position, rotation);
+	}
+
+	public virtual void loadFE () {
+		Application.LoadLevel("starlightFE");
+	}
+
+	/// <summary>
+	/// Closes the options, keeps what was set and lets the camera orbit again.
+	/// </summary>
+	public virtual void dismissOptions () {
+		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
+		audio.saveVolumeLevels();
+		audio.Canvas_Options.SetActive(false);
+		audio.notOKtoOrbit(true);
+	}
+
+	/// <summary>
+	/// Closes the tutorial screen and goes on with the battle.
+	/// </summary>
+	public virtual void dismissTutorialCanvas (bool accept, eTutorialProgress calledFrom) {
+		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
+		audio.Canvas_Tutorial.SetActive(false);
+		audio.notOKtoOrbit(true);
+		Debug.Log("Tutorial dismissed: " + calledFrom);
+	}
+}
