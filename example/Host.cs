@@ -96,9 +96,12 @@ public static class Host
     static GameObject Find(string name) =>
         GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new CommandError("no object named " + name);
 
+    // A component is named by its type or one of its base types (a RectTransform is a Transform).
     static Component FindComponent(string objectName, string type) =>
-        Find(objectName).transform.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == type)
+        Find(objectName).transform.GetComponents(typeof(Component)).FirstOrDefault(c => IsA(c.GetType(), type))
         ?? throw new CommandError(objectName + " has no component " + type);
+
+    static bool IsA(Type type, string name) => type != null && (type.Name == name || IsA(type.BaseType, name));
 
     static object Convert(string text, Type type)
     {
@@ -107,6 +110,14 @@ public static class Host
         if (type.IsEnum)
             return Enum.TryParse(type, text, true, out var value) ? value : throw new CommandError(text + " is not a " + type.Name);
         if (type == typeof(GameObject)) return text == "null" ? null : Find(text);
+        // A point or a pose is given as an object's name, or as x,y,z (for a rotation, its angles).
+        if (type == typeof(Vector3) || type == typeof(Quaternion))
+        {
+            if (!text.Contains(',')) return type == typeof(Vector3) ? Find(text).transform.position : Find(text).transform.rotation;
+            float[] xyz = text.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+            return type == typeof(Vector3) ? new Vector3(xyz[0], xyz[1], xyz[2]) : Quaternion.Euler(xyz[0], xyz[1], xyz[2]);
+        }
+        if (type == typeof(Transform)) return Find(text).transform;
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
@@ -198,7 +209,8 @@ public static class Host
 
     static string Format(object value) =>
         value == null || (value is UnityEngine.Object o && o == null) ? "null"
-        : value is Material material ? material.color.ToString()
+        : value is Material material ? (material.name + " " + material.color).Trim()
+        : value is GameObject go ? go.name + (go.activeSelf ? "" : " (inactive)")
         : value is UnityEngine.Object obj ? obj.name
         : value is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture)
         : value.ToString();

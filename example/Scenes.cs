@@ -25,7 +25,12 @@ public static class Scenes
         gameS.newSaveVersion = 1f;
         gameS.debugMode = false;
         Fill(gameS, ("typeShipRight", 6), ("typeShipLeft", 6), ("shipIDRight", 6), ("shipIDLeft", 6), ("colorPlanets", 10));
-        Fill(game.AddComponent<audioControl>());
+        var audio = game.AddComponent<audioControl>();
+        // The music plays on from scene to scene.
+        var bgm = new GameObject("BGM") { tag = "BGM" };
+        bgm.transform.parent = game.transform;
+        audio.audioMusic = bgm.AddComponent<AudioSource>();
+        Fill(audio);
         Fill(game.AddComponent<skirmishS>());
         Fill(game.AddComponent<campaignEnemyS>());
         Fill(game.AddComponent<achievements>());
@@ -85,7 +90,7 @@ public static class Scenes
 
         var music = new GameObject("MGR_Music");
         Fill(music.AddComponent<BGM_Holder>(), ("BGM", 10));
-        new GameObject("BGM") { tag = "BGM" }.AddComponent<AudioSource>();
+        new GameObject("antiMissile").AddComponent<antiMissileS>();
 
         var level = new GameObject("MGR_Level").AddComponent<MGR_LevelS>();
         level.mainCamera = camera;

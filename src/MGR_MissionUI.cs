@@ -68,14 +68,23 @@ public class MGR_MissionUI : MonoBehaviour {
 	/// 1 once a side has no ships left.
 	/// </summary>
 	public int endOfMission;
+	/// <summary>
+	/// Seconds from the end of the mission to the outcome screen, so the last ship's loss is
+	/// settled (its marker placed) before the outcome reads the slots.
+	/// </summary>
+	public float outcomeDelay = 2f;
+	public float outcomeTime = -1f;
 
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_Level = GameObject.Find("MGR_Level");
 		MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
 		saveGame = GameObject.Find("SaveGame");
-		if (MGR_Game != null)
+		if (MGR_Game != null) {
 			maxSlots = MGR_Game.GetComponent<MGR_GameS>().maxSlots;
+			// The options and music, which last across scenes, learn that a battle is on.
+			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
+		}
 	}
 
 	MGR_LevelS level () {
@@ -236,13 +245,23 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A side has no ships left: the mission ends and the outcome is shown.
+	/// A side has no ships left: the mission ends, and the outcome comes up after outcomeDelay.
 	/// </summary>
 	public virtual void setEndOfMission () {
 		endOfMission = 1;
 		Canvas_InGame_Move.SetActive(false);
-		Canvas_Outcome.SetActive(true);
-		((cOutcomeS)Canvas_Outcome.GetComponent(typeof(cOutcomeS))).loadOutcome();
+		outcomeTime = 0;
+	}
+
+	public virtual void Update () {
+		if (outcomeTime < 0)
+			return;
+		outcomeTime += Time.deltaTime;
+		if (outcomeTime >= outcomeDelay) {
+			outcomeTime = -1f;
+			Canvas_Outcome.SetActive(true);
+			((cOutcomeS)Canvas_Outcome.GetComponent(typeof(cOutcomeS))).loadOutcome();
+		}
 	}
 
 	/// <summary>

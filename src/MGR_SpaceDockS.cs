@@ -22,6 +22,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		saveGame = GameObject.Find("SaveGame");
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
 	}
 
 	/// <summary>

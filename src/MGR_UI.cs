@@ -35,6 +35,7 @@ public class MGR_UI : MonoBehaviour {
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_CampaignUSF = GameObject.Find("MGR_CampaignUSF");
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
 	}
 
 	/// <summary>
