@@ -115,4 +115,158 @@ public class BattleTests : Game
 
         Assert.Equal(order, string.Join(" ", turns));
     }
+
+    [Fact]
+    public void GunsAimAndShellsDamageByTypeAndCalibre()
+    {
+        StartBattle(new[] { 1 }, new[] { 201 });
+        var turret = GameObject.Find("turret").GetComponent<turretControl>();
+        var target = Nan(0).GetComponent<shipStats>();
+
+        Run("call turret turretControl activateTargetLine true 90 0", "call turret turretControl rotateTurrets 90 0 true");
+        Assert.Equal("matRed", turret.targetRenderer.renderer.material.name);
+        Run("call turret turretControl rotateTurrets 0 0 true");
+        Assert.Equal("matGreen", turret.targetRenderer.renderer.material.name);
+
+        // A volley of three 12.5 cm plasma shells against 3 cm of armour, then the second volley
+        // of the big guns: each shell takes 1 + 12.5.
+        Run("call \"USF_ship1(Clone)\" ShipMove fireWeapons 1", "frames 300");
+        Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
+        Assert.True(target.onFire);
+
+        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive true", "set \"NAN_ship1(Clone)\" shipStats shields 50",
+            "call \"USF_ship1(Clone)\" ShipMove fireWeapons 2", "frames 300");
+        Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
+        Assert.True(target.shields < 50);
+    }
+
+    [Fact]
+    public void MissilesDronesShieldsStealthAndDoors()
+    {
+        StartBattle(new[] { 1 }, new[] { 201 });
+        var target = Nan(0).GetComponent<shipStats>();
+        var ship = Usf(0).GetComponent<ShipMove>();
+
+        Run("call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 3 true", "frames 5");
+        Assert.Equal(3, ship.missileObj.Count(m => m != null));
+        Run("call \"USF_ship1(Clone)\" ShipMove detonateMissile", "frames 1");
+        Assert.Equal(0, ship.missileObj.Count(m => m != null));
+        Assert.Equal(90, target.hull);
+
+        Run("call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 1 true",
+            "call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 1 false", "frames 300");
+        Assert.Equal(70, target.hull);
+        Assert.True(target.affectedByEMP);
+
+        Run("call \"USF_ship1(Clone)\" shipStats launchDrone alquam \"NAN_ship1(Clone)\"", "frames 400");
+        Assert.Equal(55, target.hull);
+
+        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive true");
+        Assert.True(Nan(0).GetComponent<ShipMove>().getShieldState());
+        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive false");
+        Assert.False(Nan(0).GetComponent<ShipMove>().getShieldState());
+
+        var look = Nan(0).GetComponent<shipRenderer>();
+        Run("set \"NAN_ship1(Clone)\" shipStats stealthPresent true", "call \"NAN_ship1(Clone)\" shipRenderer stealthControl true", "frames 150");
+        Assert.Equal(0.5f, look.timeLerp, 1);
+        Assert.True(look.stealthActive);
+        Run("call \"NAN_ship1(Clone)\" shipStats damageShip 1 0 plasma false");
+        Assert.False(look.stealthActive);
+
+        Run("call \"USF_ship1(Clone)\" ShipMove missileDoorsOpen true doors", "frames 10");
+        Assert.True(ship.animObject.animation.IsPlaying("doors"));
+        Assert.True(ship.missileDoorsOpened);
+        Assert.Null(GameObject.Find("antiMissile"));
+    }
+
+    [Fact]
+    public void RammingDamagesBothShipsAndAsteroidsDamageTheRammer()
+    {
+        StartBattle(new[] { 1 }, new[] { 201 });
+        Nan(0).transform.position = Usf(0).transform.position;
+        Run("frames 10");
+
+        float usfHull = Usf(0).GetComponent<shipStats>().hull, nanHull = Nan(0).GetComponent<shipStats>().hull;
+        // Each ship's own contact handler hits both ships, 0.2 to 0.4 a step, after the first contact.
+        Assert.InRange(100 - usfHull, 2 * 9 * 0.2f, 2 * 9 * 0.4f + 0.001f);
+        Assert.Equal(100 - usfHull, 90 - nanHull, 3);
+
+        Nan(0).transform.position = new Vector3(-30, 0, 0);
+        var rock = GameObject.FindGameObjectsWithTag("Asteroid")[0];
+        rock.transform.position = Usf(0).transform.position;
+        Run("frames 10");
+        Assert.True(Usf(0).GetComponent<shipStats>().hull < usfHull);
+    }
+
+    [Fact]
+    public void LostShipLeavesAMarkerAndEndsTheMissionWithAchievements()
+    {
+        StartBattle(new[] { 1 }, new[] { 201, 211 });
+        Run("set MGR_Game_Test MGR_GameS campaignMode true", "set MGR_Game_Test MGR_GameS curCampaign USF");
+
+        Run("call \"NAN_ship1(Clone)\" shipStats damageShip 200 0 plasma false", "frames 60");
+        Assert.Equal("shipMarker", Nan(0).tag);
+        Assert.Equal(eStatus.destroyed, Nan(0).GetComponent<markerStats>().finalStatus);
+        Assert.Equal(1, Level.numLevelShipsLeft);
+        Assert.True(Get<persistantSave>("SaveGame").achievementCompleted[42]);
+        Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=achievementCompleted")[42]);
+        Assert.Equal(0, Mission.endOfMission);
+
+        var retreating = Nan(1).GetComponent<shipStats>();
+        Run("call \"NAN_ship2(Clone)\" shipStats shipRetreated", "frames 1");
+        Assert.Equal(eStatus.withdrew, Nan(1).GetComponent<markerStats>().finalStatus);
+        Assert.True(retreating == null);
+        Assert.Equal(1, Mission.endOfMission);
+    }
+
+    [Fact]
+    public void OutcomeScoresTheBattleSavesAndGoesBackToTheFrontEnd()
+    {
+        StartBattle(new[] { 1 }, new[] { 201 });
+        Run("call \"NAN_ship1(Clone)\" shipStats damageShip 200 0 plasma false", "frames 150");
+
+        Assert.Contains("text_OutcomeRight: PLAYER 1 VICTORY", Run("show Canvas_Outcome"));
+        Assert.Contains("text_StatusLeftPlayer0: DESTROYED", Run("show Canvas_Outcome"));
+        Assert.Equal(1000, Get<MGR_GameS>("MGR_Game_Test").commandPts);
+        Assert.Equal(1000, ES2.Load<int>("starlighttactics.dat?tag=commandPts"));
+        Assert.Equal(1, ES2.Load<int>("starlighttactics.dat?tag=amtSkirmishMissions"));
+        Assert.True(Get<persistantSave>("SaveGame").achievementCompleted[13]);
+        Assert.Equal("victoryMusic", Get<audioControl>("MGR_Game_Test").audioMusic.clip.name);
+
+        Run("call MGR_Mission_UI MGR_MissionUI loadFE", "frames 1");
+        Assert.Equal("starlightFE", Engine.currentScene);
+        Assert.NotNull(GameObject.Find("MGR_UI"));
+    }
+
+    [Fact]
+    public void TapsPickShipsOpenStatsAndShowRadarRange()
+    {
+        StartBattle(new[] { 1 }, new[] { 201 });
+        Run("set \"Main Camera\" mouseOrbitS scriptActive false", "set \"Main Camera\" Transform position -8,0,-5",
+            "set \"Main Camera\" Transform rotation 0,0,0");
+
+        Run("click 512 384", "frames 1");
+        Assert.Equal(Nan(0), Mission.currentFocusedShip);
+        Assert.Equal(Nan(0), Get<mouseOrbitS>("Main Camera").getFocus());
+        Run("click 512 384", "frames 1");
+        Assert.True(Mission.Canvas_Stats.activeSelf);
+        Assert.Contains("dispFocusedShipSpecs0: NAN FRIGATE", Run("show Canvas_Stats"));
+
+        Run("click 5 5", "frames 1");
+        Assert.False(Mission.Canvas_Stats.activeSelf);
+
+        Run("set MGR_Mission_UI MGR_MissionUI radarHit 1", "click 512 384", "frames 1");
+        Assert.True(Mission.radarRange.activeSelf);
+        Assert.Equal(0, Mission.radarHit);
+
+        var panel = new GameObject("panel");
+        panel.AddComponent<Collider2D>();
+        panel.transform.position = new Vector3(-8, -20, 0);
+        Run("set MGR_Mission_UI MGR_MissionUI currentFocusedShip null", "click 512 384", "frames 1");
+        Assert.Null(Mission.currentFocusedShip);
+
+        float fov = GameObject.Find("Main Camera").camera.fieldOfView;
+        Run("key =", "frames 1");
+        Assert.True(GameObject.Find("Main Camera").camera.fieldOfView < fov);
+    }
 }

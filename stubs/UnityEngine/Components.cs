@@ -226,8 +226,9 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            if (near > far || far < 0) return -1f;
-            return Math.Max(near, 0f);
+            // A ray that starts inside the box does not hit it, as in the engine.
+            if (near > far || near < 0) return -1f;
+            return near;
         }
     }
 
@@ -244,8 +245,7 @@ namespace UnityEngine
             Vector3 oc = ray.origin - Center;
             float b = Vector3.Dot(oc, ray.direction), c = oc.sqrMagnitude - radius * radius;
             float disc = b * b - c;
-            if (disc < 0) return -1f;
-            if (c <= 0) return 0f;
+            if (disc < 0 || c <= 0) return -1f;
             float t = -b - (float)Math.Sqrt(disc);
             return t < 0 ? -1f : t;
         }
