@@ -250,7 +250,7 @@ public class MGR_LevelS : MonoBehaviour {
 			
 			bool canShowReloadTutorial = false;
 			// The tutorial case holds only while the checked save flags at index 0 are all false.
-			if( !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).lieutenantReachedUSF[0] ) && !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).captainReachedUSF[0] ) && !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).captainReachedUSF[0] ) ) {
+			if( !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).lieutenantReachedUSF[0] ) && !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).captainReachedUSF[0] ) && !( ( (persistantSave)( saveGame.GetComponent(typeof(persistantSave)) ) ).admiralReachedUSF[0] ) ) {
 				canShowReloadTutorial = true;
 			}
 			

@@ -212,9 +212,7 @@ public class shipStats : MonoBehaviour {
                     weapons *= 1.1f;
                     if (weapons > weaponsMax)
                         weapons = weaponsMax;
-                    // This adds 1.1 times the current value, so engines grow by a factor of 2.1
-                    // per call before the clamp: 10 becomes 21.
-                    engines += engines*1.1f;
+                    engines *= 1.1f;
                     if (engines > enginesMax)
                         engines = enginesMax;
                 }
@@ -1047,9 +1045,8 @@ public class shipStats : MonoBehaviour {
 
             System.TimeSpan stuff = tim.Subtract(where);
                 
-            // Elapsed seconds are built from the hours, minutes and seconds parts: 1 h 2 m 5 s
-            // gives 3725.
-            int timeCheck = (stuff.Minutes * 60) + stuff.Seconds + (stuff.Hours * 3600);
+            // Elapsed seconds are the whole time passed, days included: 1 h 2 m 5 s gives 3725.
+            int timeCheck = (int)stuff.TotalSeconds;
 
             // With waitTime above zero, each stat gains 1 point per 120 s, so an hour adds 30.
             // Otherwise each stat gains 10 points per second.
@@ -1084,7 +1081,7 @@ public class shipStats : MonoBehaviour {
 
             System.TimeSpan stuff = tim.Subtract(where);
 
-            int timeCheck = (stuff.Minutes * 60) + stuff.Seconds + (stuff.Hours * 3600);
+            int timeCheck = (int)stuff.TotalSeconds;
 
             float timeLeft = deliveryTime - timeCheck;
             
