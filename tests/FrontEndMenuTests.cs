@@ -35,8 +35,8 @@ public class FrontEndMenuTests : Game
         Run("call Canvas_SingleMission cSingleMission selectUSFShip 2");
         Assert.Equal(new[] { "dispPopupText: You need to requisition another ship", "Button_Popup0: SPACEDOCK", "Button_Popup1: OK" },
             Run("show MGR_UI"));
-        Assert.Contains("Scene 'starlightSpaceDock' couldn't be loaded because it has not been added to the build",
-            Run("call MGR_UI MGR_UI buttonPopup 0", "frames 1"));
+        Run("call MGR_UI MGR_UI buttonPopup 0", "frames 1");
+        Assert.Equal("starlightSpaceDock", Engine.currentScene);
     }
 
     [Fact]
