@@ -96,9 +96,11 @@ public static class Host
     static GameObject Find(string name) =>
         GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new CommandError("no object named " + name);
 
-    // A component is named by its type or one of its base types (a RectTransform is a Transform).
-    static Component FindComponent(string objectName, string type) =>
-        Find(objectName).transform.GetComponents(typeof(Component)).FirstOrDefault(c => IsA(c.GetType(), type))
+    // A component is named by its type or one of its base types (a RectTransform is a Transform);
+    // GameObject names the object itself, as a button that shows or hides it does.
+    static object FindComponent(string objectName, string type) =>
+        type == "GameObject" ? Find(objectName)
+        : (object)Find(objectName).transform.GetComponents(typeof(Component)).FirstOrDefault(c => IsA(c.GetType(), type))
         ?? throw new CommandError(objectName + " has no component " + type);
 
     static bool IsA(Type type, string name) => type != null && (type.Name == name || IsA(type.BaseType, name));
@@ -139,7 +141,7 @@ public static class Host
     }
 
     // A member name may carry an index, as in PshipOwned[3].
-    static (MemberInfo member, int index) Member(Component target, string name)
+    static (MemberInfo member, int index) Member(object target, string name)
     {
         int index = -1;
         int open = name.IndexOf('[');
@@ -152,7 +154,7 @@ public static class Host
         return (member ?? throw new CommandError(target.GetType().Name + " has no member " + name), index);
     }
 
-    static object Get(Component target, MemberInfo member) =>
+    static object Get(object target, MemberInfo member) =>
         member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
 
     static Type TypeOf(MemberInfo member) => member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;

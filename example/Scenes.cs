@@ -32,7 +32,15 @@ public static class Scenes
         var bgm = new GameObject("BGM") { tag = "BGM" };
         bgm.transform.parent = game.transform;
         audio.audioMusic = bgm.AddComponent<AudioSource>();
-        Fill(audio);
+        // The tutorial canvas, like the options, news and notice canvases, lasts with the game and
+        // serves every scene.
+        var tutorial = Child(game, "Canvas_Tutorial").AddComponent<tutorialS>();
+        tutorial.Canvas_Tutorial = audio.Canvas_Tutorial = tutorial.gameObject;
+        Fill(tutorial, ("characterImage", 5));
+        tutorial.gameObject.SetActive(false);
+        Fill(audio, ("imageNewsUSF", 51), ("dispHDAssets", 2), ("dispSDAssets", 2));
+        audio.Canvas_Options.SetActive(false);
+        audio.Canvas_Notify.SetActive(false);
         Fill(game.AddComponent<skirmishS>());
         Fill(game.AddComponent<campaignEnemyS>());
         Fill(game.AddComponent<achievements>());
@@ -42,6 +50,7 @@ public static class Scenes
 
         // The front-end menus: skirmish setup, the campaign screen and map, upgrades, the popup.
         var singleMission = new GameObject("Canvas_SingleMission").AddComponent<cSingleMission>();
+        singleMission.gameObject.AddComponent<CanvasScaler>();
         Fill(singleMission,
             ("Button_ConfigRight", 3), ("rtShipButtonRt", 6), ("rtShipButtonLt", 6), ("ltShipButtonRt", 3), ("ltShipButtonLt", 3),
             ("ButtonRightShip", 6), ("ButtonLeftShip", 3), ("BGButtonRightShip", 6), ("BGButtonLeftShip", 3),
@@ -54,9 +63,11 @@ public static class Scenes
             ("dispFocusedUpgradeSpecs", 1), ("spriteUpgrade", 14));
         var ui = new GameObject("MGR_UI").AddComponent<MGR_UI>();
         ui.Canvas_Upgrades = upgrades.gameObject;
-        Fill(ui, ("Button_Popup", 2), ("sceneLights", 2), ("excludedLight", 2), ("lightIntensityDefault", 2));
+        Fill(ui, ("Button_Popup", 2), ("sceneLights", 2));
+        Lights(ui);
         ui.Canvas_Popup.SetActive(false);
         ui.Canvas_PurchaseCPs.SetActive(false);
+        ui.Canvas_CampaignScreen.SetActive(false);
         var campaign = new GameObject("MGR_CampaignUSF").AddComponent<MGR_CampaignS>();
         Fill(campaign, ("dispVictory", 3), ("dispVictoryFleet", 3), ("Button_MissionUSF", 51), ("Button_MissionNAN", 51),
             ("enemyShipImage", 5));
@@ -144,8 +155,8 @@ public static class Scenes
             ("text_CPsRightPlayer", 6), ("text_CPsLeftPlayer", 6));
         outcome.gameObject.SetActive(false);
         ui.Canvas_Outcome = outcome.gameObject;
-        Fill(ui, ("sceneLights", 2), ("excludedLight", 2), ("lightIntensityDefault", 2), ("currentControlledShip", -1),
-            ("currentFocusedShip", -1), ("drone", -1));
+        Fill(ui, ("sceneLights", 2), ("currentControlledShip", -1), ("currentFocusedShip", -1), ("drone", -1));
+        Lights(ui);
         foreach (var hidden in new[] { ui.Canvas_InGame_Move, ui.Canvas_AreYouSure, ui.Canvas_Missile, ui.moveTarget, ui.radarRange })
             hidden.SetActive(false);
     }
@@ -170,7 +181,8 @@ public static class Scenes
         Fill(requisition);
         dock.Canvas_RequisitionFleet = requisition.gameObject;
         dock.fireLoopPrefab = Prefab(Effect("fireLoop", typeof(AudioSource)));
-        Fill(dock, ("sceneLights", 2), ("excludedLight", 2), ("lightIntensityDefault", 2), ("currentFocusedShip", -1));
+        Fill(dock, ("sceneLights", 2), ("currentFocusedShip", -1));
+        Lights(dock);
 
         var mcv = new GameObject("MCV").AddComponent<MCVControl>();
         mcv.attachPt = Point("mcvAttachPt", -4, 3, 0, 0);
@@ -205,6 +217,14 @@ public static class Scenes
             stats.underRepair = save.underRepair[id];
             stats.timeRepairStarted = save.timeRepairStarted[id];
         }
+    }
+
+    // A scene's two lights for the brightness slider: the key light at full intensity and a fill
+    // light at half, which brightness leaves alone.
+    static void Lights(Component manager)
+    {
+        manager.GetType().GetField("lightIntensityDefault").SetValue(manager, new[] { 1f, 0.5f });
+        manager.GetType().GetField("excludedLight").SetValue(manager, new[] { false, true });
     }
 
     // A ship as the level's prefab tables hold it: its stats, movement with its three sounds, move
