@@ -68,16 +68,6 @@ public static class ES2
         return tag == null ? File.Exists(file) : Read(file).ContainsKey(tag);
     }
 
-    // Removes a whole file, or one tag from it.
-    public static void Delete(string path)
-    {
-        var (file, tag) = Split(path);
-        if (tag == null) File.Delete(file);
-        else if (File.Exists(file))
-        {
-            var tags = Read(file);
-            tags.Remove(tag);
-            File.WriteAllLines(file, tags.Select(t => t.Key + "\t" + t.Value));
-        }
-    }
+    // Removes the whole file, with all its tags.
+    public static void Delete(string path) => File.Delete(Split(path).file);
 }
