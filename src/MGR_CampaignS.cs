@@ -585,6 +585,7 @@ public class MGR_CampaignS : MonoBehaviour {
 //update game manager for in game display
 		MGR_Game.GetComponent<MGR_GameS>().textDate = text_day[mission] + ", " + text_date[mission];
 		MGR_Game.GetComponent<MGR_GameS>().textArena = text_arena[mission];
+		MGR_Game.GetComponent<MGR_GameS>().curCampaignMission = mission;
 
 		//find enemy ships and update images
 		int i;

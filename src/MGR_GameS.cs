@@ -102,6 +102,13 @@ public class MGR_GameS : MonoBehaviour {
 	public virtual void Start (){
 		lastMissionReachedUSF = 1;
 		lastMissionReachedNAN = 1;
+		// The values the mission outcome and MGR_UI.saveGameData save come back once, at start.
+		if (ES2.Exists("starlighttactics.dat?tag=commandPts")) {
+			commandPts = ES2.Load<int>("starlighttactics.dat?tag=commandPts");
+			gamePoints = ES2.Load<int>("starlighttactics.dat?tag=gamePoints");
+			USFGamePts = ES2.Load<int>("starlighttactics.dat?tag=USFGamePts");
+			NANGamePts = ES2.Load<int>("starlighttactics.dat?tag=NANGamePts");
+		}
 	}
 
 	public virtual void writeShiptoArray(eAffiliation whichplayer, int whichslot, int whichship, int whichID)

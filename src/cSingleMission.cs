@@ -955,6 +955,59 @@ public class cSingleMission : MonoBehaviour{
 		}
 	}
 
+	/// <summary>
+	/// A slot's gear button: opens the upgrades on that slot's ship. Slots as in buttonNextShip:
+	/// 0–5 are USF and 6–8 NAN.
+	/// </summary>
+	public virtual void configShip(int slot){
+		GameObject upgrades = MGR_UIO.GetComponent<MGR_UI>().Canvas_Upgrades;
+		upgrades.SetActive(true);
+		upgrades.GetComponent<cUpgradeS>().setFocusedShip(slot < 6 ? rightShip[slot] : leftShip[slot-6]);
+	}
+
+	/// <summary>
+	/// Button_Start: hands the fleets, the players and the arena to MGR_GameS and loads the battle.
+	/// Skirmish takes both sides' slots; campaign takes the player's slots against the enemy ships
+	/// of the mission last shown on the campaign screen.
+	/// </summary>
+	public virtual void startMission(){
+		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
+		MGR_UI ui = MGR_UIO.GetComponent<MGR_UI>();
+		game.resetValues();
+		// writeVars raises maxSlots to 6 for a campaign and leaves it there, so a skirmish sets it
+		// back.
+		game.maxSlots = ui.campaignMode ? 6 : maxSlots;
+		writeFleet(eAffiliation.USF, rightShip);
+
+		if (ui.campaignMode){
+			MGR_CampaignS campaign = ui.MGR_CampaignUSF.GetComponent<MGR_CampaignS>();
+			int mission = game.curCampaignMission;
+			game.difficultyLevel = campaign.difficultyLevel;
+			game.curCampaign = ui.curCampaign;
+			writeFleet(eAffiliation.NAN, new eShipID[] {campaign.enemyShip_01[mission], campaign.enemyShip_02[mission],
+				campaign.enemyShip_03[mission], campaign.enemyShip_04[mission], campaign.enemyShip_05[mission]});
+			game.writeVars((int)eTypePlayer.human1, (int)eTypePlayer.CPU, (int)campaign.planet[mission], true, campaign.text_arena[mission]);
+		}
+		else{
+			writeFleet(eAffiliation.NAN, leftShip);
+			game.writeVars((int)eTypePlayer.human1, (int)eTypePlayer.CPU, game.typePlanet, false, game.textArena);
+		}
+		Application.LoadLevel("starlightBattle");
+	}
+
+	/// <summary>
+	/// Writes one side's filled slots packed from slot 0, since the battle counts ships up to the
+	/// highest filled slot.
+	/// </summary>
+	void writeFleet(eAffiliation side, eShipID[] ships){
+		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
+		int next = 0;
+		for (int i = 0; i < ships.Length && i < game.maxSlots; i++){
+			if (ships[i] != eShipID.none)
+				game.writeShiptoArray(side, next++, (int)MGR_ShipInformation.GetComponent<shipNames>().shipType[(int)ships[i]], (int)ships[i]);
+		}
+	}
+
 	public virtual void setupCampaignUSF(){
 
 

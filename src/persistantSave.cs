@@ -292,8 +292,21 @@ public virtual void Awake()
 		Debug.Log("Status 1 : "+PshipOwned[1]);
 	}
 	
+	/// <summary>
+	/// The save is read once, when the game starts. With none, the new player owns the default
+	/// ship, whole.
+	/// </summary>
 	public virtual void Start () {
-		
+		GetSaveInfo();
+		if(!ES2.Exists("starlighttactics.dat?tag=PShipOwned"))
+		{
+			shipNames names = GameObject.Find("MGR_shipInformation").GetComponent<shipNames>();
+			int ship = (int)eShipID.ddColinPowell;
+			PshipOwned[ship] = true;
+			Phull[ship] = names.hullMax[ship];
+			Pweapons[ship] = names.weaponsMax[ship];
+			Pengines[ship] = names.enginesMax[ship];
+		}
 	}
 	
 	/// <summary>

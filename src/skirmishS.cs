@@ -65,6 +65,14 @@ public class skirmishS : MonoBehaviour
         empMissiles = new int[maxShips];
         repairPacks = new int[maxShips];
         XPLevel = new float[maxShips];
+
+        // Every ship of the tables is available to skirmish, whole.
+        shipNames names = GameObject.Find("MGR_shipInformation").GetComponent<shipNames>();
+        for (int id = 1; id < maxShips; id++)
+        {
+            if (names.shipType[id] != eShipType.none)
+                setShipInfo(id, names.hullMax[id], names.enginesMax[id], names.weaponsMax[id]);
+        }
     }
 
     /// <summary>

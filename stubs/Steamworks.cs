@@ -1,5 +1,6 @@
 // Stand-in for Steam's achievement API (Steamworks SteamUserStats). The service is not rebuilt:
-// it keeps the achievements it is sent and counts the stores, for the host to read.
+// no Steam client runs here, so every call answers false; it keeps the achievements it is sent
+// and counts the stores, for the host to read.
 using System.Collections.Generic;
 
 namespace Steamworks
@@ -12,13 +13,13 @@ namespace Steamworks
         public static bool SetAchievement(string name)
         {
             achievementsSet.Add(name);
-            return true;
+            return false;
         }
 
         public static bool StoreStats()
         {
             statsStored++;
-            return true;
+            return false;
         }
     }
 }

@@ -10,22 +10,11 @@ public class BattleTests : Game
     GameObject Usf(int slot) => Level.levelShipsRight[slot];
     GameObject Nan(int slot) => Level.levelShipsLeft[slot];
 
-    // The front end's fleet setup for a skirmish, player 1 human on the USF side, then the battle
-    // with its intro run through.
-    void StartBattle(int[] usfIds, int[] nanIds, int introFrames = 200)
-    {
-        for (int i = 0; i < usfIds.Length; i++)
-            Run($"call MGR_Game_Test MGR_GameS writeShiptoArray USF {i} {(int)Get<shipNames>("MGR_shipInformation").shipType[usfIds[i]]} {usfIds[i]}");
-        for (int i = 0; i < nanIds.Length; i++)
-            Run($"call MGR_Game_Test MGR_GameS writeShiptoArray NAN {i} {(int)Get<shipNames>("MGR_shipInformation").shipType[nanIds[i]]} {nanIds[i]}");
-        Run("call MGR_Game_Test MGR_GameS writeVars 1 0 2 false Arena", "scene starlightBattle", $"frames {introFrames}");
-    }
-
     [Fact]
     public void BattleIsDressedAndTheFleetsArriveBeforeTheFirstTurn()
     {
         Run("set MGR_Game_Test skirmishS PshieldsPresent[21] true");
-        StartBattle(new[] { 1, 21 }, new[] { 201, 241 }, introFrames: 2);
+        StartSkirmish(new[] { 1, 21 }, new[] { 201, 241 }, introFrames: 4);
 
         Assert.Equal(new[] { "NAN ffAthena", "NAN bbBattleship0" }, new[] { Nan(0), Nan(1) }.Select(s => s.GetComponent<shipStats>().decalShipName));
         Assert.Equal(350, Nan(1).GetComponent<shipStats>().hullMax);
@@ -48,19 +37,44 @@ public class BattleTests : Game
     }
 
     [Fact]
+    public void SkirmishStartPacksThePickedShipsIntoTheBattle()
+    {
+        StartSkirmish(new[] { 0, 1, 0 }, new[] { 0, 0, 241 }, introFrames: 100);
+
+        Assert.Equal(new[] { eShipID.ddColinPowell, eShipID.none }, new[] { Level.shipIDRight[0], Level.shipIDRight[1] });
+        Assert.Equal(new[] { eShipID.bbBattleship0, eShipID.none }, new[] { Level.shipIDLeft[0], Level.shipIDLeft[1] });
+        Assert.Equal(new[] { 1, 1 }, new[] { Level.numLevelShipsRight, Level.numLevelShipsLeft });
+        Assert.Equal(eTypePlayer.CPU, Level.typeLeftPlayer);
+    }
+
+    [Fact]
     public void CampaignShipsBringTheirStateFromTheSave()
     {
         Run("set SaveGame persistantSave Phull[1] 40", "set SaveGame persistantSave PArmorPresent[1] true",
             "set MGR_Game_Test campaignEnemyS PstealthPresent[201] true");
-        for (int i = 0; i < 2; i++)
-            Run($"call MGR_Game_Test MGR_GameS writeShiptoArray {(i == 0 ? "USF" : "NAN")} 0 {(i == 0 ? 1 : 7)} {(i == 0 ? 1 : 201)}");
-        Run("call MGR_Game_Test MGR_GameS writeVars 1 0 2 true Arena", "scene starlightBattle", "frames 150");
+        StartCampaign(3, introFrames: 150);
 
         var usf = Usf(0).GetComponent<shipStats>();
         Assert.Equal(40, usf.hull);
         Assert.Equal(5, usf.armorAmount);
         Assert.True(usf.onFire);
-        Assert.True(Nan(0).GetComponent<shipStats>().stealthPresent);
+        Assert.True(Nan(1).GetComponent<shipStats>().stealthPresent);
+    }
+
+    [Fact]
+    public void CampaignStartThenAWinMarksTheMissionAtItsDifficultyAndPays()
+    {
+        StartCampaign(3, difficultyButton: 2);
+        Assert.Equal(new[] { eShipID.hSupply0, eShipID.ffAthena }, new[] { Level.shipIDLeft[0], Level.shipIDLeft[1] });
+
+        Run("call \"NAN_ship7(Clone)\" shipStats damageShip 500 0 plasma false",
+            "call \"NAN_ship1(Clone)\" shipStats damageShip 500 0 plasma false", "frames 150");
+
+        var save = Get<persistantSave>("SaveGame");
+        Assert.True(save.captainReachedUSF[3]);
+        Assert.False(save.lieutenantReachedUSF[3]);
+        // 1250 for the ships destroyed and twice mission 3's 750 for a first win at that level.
+        Assert.Equal(1250 + 2 * 750, Get<MGR_GameS>("MGR_Game_Test").commandPts);
     }
 
     [Fact]
@@ -76,7 +90,7 @@ public class BattleTests : Game
     [Fact]
     public void ShipSailsToItsMoveTargetAndTheTurnMovesOn()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         Vector3 start = Usf(0).transform.position;
 
         Run("set MGR_Mission_UI MGR_MissionUI heading 30", "call \"USF_ship1(Clone)\" ShipMove setCurrentSpeed full",
@@ -104,7 +118,7 @@ public class BattleTests : Game
     public void TurnsPassAsTheTurnMethodSays(eTurnMethod method, string order)
     {
         Run($"set MGR_Game_Test MGR_GameS turnMethod {method}");
-        StartBattle(new[] { 1, 2 }, new[] { 201, 202 });
+        StartSkirmish(new[] { 1, 2 }, new[] { 201, 202 });
 
         var turns = Enumerable.Range(0, 5).Select(_ =>
         {
@@ -119,7 +133,7 @@ public class BattleTests : Game
     [Fact]
     public void GunsAimAndShellsDamageByTypeAndCalibre()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         var turret = GameObject.Find("turret").GetComponent<turretControl>();
         var target = Nan(0).GetComponent<shipStats>();
 
@@ -143,7 +157,7 @@ public class BattleTests : Game
     [Fact]
     public void MissilesDronesShieldsStealthAndDoors()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         var target = Nan(0).GetComponent<shipStats>();
         var ship = Usf(0).GetComponent<ShipMove>();
 
@@ -182,7 +196,7 @@ public class BattleTests : Game
     [Fact]
     public void RammingDamagesBothShipsAndAsteroidsDamageTheRammer()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         Nan(0).transform.position = Usf(0).transform.position;
         Run("frames 10");
 
@@ -201,7 +215,7 @@ public class BattleTests : Game
     [Fact]
     public void LostShipLeavesAMarkerAndEndsTheMissionWithAchievements()
     {
-        StartBattle(new[] { 1 }, new[] { 201, 211 });
+        StartSkirmish(new[] { 1 }, new[] { 201, 211 });
         Run("set MGR_Game_Test MGR_GameS campaignMode true", "set MGR_Game_Test MGR_GameS curCampaign USF");
 
         Run("call \"NAN_ship1(Clone)\" shipStats damageShip 200 0 plasma false", "frames 60");
@@ -222,7 +236,7 @@ public class BattleTests : Game
     [Fact]
     public void OutcomeScoresTheBattleSavesAndGoesBackToTheFrontEnd()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         Run("call \"NAN_ship1(Clone)\" shipStats damageShip 200 0 plasma false", "frames 150");
 
         Assert.Contains("text_OutcomeRight: PLAYER 1 VICTORY", Run("show Canvas_Outcome"));
@@ -241,7 +255,7 @@ public class BattleTests : Game
     [Fact]
     public void TapsPickShipsOpenStatsAndShowRadarRange()
     {
-        StartBattle(new[] { 1 }, new[] { 201 });
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         Run("set \"Main Camera\" mouseOrbitS scriptActive false", "set \"Main Camera\" Transform position -8,0,-5",
             "set \"Main Camera\" Transform rotation 0,0,0");
 

@@ -8,15 +8,9 @@ public class FrontEndMenuTests : Game
     cSingleMission Setup => Get<cSingleMission>("Canvas_SingleMission");
     MGR_UI Menu => Get<MGR_UI>("MGR_UI");
 
-    void OwnInSkirmish(params int[] ids)
-    {
-        foreach (int id in ids) Run($"call MGR_Game_Test skirmishS setShipInfo {id} 100 100 100");
-    }
-
     [Fact]
-    public void SkirmishSlotsStepThroughOwnedShipsSkippingPickedOnes()
+    public void SkirmishSlotsStepThroughTheWholeFleetSkippingPickedOnes()
     {
-        OwnInSkirmish(2, 3, 202);
         Run("call Canvas_SingleMission cSingleMission setInitial", "call Canvas_SingleMission cSingleMission Visibility");
 
         var shown = Run("call Canvas_SingleMission cSingleMission buttonNextShip 0",
@@ -30,9 +24,21 @@ public class FrontEndMenuTests : Game
         Run("call Canvas_SingleMission cSingleMission selectUSFShip 1", "call Canvas_SingleMission cSingleMission buttonNextShip 1");
         Assert.Equal(new[] { eShipID.ddAlamo, eShipID.ddSunTzu }, new[] { Setup.rightShip[0], Setup.rightShip[1] });
         Run("call Canvas_SingleMission cSingleMission buttonPreviousShip 0");
-        Assert.Equal(eShipID.ddAlamo, Setup.rightShip[0]);
+        Assert.Equal(eShipID.ddColinPowell, Setup.rightShip[0]);
+        Run("call Canvas_SingleMission cSingleMission buttonPreviousShip 6");
+        Assert.Equal(eShipID.ffAthena, Setup.leftShip[0]);
+        Run("call Canvas_SingleMission cSingleMission buttonPreviousShip 6");
+        Assert.Equal(eShipID.tTanker5, Setup.leftShip[0]);
+    }
 
-        Run("call Canvas_SingleMission cSingleMission selectUSFShip 2");
+    [Fact]
+    public void NewPlayersCampaignSlotStaysOnTheDefaultShipAndMoreNeedTheDock()
+    {
+        Run("set MGR_UI MGR_UI campaignMode true", "call Canvas_SingleMission cSingleMission setInitial",
+            "call Canvas_SingleMission cSingleMission buttonNextShip 0");
+        Assert.Equal(eShipID.ddColinPowell, Setup.rightShip[0]);
+
+        Run("call Canvas_SingleMission cSingleMission selectUSFShip 1");
         Assert.Equal(new[] { "dispPopupText: You need to requisition another ship", "Button_Popup0: SPACEDOCK", "Button_Popup1: OK" },
             Run("show MGR_UI"));
         Run("call MGR_UI MGR_UI buttonPopup 0", "frames 1");
@@ -42,7 +48,8 @@ public class FrontEndMenuTests : Game
     [Fact]
     public void CampaignSetupStartsFromTheFirstOwnedShip()
     {
-        Run("set MGR_UI MGR_UI campaignMode true", "set SaveGame persistantSave PshipOwned[4] true",
+        Run("set MGR_UI MGR_UI campaignMode true", "set SaveGame persistantSave PshipOwned[1] false",
+            "set SaveGame persistantSave PshipOwned[4] true",
             "call Canvas_SingleMission cSingleMission setInitial", "call Canvas_SingleMission cSingleMission setupFirstShip",
             "call Canvas_SingleMission cSingleMission Visibility", "frames 20");
 
@@ -50,6 +57,16 @@ public class FrontEndMenuTests : Game
         Assert.Contains("USFShipText0: USF ddMoscow", Run("show Canvas_SingleMission"));
         Assert.True(Setup.Background.activeSelf);
         Assert.False(Setup.Button_LeftShips.activeSelf);
+    }
+
+    [Fact]
+    public void GearButtonOpensTheUpgradesOnTheSlotsShip()
+    {
+        Run("call Canvas_SingleMission cSingleMission setInitial", "call Canvas_Upgrades GameObject SetActive false",
+            "call Canvas_SingleMission cSingleMission configShip 6");
+
+        Assert.True(Get<MGR_UI>("MGR_UI").Canvas_Upgrades.activeSelf);
+        Assert.Contains("dispFocusedShipName: SFF-01 NAN ffAthena", Run("show Canvas_Upgrades"));
     }
 
     [Fact]
@@ -95,7 +112,6 @@ public class FrontEndMenuTests : Game
     [Fact]
     public void SkirmishUpgradeIsBoughtAfterAddingCPs()
     {
-        OwnInSkirmish(2);
         Run("call Canvas_Upgrades cUpgradeS setFocusedShip ddAlamo", "call Canvas_Upgrades cUpgradeS purchaseAreYouSure");
         Assert.Equal(new[] { "dispPopupText: INADEQUATE CPS FOR THIS PURCHASE", "Button_Popup0: OK", "Button_Popup1: ADD 10000 CPs" },
             Run("show MGR_UI"));

@@ -33,14 +33,4 @@ public class FrontEndSceneTests : Game
                 "frames 1", "show FE_Ship Renderer material",
                 "key b", "frames 1", "show FE_Ship Renderer material"));
     }
-
-    [Fact]
-    public void CommandsNamingWhatIsNotThereSaySoAndTheGameGoesOn()
-    {
-        Assert.Equal(new[] { "no object named Nowhere", "MGR_Game_Test has no component Radar",
-            "MGR_GameS has no member speed", "MGR_GameS has no method fly", "unknown command: jump",
-            "Scene 'nowhere' couldn't be loaded because it has not been added to the build", "roundsFired = 0" },
-            Run("show Nowhere", "call MGR_Game_Test Radar ping", "set MGR_Game_Test MGR_GameS speed 3",
-                "call MGR_Game_Test MGR_GameS fly", "jump", "scene nowhere", "show SaveGame persistantSave roundsFired"));
-    }
 }

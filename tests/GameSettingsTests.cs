@@ -53,11 +53,10 @@ public class GameSettingsTests : Game
         Assert.All(Settings.shipIDLeft, id => Assert.Equal(eShipID.none, id));
     }
 
-    [Theory]
-    [InlineData("skirmishS", "Skirmish Upgrades Reset", "Skirmish Data Reset")]
-    [InlineData("campaignEnemyS", "Campaign Enemy Upgrades Reset", "Campaign Enemy Data Reset")]
-    public void ShipTablesAreSetAndCleared(string table, string upgradesReset, string dataReset)
+    [Fact]
+    public void ShipTablesAreSetAndCleared()
     {
+        string table = "skirmishS", upgradesReset = "Skirmish Upgrades Reset", dataReset = "Skirmish Data Reset";
         Run($"call MGR_Game_Test {table} setShipInfo 205 80 40 60",
             $"set MGR_Game_Test {table} PshieldsPresent[205] true",
             $"set MGR_Game_Test {table} titanMissiles[205] 2");

@@ -6,12 +6,6 @@ public class OptionsNewsTutorialTests : Game
 {
     audioControl Audio => Get<audioControl>("MGR_Game_Test");
 
-    void StartBattle()
-    {
-        Run("call MGR_Game_Test MGR_GameS writeShiptoArray USF 0 1 1", "call MGR_Game_Test MGR_GameS writeShiptoArray NAN 0 7 201",
-            "call MGR_Game_Test MGR_GameS writeVars 1 0 2 true Arena", "scene starlightBattle", "frames 200");
-    }
-
     [Fact]
     public void OptionsChangeTheGameAndComeBackFromTheSave()
     {
@@ -46,11 +40,11 @@ public class OptionsNewsTutorialTests : Game
     [Fact]
     public void OptionsReachTheBattleCameraAndCloseThere()
     {
-        StartBattle();
-        Run("set sliderScrollSpeed Scrollbar value 0.5", "call MGR_Game_Test audioControl changeScrollSpeed",
+        StartCampaign(3);
+        Run("set sliderScrollSpeed Scrollbar value 0.75", "call MGR_Game_Test audioControl changeScrollSpeed",
             "call MGR_Game_Test audioControl notOKtoOrbit false");
         var orbit = Get<mouseOrbitS>("Main Camera");
-        Assert.Equal(2, orbit.scrollSpeed);
+        Assert.Equal(3, orbit.scrollSpeed);
         Assert.False(orbit.oktoOrbit);
 
         Run("call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions");
@@ -101,7 +95,7 @@ public class OptionsNewsTutorialTests : Game
     [Fact]
     public void ExitReportUnlocksTheNextShipsAndReturnsToTheFrontEnd()
     {
-        StartBattle();
+        StartCampaign(3);
         Run("set MGR_Game_Test MGR_GameS curCampaignMission 5", "call MGR_Game_Test audioControl playNewsReport 2 inGame",
             "call MGR_Game_Test audioControl dismissNewsReport");
 

@@ -27,13 +27,26 @@ public class SaveGameTests : Game
     }
 
     [Fact]
-    public void WithNoSaveLoadingKeepsTheEmptyState()
+    public void ANewPlayerOwnsTheDefaultShipWhole()
     {
         var shown = Run("call SaveGame persistantSave GetSaveInfo");
 
-        Assert.Equal(new[] { "Status 1 : False" }, shown);
-        Assert.Equal(400, Save.PshipOwned.Length);
-        Assert.Equal(51, Save.admiralReachedNAN.Length);
+        Assert.Equal(new[] { "Status 1 : True" }, shown);
+        Assert.Equal(new[] { 100f, 100f, 100f }, new[] { Save.Phull[1], Save.Pweapons[1], Save.Pengines[1] });
+        Assert.False(Save.PshipOwned[2]);
+    }
+
+    [Fact]
+    public void ARestartKeepsCommandPointsShipsAndUpgrades()
+    {
+        Run("set MGR_Game_Test MGR_GameS commandPts 1000", "call MGR_UI MGR_UI saveGameData",
+            "set SaveGame persistantSave PshipOwned[4] true", "set SaveGame persistantSave PplasmaAPPresent[4] true",
+            "call SaveGame persistantSave SetSaveInfo");
+        Restart();
+
+        Assert.Equal(1000, Get<MGR_GameS>("MGR_Game_Test").commandPts);
+        Assert.True(Save.PshipOwned[4]);
+        Assert.True(Save.PplasmaAPPresent[4]);
     }
 
     [Fact]

@@ -7,20 +7,18 @@ public class SlipTests : Game
 {
     GameObject StartBattle()
     {
-        Run("call MGR_Game_Test MGR_GameS writeShiptoArray USF 0 1 1", "call MGR_Game_Test MGR_GameS writeShiptoArray NAN 0 7 201",
-            "call MGR_Game_Test MGR_GameS writeVars 1 0 2 false Arena");
-        var log = Run("scene starlightBattle", "frames 200");
-        output.Clear();
-        output.AddRange(log);
+        StartSkirmish(new[] { 1 }, new[] { 201 });
         return Get<MGR_LevelS>("MGR_Level").levelShipsRight[0];
     }
 
     [Fact]
     public void SaveThatReachedAdmiralOnTheFirstMissionIsNotNew()
     {
-        Run("set SaveGame persistantSave admiralReachedUSF[0] true");
         StartBattle();
+        Assert.Contains("First Mission", output);
 
+        Run("call MGR_Mission_UI MGR_MissionUI loadFE", "frames 2", "set SaveGame persistantSave admiralReachedUSF[0] true");
+        StartBattle();
         Assert.DoesNotContain("First Mission", output);
     }
 
