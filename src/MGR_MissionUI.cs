@@ -147,6 +147,10 @@ public class MGR_MissionUI : MonoBehaviour {
 		setFocusedShip(currentControlledShip);
 		((mouseOrbitS)mainCamera.GetComponent(typeof(mouseOrbitS))).setFocus(currentControlledShip);
 		Debug.Log("Controlled ship: " + currentControlledShip);
+		// The ship's own move line, from its own sliders.
+		controlledMove().activateMoveLine(true);
+		adjustMove();
+		cpuTurn();
 	}
 
 	/// <summary>
@@ -156,6 +160,161 @@ public class MGR_MissionUI : MonoBehaviour {
 		currentPhase += step;
 		if (currentPhase > 1)
 			advancePastCurrentShip();
+		else
+			cpuTurn();
+	}
+
+	ShipMove controlledMove () {
+		return (ShipMove)currentControlledShip.GetComponent(typeof(ShipMove));
+	}
+
+	shipStats controlledStats () {
+		return (shipStats)currentControlledShip.GetComponent(typeof(shipStats));
+	}
+
+	/// <summary>
+	/// The heading, pitch and roll sliders run from 0 to 1, straight ahead at 0.5, and turn the
+	/// ship's move line within its turn limits.
+	/// </summary>
+	public virtual void setHeading (float slider) { controlledMove().sliderHeading = slider; adjustMove(); }
+	public virtual void setPitch (float slider) { controlledMove().sliderPitch = slider; adjustMove(); }
+	public virtual void setRoll (float slider) { controlledMove().sliderRoll = slider; adjustMove(); }
+
+	void adjustMove () {
+		ShipMove move = controlledMove();
+		shipStats stats = controlledStats();
+		float h = move.sliderHeading * 2 - 1, p = move.sliderPitch * 2 - 1, r = move.sliderRoll * 2 - 1;
+		// SetStartMove reads the turn in degrees.
+		heading = h * stats.turnHeadingMax;
+		pitch = p * stats.turnPitchMax;
+		roll = r * stats.turnRollMax;
+		move.adjustMoveLine(h, p, r);
+	}
+
+	/// <summary>
+	/// The speed button: the speed ordered (a speedSetting), shown by the move line.
+	/// </summary>
+	public virtual void setSpeed (int setting) {
+		controlledMove().setCurrentSpeed((speedSetting)setting);
+		adjustMove();
+	}
+
+	/// <summary>
+	/// The move button: the move target goes where the ship's move line ends, the turn's speed
+	/// change is committed and the ship sails.
+	/// </summary>
+	public virtual void moveShip () {
+		ShipMove move = controlledMove();
+		activateMoveTarget(true, move.moveTgt.transform.position, move.moveEmit.transform.rotation);
+		move.setNewSpeed();
+		move.SetStartMove();
+	}
+
+	/// <summary>
+	/// The weapon choice, a weaponSettingDD.
+	/// </summary>
+	public virtual void setWeapon (int weapon) {
+		currentWeapon = (weaponSettingDD)weapon;
+		controlledMove().setCurrentWeapon(currentWeapon);
+		controlledMove().setNewWeapon();
+	}
+
+	/// <summary>
+	/// The aim sliders, in degrees from the bow and the horizon, turn all of the ship's turrets and
+	/// show their sights.
+	/// </summary>
+	public virtual void setWeaponHeading (float degrees) { controlledMove().weaponHeading = degrees; aimTurrets(); }
+	public virtual void setWeaponPitch (float degrees) { controlledMove().weaponPitch = degrees; aimTurrets(); }
+
+	void aimTurrets () {
+		ShipMove move = controlledMove();
+		foreach (turretControl turret in controlledMove().GetComponentsInChildren(typeof(turretControl))) {
+			turret.activateTargetLine(true, move.weaponHeading, move.weaponPitch);
+			turret.rotateTurrets(move.weaponHeading, move.weaponPitch, turret.reverseDirection == 0);
+		}
+	}
+
+	/// <summary>
+	/// Fire: the chosen weapon, when the ship carries it; missiles and drones go at the focused
+	/// enemy ship. Then the turn moves on.
+	/// </summary>
+	public virtual void fire () {
+		ShipMove move = controlledMove();
+		shipStats stats = controlledStats();
+		GameObject enemy = isShip(currentFocusedShip) && currentFocusedShip.tag != currentControlledShip.tag ? currentFocusedShip : null;
+		switch (move.getCurrentWeapon()) {
+		case weaponSettingDD.plasma:
+		case weaponSettingDD.plasmaAP:
+		case weaponSettingDD.plasmaHEAS:
+		case weaponSettingDD.plasmaSP:
+			move.fireWeapons((int)move.getCurrentWeapon());
+			break;
+		case weaponSettingDD.missiles:
+			if (!stats.missilesPresent || enemy == null)
+				return;
+			// A salvo is up to three titans.
+			int salvo = stats.titanMissiles < 3 ? stats.titanMissiles : 3;
+			move.fireMissiles(enemy.transform, salvo, true);
+			stats.adjustTitanMissiles(salvo);
+			break;
+		case weaponSettingDD.empMissiles:
+			if (!stats.EMPPresent || enemy == null)
+				return;
+			move.fireMissiles(enemy.transform, 1, false);
+			stats.adjustEmpMissiles(1);
+			break;
+		case weaponSettingDD.shields:
+			if (!stats.shieldsPresent)
+				return;
+			move.shieldsActive(!move.getShieldState());
+			break;
+		case weaponSettingDD.stealth:
+			if (!stats.stealthPresent)
+				return;
+			shipRenderer look = (shipRenderer)currentControlledShip.GetComponent(typeof(shipRenderer));
+			look.stealthControl(!look.stealthActive);
+			break;
+		case weaponSettingDD.repairPacks:
+			if (!stats.emergencyRepairsPresent)
+				return;
+			stats.adjustRepairPacks(1);
+			break;
+		case weaponSettingDD.droneLaunch:
+			if (!stats.dronePresent || enemy == null)
+				return;
+			stats.launchDrone(eDrone.alquam, enemy);
+			break;
+		default:
+			return;
+		}
+		setNextPhase(1);
+	}
+
+	/// <summary>
+	/// A CPU ship takes its turn by itself: it turns toward the nearest enemy ship and moves, then
+	/// fires its main guns, which only turrets with that ship in their arc do, and the turn passes.
+	/// </summary>
+	void cpuTurn () {
+		if (!((AI_Control)currentControlledShip.GetComponent(typeof(AI_Control))).aiActive)
+			return;
+		GameObject enemy = null;
+		foreach (GameObject ship in side(1 - currentPlayer))
+			if (isShip(ship) && (enemy == null || Vector3.Distance(ship.transform.position, currentControlledShip.transform.position)
+					< Vector3.Distance(enemy.transform.position, currentControlledShip.transform.position)))
+				enemy = ship;
+		if (enemy == null)
+			return;
+		Vector3 toEnemy = currentControlledShip.transform.InverseTransformPoint(enemy.transform.position);
+		float bearing = Mathf.Atan2(toEnemy.x, toEnemy.z) * Mathf.Rad2Deg;
+		if (currentPhase == 0) {
+			setHeading(0.5f + Mathf.Clamp(bearing / controlledStats().turnHeadingMax, -1, 1) / 2);
+			moveShip();
+		}
+		else {
+			setWeaponHeading(bearing);
+			setWeapon((int)weaponSettingDD.plasma);
+			fire();
+		}
 	}
 
 	/// <summary>
@@ -182,19 +341,14 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows and places the move target, or hides it. Shown, it takes the given pose turned by the
-	/// heading, pitch and roll sliders and moved ahead by the controlled ship's coming speed, as
-	/// the ship's move line shows it.
+	/// Shows the move target at that pose, or hides it.
 	/// </summary>
 	public virtual void activateMoveTarget (bool show, Vector3 position, Quaternion rotation) {
 		moveTarget.SetActive(show);
 		if (!show)
 			return;
-		ShipMove move = (ShipMove)currentControlledShip.GetComponent(typeof(ShipMove));
-		move.calculateNewSpeed();
 		moveTarget.transform.position = position;
-		moveTarget.transform.rotation = rotation * Quaternion.Euler(-pitch, heading, -roll);
-		moveTarget.transform.Translate(Vector3.forward * move.newSpeed * 2.2f);
+		moveTarget.transform.rotation = rotation;
 	}
 
 	/// <summary>

@@ -12,16 +12,20 @@ public class projectileHeartbeart : MonoBehaviour {
 	public float shellSize;
 	public bool camAttached;
 	/// <summary>
+	/// The ship whose turret fired it.
+	/// </summary>
+	public GameObject firedBy;
+	/// <summary>
 	/// Damage every shell does before its type and calibre are weighed against the armour.
 	/// </summary>
 	public float baseDamage = 1f;
 
 	public virtual void OnCollisionEnter (Collision hit) {
 		MGR_MissionUI missionUI = (MGR_MissionUI)GameObject.Find("MGR_Mission_UI").GetComponent(typeof(MGR_MissionUI));
-		if (hit.gameObject == missionUI.currentControlledShip)
+		shipStats target = (shipStats)hit.gameObject.GetComponentInParent(typeof(shipStats));
+		if (target != null && target.gameObject == firedBy)
 			return;
 
-		shipStats target = (shipStats)hit.gameObject.GetComponentInParent(typeof(shipStats));
 		if (target != null) {
 			Debug.Log("Shell hit " + target.gameObject);
 			if (((ShipMove)target.GetComponent(typeof(ShipMove))).getShieldState())

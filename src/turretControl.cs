@@ -296,6 +296,7 @@ public class turretControl : MonoBehaviour {
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
+				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).firedBy = GetComponentInParent(typeof(ShipMove)).gameObject;
 				clone.AddForce(barrel[0].transform.forward*speed);
 
 				destroyTime = 6;
@@ -334,6 +335,7 @@ public class turretControl : MonoBehaviour {
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
+				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).firedBy = GetComponentInParent(typeof(ShipMove)).gameObject;
 				clone.AddForce(barrel[0].transform.forward*speed);
 				Destroy(clone.gameObject,6);
 				
@@ -341,6 +343,7 @@ public class turretControl : MonoBehaviour {
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
+				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).firedBy = GetComponentInParent(typeof(ShipMove)).gameObject;
 				clone.AddForce(barrel[0].transform.forward*speed);
 				Destroy(clone.gameObject,6);
 				
@@ -356,6 +359,7 @@ public class turretControl : MonoBehaviour {
 				((projectileHeartbeart)thisTorpedo.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)thisTorpedo.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
+				((projectileHeartbeart)thisTorpedo.GetComponent(typeof(projectileHeartbeart))).firedBy = GetComponentInParent(typeof(ShipMove)).gameObject;
 				thisTorpedo.AddForce(barrel[i].transform.forward*speed);
 				Destroy(thisTorpedo.gameObject,6);
 				

@@ -88,28 +88,56 @@ public class BattleTests : Game
     }
 
     [Fact]
-    public void ShipSailsToItsMoveTargetAndTheTurnMovesOn()
+    public void SlidersTurnTheMoveLineWithinTheShipsLimitsAndTheShipSailsToItsEnd()
     {
         StartSkirmish(new[] { 1 }, new[] { 201 });
         Vector3 start = Usf(0).transform.position;
+        var move = Usf(0).GetComponent<ShipMove>();
 
-        Run("set MGR_Mission_UI MGR_MissionUI heading 30", "call \"USF_ship1(Clone)\" ShipMove setCurrentSpeed full",
-            "call MGR_Mission_UI MGR_MissionUI activateMoveTarget true \"USF_ship1(Clone)\" \"USF_ship1(Clone)\"",
-            "call \"USF_ship1(Clone)\" ShipMove SetStartMove", "frames 10");
+        Run("call MGR_Mission_UI MGR_MissionUI setHeading 1", $"call MGR_Mission_UI MGR_MissionUI setSpeed {(int)speedSetting.full}");
+        Assert.Equal(45, Mission.heading);
+        Vector3 lineEnd = move.moveTgt.transform.position;
+        Assert.Equal(1.5f * 2.2f, Vector3.Distance(start, lineEnd), 3);
+        Assert.True(lineEnd.z > start.z, "a heading to the right turns the line to the ship's right");
+
+        Run("call MGR_Mission_UI MGR_MissionUI moveShip", "frames 10");
+        Assert.True(Mission.moveTarget.transform.position == lineEnd);
         Assert.Equal(0, Mission.currentPhase);
-        Vector3 target = Mission.moveTarget.transform.position;
-        Assert.Equal(1.5f * 2.2f, Vector3.Distance(start, target), 3);
-        Assert.True(target.z > start.z, "a heading of 30 turns the ship to its right");
 
         Run("frames 200");
-        Assert.True(Usf(0).transform.position == target);
+        Assert.True(Usf(0).transform.position == lineEnd);
         Assert.Equal(1, Mission.currentPhase);
-        Assert.Equal(1.5f, Usf(0).GetComponent<ShipMove>().moveSpeed);
+        Assert.Equal(1.5f, move.moveSpeed);
         Assert.False(Mission.moveTarget.activeSelf);
+    }
 
-        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 1");
+    [Fact]
+    public void EachShipsTurnShowsItsMoveLine()
+    {
+        StartSkirmish(new[] { 1, 2 }, new[] { 201 });
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2");
+
+        Assert.Equal(Usf(1), Mission.currentControlledShip);
+        Assert.True(Usf(1).GetComponent<ShipMove>().moveLineVisible);
+    }
+
+    [Fact]
+    public void ABattleAgainstTheCpuIsPlayedToItsOutcome()
+    {
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Vector3 cpuStart = Nan(0).transform.position;
+
+        Run("call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200", "call MGR_Mission_UI MGR_MissionUI fire");
         Assert.Equal(Nan(0), Mission.currentControlledShip);
+        Run("frames 400");
+        // The CPU ship sailed toward the player's, fired its volleys and passed the turn.
+        Assert.True(Nan(0).transform.position.x > cpuStart.x + 3);
+        Assert.Equal(100 - 6 * 13.5f, Usf(0).GetComponent<shipStats>().hull, 3);
+        Assert.Equal(Usf(0), Mission.currentControlledShip);
         Assert.Equal(0, Mission.currentPhase);
+
+        Run("call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
+        Assert.Contains("text_OutcomeRight: PLAYER 1 VICTORY", Run("show Canvas_Outcome"));
     }
 
     [Theory]
@@ -131,61 +159,104 @@ public class BattleTests : Game
     }
 
     [Fact]
-    public void GunsAimAndShellsDamageByTypeAndCalibre()
+    public void AVolleyDamagesByTypeAndCalibreAndNeverHitsItsOwnShip()
     {
         StartSkirmish(new[] { 1 }, new[] { 201 });
-        var turret = GameObject.Find("turret").GetComponent<turretControl>();
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false", "set \"NAN_ship1(Clone)\" shipStats shieldsPresent true");
+        var turret = (turretControl)Usf(0).GetComponent<ShipMove>().GetComponentsInChildren(typeof(turretControl))[0];
         var target = Nan(0).GetComponent<shipStats>();
 
-        Run("call turret turretControl activateTargetLine true 90 0", "call turret turretControl rotateTurrets 90 0 true");
+        Run("call MGR_Mission_UI MGR_MissionUI setWeaponHeading 90");
         Assert.Equal("matRed", turret.targetRenderer.renderer.material.name);
-        Run("call turret turretControl rotateTurrets 0 0 true");
+        Run("call MGR_Mission_UI MGR_MissionUI setWeaponHeading 0");
         Assert.Equal("matGreen", turret.targetRenderer.renderer.material.name);
 
-        // A volley of three 12.5 cm plasma shells against 3 cm of armour, then the second volley
-        // of the big guns: each shell takes 1 + 12.5.
-        Run("call \"USF_ship1(Clone)\" ShipMove fireWeapons 1", "frames 300");
+        // After the move, a volley of three 12.5 cm plasma shells against 3 cm of armour, then the
+        // second volley of the big guns after the turn has passed: each shell takes 1 + 12.5.
+        Run("call MGR_Mission_UI MGR_MissionUI setSpeed 3", "call MGR_Mission_UI MGR_MissionUI moveShip", "frames 5",
+            "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
         Assert.True(target.onFire);
+        Assert.Equal(100, Usf(0).GetComponent<shipStats>().hull);
+        Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive true", "set \"NAN_ship1(Clone)\" shipStats shields 50",
-            "call \"USF_ship1(Clone)\" ShipMove fireWeapons 2", "frames 300");
+        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", "call MGR_Mission_UI MGR_MissionUI fire",
+            "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "set \"NAN_ship1(Clone)\" shipStats shields 50",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.plasmaAP}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
         Assert.True(target.shields < 50);
     }
 
     [Fact]
-    public void MissilesDronesShieldsStealthAndDoors()
+    public void ATitanSalvoCountsDownAndNoneFliesOnceTheyRunOut()
+    {
+        Run("set MGR_Game_Test skirmishS PmissilesPresent[1] true", "set MGR_Game_Test skirmishS titanMissiles[1] 2");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false");
+        var ship = Usf(0).GetComponent<shipStats>();
+
+        Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
+        Assert.Equal(2, Usf(0).GetComponent<ShipMove>().missileObj.Count(m => m != null));
+        Assert.Equal(0, ship.titanMissiles);
+        Assert.False(ship.missilesPresent);
+        Run("frames 300");
+        Assert.Equal(90 - 2 * 20, Nan(0).GetComponent<shipStats>().hull);
+
+        Run("call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
+        Assert.Equal(90 - 2 * 20, Nan(0).GetComponent<shipStats>().hull);
+        Assert.Equal(Usf(0), Mission.currentControlledShip);
+    }
+
+    [Fact]
+    public void EmpDronesShieldsAndStealthGoOnlyOnShipsThatCarryThem()
     {
         StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false");
         var target = Nan(0).GetComponent<shipStats>();
-        var ship = Usf(0).GetComponent<ShipMove>();
+        string focus = "call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"", fire = "call MGR_Mission_UI MGR_MissionUI fire";
 
-        Run("call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 3 true", "frames 5");
-        Assert.Equal(3, ship.missileObj.Count(m => m != null));
-        Run("call \"USF_ship1(Clone)\" ShipMove detonateMissile", "frames 1");
-        Assert.Equal(0, ship.missileObj.Count(m => m != null));
-        Assert.Equal(90, target.hull);
+        Run(focus, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.empMissiles}", fire, "frames 300");
+        Assert.False(target.affectedByEMP);
+        Assert.Equal(0, Mission.currentPhase);
 
-        Run("call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 1 true",
-            "call \"USF_ship1(Clone)\" ShipMove fireMissiles \"NAN_ship1(Clone)\" 1 false", "frames 300");
-        Assert.Equal(70, target.hull);
+        Run("set \"USF_ship1(Clone)\" shipStats EMPPresent true", "set \"USF_ship1(Clone)\" shipStats empMissiles 1", fire, "frames 300");
         Assert.True(target.affectedByEMP);
+        Assert.False(Usf(0).GetComponent<shipStats>().EMPPresent);
 
-        Run("call \"USF_ship1(Clone)\" shipStats launchDrone alquam \"NAN_ship1(Clone)\"", "frames 400");
-        Assert.Equal(55, target.hull);
+        Run("set \"USF_ship1(Clone)\" shipStats dronePresent true",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.droneLaunch}", fire, "frames 400");
+        Assert.Equal(90 - 15, target.hull);
+        Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive true");
-        Assert.True(Nan(0).GetComponent<ShipMove>().getShieldState());
-        Run("call \"NAN_ship1(Clone)\" ShipMove shieldsActive false");
+        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", fire);
         Assert.False(Nan(0).GetComponent<ShipMove>().getShieldState());
+        Run("set \"NAN_ship1(Clone)\" shipStats shieldsPresent true", "set \"NAN_ship1(Clone)\" shipStats stealthPresent true", fire);
+        Assert.True(Nan(0).GetComponent<ShipMove>().getShieldState());
 
         var look = Nan(0).GetComponent<shipRenderer>();
-        Run("set \"NAN_ship1(Clone)\" shipStats stealthPresent true", "call \"NAN_ship1(Clone)\" shipRenderer stealthControl true", "frames 150");
+        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.stealth}", fire, "frames 150");
+        Assert.Equal(Usf(0), Mission.currentControlledShip);
         Assert.Equal(0.5f, look.timeLerp, 1);
         Assert.True(look.stealthActive);
         Run("call \"NAN_ship1(Clone)\" shipStats damageShip 1 0 plasma false");
         Assert.False(look.stealthActive);
+    }
+
+    [Fact]
+    public void MissileDoorsOpenAndMissilesCanBeDetonated()
+    {
+        Run("set MGR_Game_Test skirmishS PmissilesPresent[1] true", "set MGR_Game_Test skirmishS titanMissiles[1] 3");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false");
+        var ship = Usf(0).GetComponent<ShipMove>();
+
+        Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
+        Assert.Equal(3, ship.missileObj.Count(m => m != null));
+        Run("call \"USF_ship1(Clone)\" ShipMove detonateMissile", "frames 1");
+        Assert.Equal(0, ship.missileObj.Count(m => m != null));
+        Assert.Equal(90, Nan(0).GetComponent<shipStats>().hull);
 
         Run("call \"USF_ship1(Clone)\" ShipMove missileDoorsOpen true doors", "frames 10");
         Assert.True(ship.animObject.animation.IsPlaying("doors"));

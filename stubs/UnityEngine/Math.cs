@@ -179,7 +179,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         public static float Abs(float f) => Math.Abs(f);
+        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Max(float a, float b) => a > b ? a : b;
