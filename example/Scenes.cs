@@ -162,7 +162,7 @@ public static class Scenes
     }
 
     // The space dock: its manager and requisition canvas, the camera, the repair vehicle, and the
-    // player's ships from the save in their slips, made from the battle's ship prefab.
+    // slips and the battle's ship prefab, from which the manager makes the save's fleet.
     static void BuildSpaceDock()
     {
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -175,48 +175,24 @@ public static class Scenes
         camera.AddComponent<touchShipTest>().waitHit = 1;
         camera.AddComponent<touchTestS>().mainCamera = camera;
 
-        var dock = new GameObject("MGR_SpaceDock").AddComponent<MGR_SpaceDockS>();
-        dock.mainCamera = camera;
-        var requisition = new GameObject("Canvas_RequisitionFleet").AddComponent<cRequisitionS>();
-        Fill(requisition);
-        dock.Canvas_RequisitionFleet = requisition.gameObject;
-        dock.fireLoopPrefab = Prefab(Effect("fireLoop", typeof(AudioSource)));
-        Fill(dock, ("sceneLights", 2), ("currentFocusedShip", -1));
-        Lights(dock);
-
         var mcv = new GameObject("MCV").AddComponent<MCVControl>();
         mcv.attachPt = Point("mcvAttachPt", -4, 3, 0, 0);
         mcv.transform.position = mcv.attachPt.transform.position;
         mcv.sparks = Child(mcv.gameObject, "sparks", typeof(ParticleEmitter));
         mcv.sparks.SetActive(false);
 
-        var save = GameObject.Find("SaveGame")?.GetComponent<persistantSave>();
-        var names = GameObject.Find("MGR_shipInformation")?.GetComponent<shipNames>();
-        if (save == null || names == null) return;
-        float waitTime = GameObject.Find("MGR_Game_Test").GetComponent<MGR_GameS>().waitTime;
-        int slip = 0;
-        for (int id = 1; id < save.PshipOwned.Length && slip < 6; id++)
-        {
-            if (!save.PshipOwned[id] && !save.PshipPurchased[id]) continue;
-            var prefab = ShipPrefab(id <= names.lastUSFID ? "USF" : "NAN", 0);
-            var ship = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(4 * slip++, 0, 0), Quaternion.Euler(0, 0, 0));
-            ship.name = names.decalShipName[id];
-            var stats = ship.GetComponent<shipStats>();
-            stats.shipID = (eShipID)id;
-            stats.shipName = names.shipName[id];
-            stats.hullMax = names.hullMax[id];
-            stats.weaponsMax = names.weaponsMax[id];
-            stats.enginesMax = names.enginesMax[id];
-            // A ship never damaged has no saved state yet.
-            stats.hull = save.Phull[id] > 0 ? save.Phull[id] : stats.hullMax;
-            stats.weapons = save.Pweapons[id] > 0 ? save.Pweapons[id] : stats.weaponsMax;
-            stats.engines = save.Pengines[id] > 0 ? save.Pengines[id] : stats.enginesMax;
-            stats.purchasedAwaitingDelivery = save.PshipPurchased[id];
-            stats.timeOrdered = save.timeOrdered[id];
-            stats.deliveryTime = waitTime;
-            stats.underRepair = save.underRepair[id];
-            stats.timeRepairStarted = save.timeRepairStarted[id];
-        }
+        var dock = new GameObject("MGR_SpaceDock").AddComponent<MGR_SpaceDockS>();
+        dock.mainCamera = camera;
+        dock.MCV = mcv.gameObject;
+        var requisition = new GameObject("Canvas_RequisitionFleet").AddComponent<cRequisitionS>();
+        Fill(requisition);
+        dock.Canvas_RequisitionFleet = requisition.gameObject;
+        dock.fireLoopPrefab = Prefab(Effect("fireLoop", typeof(AudioSource)));
+        dock.shipPrefab = ShipPrefab("USF", 0);
+        // Six slips in a row, four units apart.
+        dock.slipPoints = Enumerable.Range(0, 6).Select(i => Point("slip" + i, 4 * i, 0, 0, 0)).ToArray();
+        Fill(dock, ("sceneLights", 2), ("currentFocusedShip", -1));
+        Lights(dock);
     }
 
     // A scene's two lights for the brightness slider: the key light at full intensity and a fill

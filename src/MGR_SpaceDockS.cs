@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The space dock's manager: the ship in focus, the requisition canvas, the dock's achievements,
-/// its fire-loop sounds, options and tutorial, and its lights.
+/// The space dock's manager: the save's fleet in its slips, orders, repairs and decommissioning,
+/// the ship in focus, the requisition canvas, the dock's achievements, its fire-loop sounds,
+/// options and tutorial, and its lights.
 /// </summary>
 [System.Serializable]
 public class MGR_SpaceDockS : MonoBehaviour {
@@ -14,6 +15,10 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	public GameObject dispFocusedShipName;
 	public GameObject currentFocusedShip;
 	public GameObject fireLoopPrefab;
+	public GameObject shipPrefab;
+	public GameObject[] slipPoints;
+	public GameObject MCV;
+	public int slipsUsed;
 	public bool shipSelectorVisible;
 	public GameObject[] sceneLights;
 	public bool[] excludedLight;
@@ -23,6 +28,84 @@ public class MGR_SpaceDockS : MonoBehaviour {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		saveGame = GameObject.Find("SaveGame");
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
+
+		// The save's owned and ordered ships, one to a slip.
+		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
+		for (int id = 1; id < save.PshipOwned.Length && slipsUsed < slipPoints.Length; id++)
+			if (save.PshipOwned[id] || save.PshipPurchased[id])
+				makeShip(id);
+	}
+
+	/// <summary>
+	/// Puts the ship in the next slip with its stats from shipNames and the save. Its saved hull,
+	/// weapons and engines are the base that repairs add to; an order counts down to delivery and
+	/// a repair goes on.
+	/// </summary>
+	void makeShip (int id) {
+		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
+		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
+		GameObject slip = slipPoints[slipsUsed];
+		GameObject ship = (GameObject)Instantiate(shipPrefab, slip.transform.position, slip.transform.rotation);
+		ship.name = names.decalShipName[id];
+		shipStats stats = (shipStats)ship.GetComponent(typeof(shipStats));
+		stats.shipID = (eShipID)id;
+		stats.shipName = names.shipName[id];
+		stats.slipNo = slipsUsed++;
+		stats.hullMax = names.hullMax[id];
+		stats.weaponsMax = names.weaponsMax[id];
+		stats.enginesMax = names.enginesMax[id];
+		stats.hull = stats.origHull = save.Phull[id];
+		stats.weapons = stats.origWeapons = save.Pweapons[id];
+		stats.engines = stats.origEngines = save.Pengines[id];
+		stats.purchasedAwaitingDelivery = save.PshipPurchased[id];
+		stats.timeOrdered = save.timeOrdered[id];
+		stats.deliveryTime = ((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).waitTime;
+		stats.underRepair = save.underRepair[id];
+		stats.timeRepairStarted = save.timeRepairStarted[id];
+		if (stats.purchasedAwaitingDelivery)
+			stats.startCountdown(true);
+		stats.startRepairs(true);
+	}
+
+	/// <summary>
+	/// The order button: an unlocked ship neither owned nor ordered is ordered whole and waits in a
+	/// slip for delivery. Any other ship, or a full dock, orders nothing.
+	/// </summary>
+	public virtual void orderShip (int shipID) {
+		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
+		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
+		if (!names.unlocked[shipID] || save.PshipOwned[shipID] || save.PshipPurchased[shipID] || slipsUsed >= slipPoints.Length)
+			return;
+		save.PshipPurchased[shipID] = true;
+		save.timeOrdered[shipID] = System.DateTime.Now.ToBinary();
+		save.Phull[shipID] = names.hullMax[shipID];
+		save.Pweapons[shipID] = names.weaponsMax[shipID];
+		save.Pengines[shipID] = names.enginesMax[shipID];
+		save.SetSaveInfo();
+		makeShip(shipID);
+	}
+
+	/// <summary>
+	/// The repair button: the focused ship's repair starts and the repair vehicle goes to it.
+	/// </summary>
+	public virtual void repairShip () {
+		if (currentFocusedShip == null)
+			return;
+		shipStats stats = (shipStats)currentFocusedShip.GetComponent(typeof(shipStats));
+		stats.recordRepairs();
+		((MCVControl)MCV.GetComponent(typeof(MCVControl))).repairShip(true, currentFocusedShip, stats.section, stats.slipNo, stats.sizeSlip, currentFocusedShip);
+		stats.startRepairs(true);
+	}
+
+	/// <summary>
+	/// The decommission button: the focused ship leaves the fleet and the save.
+	/// </summary>
+	public virtual void decommissionShip () {
+		if (currentFocusedShip == null)
+			return;
+		((shipStats)currentFocusedShip.GetComponent(typeof(shipStats))).shipReturned();
+		currentFocusedShip = null;
+		dispFocusedShipName.GetComponent<UnityEngine.UI.Text>().text = "";
 	}
 
 	/// <summary>

@@ -1018,7 +1018,13 @@ public class shipStats : MonoBehaviour {
         // the same local time. The hull, weapons and engines saved here are the base values that
         // time-based repairs are added to.
         long tim2 = System.DateTime.Now.ToBinary();
+        timeRepairStarted = tim2;
+        underRepair = true;
+        origHull = hull;
+        origWeapons = weapons;
+        origEngines = engines;
 
+        ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).underRepair[(int)shipID] = true;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Phull[(int)shipID] = hull;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Pweapons[(int)shipID] = weapons;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Pengines[(int)shipID] = engines;

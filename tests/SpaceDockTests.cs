@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,14 +10,18 @@ public class SpaceDockTests : Game
     persistantSave Save => Get<persistantSave>("SaveGame");
     shipStats Ship(string name) => Get<shipStats>(name);
 
-    // Owns ddColinPowell and ddAlamo, has ordered ddSunTzu, and goes to the dock the way the
-    // skirmish screen's popup sends the player there.
+    // Goes to the dock the way the skirmish screen's popup sends the player there.
     void OpenDock()
     {
-        Run("set SaveGame persistantSave PshipOwned[1] true", "set SaveGame persistantSave PshipOwned[2] true",
-            "set SaveGame persistantSave PshipPurchased[3] true",
-            "call MGR_UI MGR_UI invokePopup 2 Requisition SPACEDOCK OK GoToSpaceDock",
-            "call MGR_UI MGR_UI buttonPopup 0", "frames 2");
+        Run("call MGR_UI MGR_UI invokePopup 2 Requisition SPACEDOCK OK GoToSpaceDock", "call MGR_UI MGR_UI buttonPopup 0", "frames 3");
+    }
+
+    // A save that owns ddAlamo at hull 20, weapons 40 and engines 50, repairs counting 1 point a
+    // stat per 120 s.
+    void OwnDamagedAlamo()
+    {
+        Run("set MGR_Game_Test MGR_GameS waitTime 1", "set SaveGame persistantSave PshipOwned[2] true", "set SaveGame persistantSave Phull[2] 20",
+            "set SaveGame persistantSave Pweapons[2] 40", "set SaveGame persistantSave Pengines[2] 50");
     }
 
     [Fact]
@@ -39,39 +44,60 @@ public class SpaceDockTests : Game
     }
 
     [Fact]
-    public void OrderedShipIsDeliveredWhenItsTimeHasPassed()
+    public void OrdersAreDeliveredWhenTheirTimeHasPassed()
     {
+        Run("set MGR_Game_Test MGR_GameS waitTime 3600", "set SaveGame persistantSave PshipPurchased[3] true",
+            $"set SaveGame persistantSave timeOrdered[3] {DateTime.Now.AddHours(-2).ToBinary()}");
         OpenDock();
-        var ship = Ship("ddSunTzu");
-        Run($"set ddSunTzu shipStats timeOrdered {DateTime.Now.ToBinary()}", "set ddSunTzu shipStats deliveryTime 3600",
-            "call MGR_SpaceDock MGR_SpaceDockS setFocusedShip ddSunTzu",
-            "call ddSunTzu shipStats startCountdown true", "call ddSunTzu shipStats isShipDelivered", "frames 5");
-        Assert.True(ship.purchasedAwaitingDelivery);
-        Assert.Equal("matTrans", GameObject.Find("ddSunTzu").GetComponent<shipRenderer>().changeObjectsHull[0].renderer.materials[0].name);
+        Run("frames 1");
+        Assert.False(Ship("ddSunTzu").purchasedAwaitingDelivery);
+        Assert.True(Save.PshipOwned[3]);
 
-        var logged = Run($"set ddSunTzu shipStats timeOrdered {DateTime.Now.AddHours(-2).ToBinary()}", "frames 1");
+        Run("call MGR_SpaceDock MGR_SpaceDockS orderShip 2", "call MGR_SpaceDock MGR_SpaceDockS orderShip 11",
+            "call MGR_SpaceDock MGR_SpaceDockS orderShip 3", "frames 5");
+        var ship = Ship("ddAlamo");
+        Assert.True(ship.purchasedAwaitingDelivery);
+        Assert.Equal(100, ES2.LoadArray<float>("starlighttactics.dat?tag=Phull")[2]);
+        Assert.False(Save.PshipPurchased[11]);
+        Assert.Null(GameObject.Find("ddHarrier"));
+        Assert.Equal("matTrans", GameObject.Find("ddAlamo").GetComponent<shipRenderer>().changeObjectsHull[0].renderer.materials[0].name);
+
+        Run("call MGR_SpaceDock MGR_SpaceDockS setFocusedShip ddAlamo", $"set ddAlamo shipStats timeOrdered {DateTime.Now.AddHours(-2).ToBinary()}", "frames 1");
         Assert.False(ship.purchasedAwaitingDelivery);
-        Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[3]);
-        Assert.Contains("Fleet achievements checked: 3 ships owned", logged);
-        Assert.Contains("dispMessage: SDD-03 USF ddSunTzu DELIVERED", Run("show Canvas_RequisitionFleet"));
+        Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[2]);
+        Assert.Contains("dispMessage: SDD-02 USF ddAlamo DELIVERED", Run("show Canvas_RequisitionFleet"));
     }
 
     [Fact]
-    public void RepairAddsByTheTimePassedAndTheRepairVehicleComesBack()
+    public void ARepairResumesAfterARestartByTheTimePassed()
     {
+        OwnDamagedAlamo();
+        Run("set SaveGame persistantSave underRepair[2] true",
+            $"set SaveGame persistantSave timeRepairStarted[2] {DateTime.Now.AddHours(-1).ToBinary()}", "call SaveGame persistantSave SetSaveInfo");
+        Restart();
         Run("set MGR_Game_Test MGR_GameS waitTime 1");
         OpenDock();
+
         var ship = Ship("ddAlamo");
-        Run("set ddAlamo shipStats hull 20", "set ddAlamo shipStats origHull 20", "set ddAlamo shipStats underRepair true",
-            "call ddAlamo shipStats recordRepairs", "call MCV MCVControl repairShip true ddAlamo 0 1 DD ddAlamo");
-        Assert.Equal(20, Save.Phull[2]);
-        Assert.True(Save.timeRepairStarted[2] != 0);
+        Assert.Equal(new[] { 50f, 70f, 80f }, new[] { ship.hull, ship.weapons, ship.engines }.Select(v => (float)Math.Round(v)));
+        Assert.True(ship.underRepair);
+    }
+
+    [Fact]
+    public void ARepairStartedInTheDockFinishesOnTimeAndTheRepairVehicleComesBack()
+    {
+        OwnDamagedAlamo();
+        OpenDock();
+        var ship = Ship("ddAlamo");
+        Run("call MGR_SpaceDock MGR_SpaceDockS setFocusedShip ddAlamo", "call MGR_SpaceDock MGR_SpaceDockS repairShip", "frames 2");
+        Assert.True(ship.underRepair);
+        Assert.Equal(20, ship.hull, 0);
+        Assert.True(Save.underRepair[2]);
         Assert.True(GameObject.Find("sparks").activeSelf);
         Assert.Equal(4, GameObject.Find("MCV").transform.position.x);
 
-        Run($"set ddAlamo shipStats timeRepairStarted {DateTime.Now.AddMinutes(-60).ToBinary()}",
-            "call MGR_SpaceDock MGR_SpaceDockS setFocusedShip ddAlamo", "call ddAlamo shipStats startRepairs true", "frames 1");
-        Assert.Equal(50, ship.hull, 0);
+        Run($"set ddAlamo shipStats timeRepairStarted {DateTime.Now.AddHours(-2).ToBinary()}", "frames 1");
+        Assert.Equal(80, ship.hull, 0);
         Assert.True(ship.underRepair);
 
         Run($"set ddAlamo shipStats timeRepairStarted {DateTime.Now.AddHours(-3).ToBinary()}", "frames 2");
@@ -86,11 +112,14 @@ public class SpaceDockTests : Game
     [Fact]
     public void DecommissionedShipLeavesTheFleetAndTheSave()
     {
-        OpenDock();
         Run("set SaveGame persistantSave PshieldsPresent[1] true", "set SaveGame persistantSave XPLevel[1] 3",
-            "set SaveGame persistantSave repairPacks[1] 2", "call ddColinPowell shipStats shipReturned", "frames 1");
+            "set SaveGame persistantSave repairPacks[1] 2");
+        OpenDock();
+        Run("click 512 384", "frames 1", "call MGR_SpaceDock MGR_SpaceDockS decommissionShip", "frames 1");
 
         Assert.Null(GameObject.Find("ddColinPowell"));
+        Assert.Null(Dock.currentFocusedShip);
+        Assert.DoesNotContain("dispFocusedShipName: SDD-01 USF ddColinPowell", Run("show MGR_SpaceDock"));
         Assert.False(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[1]);
         Assert.False(ES2.LoadArray<bool>("starlighttactics.dat?tag=PshieldsPresent")[1]);
         Assert.Equal(0, ES2.LoadArray<float>("starlighttactics.dat?tag=XPLevel")[1]);
