@@ -586,6 +586,7 @@ public class MGR_CampaignS : MonoBehaviour {
 		MGR_Game.GetComponent<MGR_GameS>().textDate = text_day[mission] + ", " + text_date[mission];
 		MGR_Game.GetComponent<MGR_GameS>().textArena = text_arena[mission];
 		MGR_Game.GetComponent<MGR_GameS>().curCampaignMission = mission;
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.missionSetup);
 
 		//find enemy ships and update images
 		int i;

@@ -83,7 +83,7 @@ public class MGR_MissionUI : MonoBehaviour {
 		if (MGR_Game != null) {
 			maxSlots = MGR_Game.GetComponent<MGR_GameS>().maxSlots;
 			// The options and music, which last across scenes, learn that a battle is on.
-			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
+			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).sceneStarted();
 		}
 	}
 
@@ -451,7 +451,18 @@ public class MGR_MissionUI : MonoBehaviour {
 		return (GameObject)Instantiate(fireLoopPrefab, position, rotation);
 	}
 
+	/// <summary>
+	/// Leaves the battle for the front end, after the exit news report of a won campaign mission
+	/// if it has one not yet played; the report's dismissal comes back here.
+	/// </summary>
 	public virtual void loadFE () {
+		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
+		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
+		int mission = game.curCampaignMission;
+		if (game.campaignMode && game.curOutcome == eOutcome.victory && audio.exitReportUSF[mission] && !audio.exitReportUSFPlayed[mission]) {
+			audio.playNewsReport(mission, eGameMode.inGame);
+			return;
+		}
 		Application.LoadLevel("starlightFE");
 	}
 

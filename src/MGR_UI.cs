@@ -35,7 +35,8 @@ public class MGR_UI : MonoBehaviour {
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_CampaignUSF = GameObject.Find("MGR_CampaignUSF");
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).gameAwareness();
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).sceneStarted();
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.intro);
 	}
 
 	/// <summary>
@@ -112,26 +113,40 @@ public class MGR_UI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Closes the options by reloading the front end.
+	/// Closes the options, keeping what was set, by reloading the front end.
 	/// </summary>
 	public virtual void reloadFE () {
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).saveVolumeLevels();
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).Canvas_Options.SetActive(false);
 		Application.LoadLevel("starlightFE");
 	}
 
 	/// <summary>
-	/// Opens the campaign screen, after the intro news report.
+	/// Enters the campaign: the intro news report of the mission in hand, if it has one not yet
+	/// played, whose dismissal comes back here; then the campaign screen.
 	/// </summary>
 	public virtual void loadGameScreenCampaign () {
+		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
+		int mission = MGR_Game.GetComponent<MGR_GameS>().lastMissionReachedUSF;
+		if (audio.introReportUSF[mission] && !audio.introReportUSFPlayed[mission]) {
+			audio.playNewsReport(mission, eGameMode.fe);
+			return;
+		}
 		campaignMode = true;
 		Canvas_CampaignScreen.SetActive(true);
+		audio.showTutorial(eTutorialProgress.campaignUSF);
 	}
 
 	/// <summary>
-	/// Closes the tutorial screen and goes on in the menus.
+	/// Closes the tutorial screen and goes on in the menus, with the screen that follows it.
 	/// </summary>
 	public virtual void dismissTutorialCanvas (bool accept, eTutorialProgress calledFrom) {
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).Canvas_Tutorial.SetActive(false);
+		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
+		audio.Canvas_Tutorial.SetActive(false);
 		Debug.Log("Tutorial dismissed: " + calledFrom);
+		if (calledFrom == eTutorialProgress.intro)
+			audio.showTutorial(eTutorialProgress.chooseSide);
+		else if (calledFrom == eTutorialProgress.campaignUSF)
+			audio.showTutorial(eTutorialProgress.campaignCPs);
 	}
 }

@@ -212,6 +212,45 @@ public class audioControl : MonoBehaviour {
         // The label shows the turn method currently held by MGR_GameS. setInitialValues refreshes
         // it again after loading a saved value.
         displayTurnMethod( ( (MGR_GameS)this.GetComponent( typeof( MGR_GameS ) ) ).turnMethod );
+
+        // The saved settings come back. With none saved, the defaults apply and are written, so
+        // every tag setInitialValues reads exists.
+        if ( !ES2.Exists( "starlighttactics.dat?tag=volumeMusic" ) ) {
+            defaultSettings();
+            changeVolume( 0 );
+            changeVolume( 1 );
+            changeBrightness();
+            changeScrollSpeed();
+            saveVolumeLevels();
+        }
+        setInitialValues();
+        // The tutorial state comes back as saveTutorialValues and toggleTutorial wrote it.
+        if ( ES2.Exists( "starlighttactics.dat?tag=tutorialActive" ) )
+            tutorialActive = ES2.Load<bool>( "starlighttactics.dat?tag=tutorialActive" );
+        if ( ES2.Exists( "starlighttactics.dat?tag=tutorialProgress" ) ) {
+            tutorialScreen = (eTutorialScreen)ES2.Load<int>( "starlighttactics.dat?tag=tutorialScreen" );
+            tutorialCompleted = ES2.Load<bool>( "starlighttactics.dat?tag=tutorialCompleted" );
+            tutorialProgress = ES2.LoadArray<bool>( "starlighttactics.dat?tag=tutorialProgress" );
+        }
+    }
+
+    /// <summary>
+    /// A scene has started: the audio control learns which, and the scene's lights take the
+    /// brightness and shadows in force.
+    /// </summary>
+    public virtual void sceneStarted() {
+        changeBrightness();
+        setShadows();
+    }
+
+    /// <summary>
+    /// While the tutorial is on, brings up the screen for this moment, once, spoken by Fleet
+    /// Admiral Heyerdahl or, in the SpaceDock, by Sergeant Johnson.
+    /// </summary>
+    public virtual void showTutorial( eTutorialProgress which ) {
+        if ( tutorialActive )
+            ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).showScreen( which, eAffiliation.USF,
+                which >= eTutorialProgress.introSpaceDock ? eCharacter.Johnson : eCharacter.Heyerdahl, true );
     }
 
     /// <summary>
@@ -497,8 +536,8 @@ public class audioControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Stores brightness, scroll speed and turn method as well as both volumes. setInitialValues
-    /// reads all five back.
+    /// Stores brightness, scroll speed, turn method, normals and the move helper as well as both
+    /// volumes. setInitialValues reads all seven back.
     /// </summary>
     public virtual void saveVolumeLevels() {
         ES2.Save<float>( volumeMusic, "starlighttactics.dat?tag=volumeMusic" );
@@ -509,6 +548,8 @@ public class audioControl : MonoBehaviour {
         // an existing save means when setInitialValues casts it back.
         int turnMethodInt = (int)( (MGR_GameS)this.GetComponent( typeof( MGR_GameS ) ) ).turnMethod;
         ES2.Save<int>( turnMethodInt, "starlighttactics.dat?tag=turnMethod" );
+        ES2.Save<bool>( normalsActive, "starlighttactics.dat?tag=normalsActive" );
+        ES2.Save<bool>( helperActive, "starlighttactics.dat?tag=helperActive" );
         Debug.Log( "Volume Levels Saved" );
     }
 
@@ -954,6 +995,9 @@ public class audioControl : MonoBehaviour {
 
     public virtual void dismissNewsReport() {
         Canvas_News.SetActive( false );
+        // The music comes back at the set volume.
+        if ( audioMusic != null )
+            audioMusic.volume = volumeMusic;
         switch ( gameMode ) {
             case eGameMode.fe: ( (MGR_UI)MGR_UIO.GetComponent( typeof( MGR_UI ) ) ).loadGameScreenCampaign(); break;
             case eGameMode.inGame:

@@ -171,6 +171,7 @@ public class cSingleMission : MonoBehaviour{
 
 		ButtonRightShip[2].SetActive(false);
 		Button_ConfigRight[1].SetActive(false);
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.manageForces);
 
 		// Campaign USF uses all six right slots; campaign NAN and skirmish use three per side.
 		// Unused slots are hidden and cleared.
@@ -963,6 +964,7 @@ public class cSingleMission : MonoBehaviour{
 		GameObject upgrades = MGR_UIO.GetComponent<MGR_UI>().Canvas_Upgrades;
 		upgrades.SetActive(true);
 		upgrades.GetComponent<cUpgradeS>().setFocusedShip(slot < 6 ? rightShip[slot] : leftShip[slot-6]);
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.upgrades);
 	}
 
 	/// <summary>

@@ -114,6 +114,7 @@ public class BattleTests : Game
     [Fact]
     public void EachShipsTurnShowsItsMoveLine()
     {
+        Run("set MGR_Game_Test MGR_GameS turnMethod alternateSide");
         StartSkirmish(new[] { 1, 2 }, new[] { 201 });
         Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2");
 
@@ -316,6 +317,8 @@ public class BattleTests : Game
         Assert.Equal(1000, ES2.Load<int>("starlighttactics.dat?tag=commandPts"));
         Assert.Equal(1, ES2.Load<int>("starlighttactics.dat?tag=amtSkirmishMissions"));
         Assert.True(Get<persistantSave>("SaveGame").achievementCompleted[13]);
+        // The battle music fades out over two seconds before the victory music comes in.
+        Run("frames 150");
         Assert.Equal("victoryMusic", Get<audioControl>("MGR_Game_Test").audioMusic.clip.name);
 
         Run("call MGR_Mission_UI MGR_MissionUI loadFE", "frames 1");

@@ -7,34 +7,51 @@ public class OptionsNewsTutorialTests : Game
     audioControl Audio => Get<audioControl>("MGR_Game_Test");
 
     [Fact]
-    public void OptionsChangeTheGameAndComeBackFromTheSave()
+    public void OptionsClosedInTheFrontEndComeBackAfterARestartInEveryScene()
     {
         Run("set sliderMusic Scrollbar value 0.3", "call MGR_Game_Test audioControl changeVolume 0",
             "set sliderSoFX Scrollbar value 0.6", "call MGR_Game_Test audioControl changeVolume 1",
             "set sliderBrightness Scrollbar value 0.25", "call MGR_Game_Test audioControl changeBrightness",
-            "call MGR_Game_Test audioControl changeTurnMethod", "call MGR_Game_Test audioControl saveVolumeLevels",
+            "call MGR_Game_Test audioControl changeTurnMethod",
             "set Button_ToggleNormals Toggle isOn false", "call MGR_Game_Test audioControl toggleNormals",
-            "set Button_ToggleHelper Toggle isOn false", "call MGR_Game_Test audioControl toggleHelp",
-            "set Button_ToggleTutorial Toggle isOn true", "call MGR_Game_Test audioControl toggleTutorial");
-
+            "set Button_ToggleHelper Toggle isOn false", "call MGR_Game_Test audioControl toggleHelp");
         Assert.Equal(0.3f, Audio.audioMusic.volume);
         Assert.Equal(0.6f, AudioListener.volume);
-        Assert.Equal(new[] { 0.5f, 1f }, new[] { GameObject.Find("sceneLights0").light.intensity, GameObject.Find("sceneLights1").light.intensity });
-        Assert.Contains("textTurnMethod: Turn Progression: Unit", Run("show MGR_Game_Test"));
-        Assert.Equal(100, Shader.globalMaximumLOD);
-        Assert.Equal(LightShadows.None, GameObject.Find("sceneLights1").light.shadows);
-        Assert.True(ES2.Load<bool>("starlighttactics.dat?tag=tutorialActive"));
-
-        Run("call MGR_Game_Test audioControl defaultSettings", "set MGR_Game_Test audioControl volumeMusic 1",
-            "call MGR_Game_Test audioControl setInitialValues");
-        Assert.Equal(0.3f, Audio.volumeMusic);
-        Assert.Equal(0.3f, GameObject.Find("sliderMusic").GetComponent<UnityEngine.UI.Scrollbar>().value);
-        Assert.Equal(eTurnMethod.alternateUnit, Get<MGR_GameS>("MGR_Game_Test").turnMethod);
-        Assert.False(Audio.helperActive);
+        Assert.Contains("textTurnMethod: Turn Progression: Side", Run("show MGR_Game_Test"));
 
         Run("call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions", "frames 2");
         Assert.False(Audio.Canvas_Options.activeSelf);
-        Assert.NotNull(GameObject.Find("MGR_UI"));
+        Assert.Equal(new[] { 0.5f, 1f }, new[] { GameObject.Find("sceneLights0").light.intensity, GameObject.Find("sceneLights1").light.intensity });
+
+        Restart();
+        Assert.Equal(0.3f, Audio.volumeMusic);
+        Assert.Equal(0.3f, GameObject.Find("sliderMusic").GetComponent<UnityEngine.UI.Scrollbar>().value);
+        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.Equal(eTurnMethod.alternateSide, Get<MGR_GameS>("MGR_Game_Test").turnMethod);
+        Assert.False(Audio.helperActive);
+        Assert.Equal(100, Shader.globalMaximumLOD);
+        Assert.Equal(0.5f, GameObject.Find("sceneLights0").light.intensity);
+        Assert.Equal(LightShadows.None, GameObject.Find("sceneLights1").light.shadows);
+
+        StartSkirmish(new[] { 1 }, new[] { 201 }, introFrames: 2);
+        Assert.Equal(0.5f, GameObject.Find("sceneLights0").light.intensity);
+        Assert.Equal(LightShadows.None, GameObject.Find("sceneLights1").light.shadows);
+    }
+
+    [Fact]
+    public void AFirstStartWritesTheDefaultsAndARestartKeepsOneChange()
+    {
+        Assert.Equal(new[] { 1f, 1f, 0.5f }, new[] { Audio.volumeMusic, Audio.volumeSoFX, Audio.brightness });
+        Assert.Equal(eTurnMethod.alternateUnit, Get<MGR_GameS>("MGR_Game_Test").turnMethod);
+        Assert.True(ES2.Load<bool>("starlighttactics.dat?tag=helperActive"));
+
+        StartSkirmish(new[] { 1 }, new[] { 201 }, introFrames: 2);
+        Run("set sliderMusic Scrollbar value 0.4", "call MGR_Game_Test audioControl changeVolume 0",
+            "call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions");
+        Restart();
+
+        Assert.Equal(new[] { 0.4f, 1f, 0.5f }, new[] { Audio.volumeMusic, Audio.volumeSoFX, Audio.brightness });
+        Assert.Equal(1f, GameObject.Find("sceneLights0").light.intensity);
     }
 
     [Fact]
@@ -54,20 +71,31 @@ public class OptionsNewsTutorialTests : Game
     }
 
     [Fact]
-    public void TutorialScreensAndHintsShowAndAreSaved()
+    public void ATutorialScreenComesUpOnceAtItsMomentAndNotAfterARestart()
     {
-        Run("call Canvas_Tutorial tutorialS showScreen introSkirmish USF Petrovich false");
-        var shown = Run("show Canvas_Tutorial");
-        Assert.Contains("buttonRightText: CONTINUE", shown);
-        Assert.Contains(Audio.tutStringUSF[1].Split('\n')[0], string.Join("\n", shown));
-        Assert.True(Audio.tutorialProgress[0] && Audio.tutorialProgress[1]);
-        Assert.Equal("characterImage2", Get<tutorialS>("Canvas_Tutorial").characterDisplay.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Run("set Button_ToggleTutorial Toggle isOn true", "call MGR_Game_Test audioControl toggleTutorial",
+            "call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions", "frames 2");
+        Assert.True(Audio.Canvas_Tutorial.activeSelf);
+        var shown = string.Join("\n", Run("show Canvas_Tutorial"));
+        Assert.Contains(Audio.tutStringUSF[0].Split('\n')[0], shown);
+        Assert.Contains("buttonLeftText: SKIP TRAINING", shown);
+        Assert.Equal("characterImage0", Get<tutorialS>("Canvas_Tutorial").characterDisplay.GetComponent<UnityEngine.UI.Image>().sprite.name);
+
+        // The side choice follows the intro.
+        Run("call MGR_Game_Test audioControl dismissTutorialCanvas true");
+        Assert.True(Audio.Canvas_Tutorial.activeSelf);
+        Assert.Contains(Audio.tutStringUSF[2].Split('\n')[0], string.Join("\n", Run("show Canvas_Tutorial")));
+        Run("call MGR_Game_Test audioControl dismissTutorialCanvas true");
+        Assert.False(Audio.Canvas_Tutorial.activeSelf);
+
+        Restart();
+        Assert.True(Audio.tutorialActive);
+        Assert.False(Audio.Canvas_Tutorial.activeSelf);
+        Run("call Canvas_SingleMission cSingleMission configShip 0");
+        Assert.Contains(Audio.tutStringUSF[7].Split('\n')[0], string.Join("\n", Run("show Canvas_Tutorial")));
 
         Run("call MGR_Game_Test audioControl dismissTutorialCanvas false");
-        Assert.False(Audio.Canvas_Tutorial.activeSelf);
         Assert.False(Audio.tutorialActive);
-        Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=tutorialProgress")[1]);
-
         Run("call Canvas_Tutorial tutorialS nextHint", "call Canvas_Tutorial tutorialS nextHint");
         Assert.Contains("hintCounter: 2 of 8", Run("show Canvas_Tutorial"));
         Run("call Canvas_Tutorial tutorialS dismissHints", "call Canvas_Tutorial tutorialS dismissHints");
@@ -79,28 +107,33 @@ public class OptionsNewsTutorialTests : Game
     }
 
     [Fact]
-    public void IntroReportOpensTheCampaignScreen()
+    public void EnteringTheCampaignPlaysItsIntroReportBeforeTheCampaignScreen()
     {
-        Run("call MGR_Game_Test audioControl playNewsReport 1 fe");
+        Run("call MGR_UI MGR_UI loadGameScreenCampaign");
         Assert.True(Audio.Canvas_News.activeSelf);
+        Assert.False(Get<MGR_UI>("MGR_UI").Canvas_CampaignScreen.activeSelf);
         Assert.Contains("textNewsTitle: FIFTY MILLION PEOPLE DEAD WORLDWIDE", Run("show MGR_Game_Test"));
-        Assert.True(Audio.introReportUSFPlayed[1]);
+        Assert.Equal(0, Audio.audioMusic.volume);
         Assert.NotNull(GameObject.Find("newsThemeSound(Clone)"));
 
         Run("call MGR_Game_Test audioControl dismissNewsReport");
         Assert.False(Audio.Canvas_News.activeSelf);
         Assert.True(Get<MGR_UI>("MGR_UI").Canvas_CampaignScreen.activeSelf);
+        Assert.Equal(1, Audio.audioMusic.volume);
     }
 
     [Fact]
-    public void ExitReportUnlocksTheNextShipsAndReturnsToTheFrontEnd()
+    public void AWonCampaignMissionsExitReportUnlocksItsShip()
     {
-        StartCampaign(3);
-        Run("set MGR_Game_Test MGR_GameS curCampaignMission 5", "call MGR_Game_Test audioControl playNewsReport 2 inGame",
-            "call MGR_Game_Test audioControl dismissNewsReport");
+        StartCampaign(15);
+        foreach (var enemy in Get<MGR_LevelS>("MGR_Level").levelShipsLeft)
+            if (enemy != null) enemy.GetComponent<shipStats>().damageShip(500, 0, eProjectileType.plasma, false);
+        Run("frames 150", "call MGR_Mission_UI MGR_MissionUI loadFE");
+        Assert.True(Audio.Canvas_News.activeSelf);
 
-        Assert.True(Get<shipNames>("MGR_shipInformation").unlocked[11]);
-        Assert.Contains("textNotify: USF STEALTH SHIP is now available for requisition at SpaceDock", Run("show MGR_Game_Test"));
+        Run("call MGR_Game_Test audioControl dismissNewsReport");
+        Assert.True(Get<shipNames>("MGR_shipInformation").unlocked[31]);
+        Assert.Contains("textNotify: USF LITTORAL COMBAT SHIP is now available for requisition at SpaceDock", Run("show MGR_Game_Test"));
         Run("call MGR_Game_Test audioControl dismissNotify", "frames 1");
         Assert.Equal("starlightFE", Engine.currentScene);
     }
