@@ -228,7 +228,7 @@ public class MGR_MissionUI : MonoBehaviour {
 
 	void aimTurrets () {
 		ShipMove move = controlledMove();
-		foreach (turretControl turret in controlledMove().GetComponentsInChildren(typeof(turretControl))) {
+		foreach (turretControl turret in move.GetComponentsInChildren(typeof(turretControl))) {
 			turret.activateTargetLine(true, move.weaponHeading, move.weaponPitch);
 			turret.rotateTurrets(move.weaponHeading, move.weaponPitch, turret.reverseDirection == 0);
 		}
