@@ -49,6 +49,8 @@ public class cSingleMission : MonoBehaviour{
 	public int maxSlots = 3;
 	public eShipID[] rightShip;
 	public eShipID[] leftShip;
+	public eTypePlayer rightPlayer = eTypePlayer.human1;
+	public eTypePlayer leftPlayer = eTypePlayer.CPU;
 
 	public int amountShipsOwnedUSF;
 	public int amountShipsOwnedNAN;
@@ -992,9 +994,29 @@ public class cSingleMission : MonoBehaviour{
 		}
 		else{
 			writeFleet(eAffiliation.NAN, leftShip);
-			game.writeVars((int)eTypePlayer.human1, (int)eTypePlayer.CPU, game.typePlanet, false, game.textArena);
+			game.writeVars((int)rightPlayer, (int)leftPlayer, game.typePlanet, false, ((eTypePlanet)game.typePlanet).ToString().ToUpper());
 		}
 		Application.LoadLevel("starlightBattle");
+	}
+
+	/// <summary>
+	/// The skirmish's player buttons step through CPU, human1 and human2; the planet button through
+	/// the planets, kept on the game manager as the battle reads it.
+	/// </summary>
+	public virtual void changeRightPlayer(){
+		rightPlayer = (eTypePlayer)(((int)rightPlayer + 1) % 3);
+		Button_RightPlayer.GetComponent<UnityEngine.UI.Text>().text = rightPlayer.ToString();
+	}
+
+	public virtual void changeLeftPlayer(){
+		leftPlayer = (eTypePlayer)(((int)leftPlayer + 1) % 3);
+		Button_LeftPlayer.GetComponent<UnityEngine.UI.Text>().text = leftPlayer.ToString();
+	}
+
+	public virtual void changePlanet(){
+		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
+		game.typePlanet = (game.typePlanet + 1) % 10;
+		Button_Planet.GetComponent<UnityEngine.UI.Text>().text = ((eTypePlanet)game.typePlanet).ToString();
 	}
 
 	/// <summary>

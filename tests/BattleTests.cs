@@ -141,6 +141,34 @@ public class BattleTests : Game
         Assert.Contains("text_OutcomeRight: PLAYER 1 VICTORY", Run("show Canvas_Outcome"));
     }
 
+    [Fact]
+    public void ASkirmishBetweenTwoHumansOnSaturnReachesTheBattleWithNoShipPlayingByItself()
+    {
+        Run("call Canvas_SingleMission cSingleMission setInitial", "call Canvas_SingleMission cSingleMission changeLeftPlayer",
+            "call Canvas_SingleMission cSingleMission changeLeftPlayer");
+        for (int i = 0; i < 6; i++) Run("call Canvas_SingleMission cSingleMission changePlanet");
+        Assert.Contains("Button_Planet: Saturn", Run("show Button_Planet"));
+        Run("call Canvas_SingleMission cSingleMission startMission", "frames 200");
+
+        Assert.Equal((eTypePlayer.human1, eTypePlayer.human2), (Level.typeRightPlayer, Level.typeLeftPlayer));
+        Assert.Equal(0.25f * 0.8f, GameObject.Find("sun").light.intensity);
+        Assert.Equal("SATURN", Get<MGR_GameS>("MGR_Game_Test").textArena);
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "frames 300");
+        Assert.False(Nan(0).GetComponent<AI_Control>().aiActive);
+        Assert.Equal(Nan(0), Mission.currentControlledShip);
+    }
+
+    [Fact]
+    public void CpuAgainstCpuPlaysBothSidesToTheOutcome()
+    {
+        Run("call Canvas_SingleMission cSingleMission setInitial", "call Canvas_SingleMission cSingleMission changeRightPlayer",
+            "call Canvas_SingleMission cSingleMission changeRightPlayer");
+        Run("call Canvas_SingleMission cSingleMission startMission", "frames 4000");
+
+        Assert.Equal(eTypePlayer.CPU, Level.typeRightPlayer);
+        Assert.True(Mission.Canvas_Outcome.activeSelf);
+    }
+
     [Theory]
     [InlineData(eTurnMethod.alternateSide, "USF0 USF1 NAN0 NAN1 USF0")]
     [InlineData(eTurnMethod.alternateUnit, "USF0 NAN0 USF1 NAN1 USF0")]
