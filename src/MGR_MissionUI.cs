@@ -68,6 +68,7 @@ public class MGR_MissionUI : MonoBehaviour {
 	/// 1 once a side has no ships left.
 	/// </summary>
 	public int endOfMission;
+	public string exitScene = "starlightFE";
 	/// <summary>
 	/// Seconds from the end of the mission to the outcome screen, so the last ship's loss is
 	/// settled (its marker placed) before the outcome reads the slots.
@@ -452,8 +453,17 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaves the battle for the front end, after the exit news report of a won campaign mission
-	/// if it has one not yet played; the report's dismissal comes back here.
+	/// The outcome's SpaceDock button: leaves the battle as loadFE does, for the dock.
+	/// </summary>
+	public virtual void loadSpaceDock () {
+		exitScene = "starlightSpaceDock";
+		loadFE();
+	}
+
+	/// <summary>
+	/// Leaves the battle for the front end (or the scene the outcome's button chose), after the
+	/// exit news report of a won campaign mission if it has one not yet played; the report's
+	/// dismissal comes back here.
 	/// </summary>
 	public virtual void loadFE () {
 		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
@@ -463,7 +473,7 @@ public class MGR_MissionUI : MonoBehaviour {
 			audio.playNewsReport(mission, eGameMode.inGame);
 			return;
 		}
-		Application.LoadLevel("starlightFE");
+		Application.LoadLevel(exitScene);
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	public GameObject shipPrefab;
 	public GameObject[] slipPoints;
 	public GameObject MCV;
-	public int slipsUsed;
+	public GameObject[] slipShips;
 	public bool shipSelectorVisible;
 	public GameObject[] sceneLights;
 	public bool[] excludedLight;
@@ -32,26 +32,33 @@ public class MGR_SpaceDockS : MonoBehaviour {
 
 		// The save's owned and ordered ships, one to a slip.
 		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
-		for (int id = 1; id < save.PshipOwned.Length && slipsUsed < slipPoints.Length; id++)
+		slipShips = new GameObject[slipPoints.Length];
+		for (int id = 1; id < save.PshipOwned.Length && freeSlip() >= 0; id++)
 			if (save.PshipOwned[id] || save.PshipPurchased[id])
 				makeShip(id);
 	}
 
+	int freeSlip () {
+		return System.Array.IndexOf(slipShips, null);
+	}
+
 	/// <summary>
-	/// Puts the ship in the next slip with its stats from shipNames and the save. Its saved hull,
+	/// Puts the ship in the first free slip with its stats from shipNames and the save. Its saved hull,
 	/// weapons and engines are the base that repairs add to; an order counts down to delivery and
 	/// a repair goes on.
 	/// </summary>
 	void makeShip (int id) {
 		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
 		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
-		GameObject slip = slipPoints[slipsUsed];
+		int slipNo = freeSlip();
+		GameObject slip = slipPoints[slipNo];
 		GameObject ship = (GameObject)Instantiate(shipPrefab, slip.transform.position, slip.transform.rotation);
 		ship.name = names.decalShipName[id];
 		shipStats stats = (shipStats)ship.GetComponent(typeof(shipStats));
 		stats.shipID = (eShipID)id;
 		stats.shipName = names.shipName[id];
-		stats.slipNo = slipsUsed++;
+		stats.slipNo = slipNo;
+		slipShips[slipNo] = ship;
 		stats.hullMax = names.hullMax[id];
 		stats.weaponsMax = names.weaponsMax[id];
 		stats.enginesMax = names.enginesMax[id];
@@ -75,7 +82,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	public virtual void orderShip (int shipID) {
 		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
 		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
-		if (!names.unlocked[shipID] || save.PshipOwned[shipID] || save.PshipPurchased[shipID] || slipsUsed >= slipPoints.Length)
+		if (!names.unlocked[shipID] || save.PshipOwned[shipID] || save.PshipPurchased[shipID] || freeSlip() < 0)
 			return;
 		save.PshipPurchased[shipID] = true;
 		save.timeOrdered[shipID] = System.DateTime.Now.ToBinary();
@@ -99,14 +106,23 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The decommission button: the focused ship leaves the fleet and the save.
+	/// The decommission button: the focused ship leaves the fleet and the save, and its slip is
+	/// free for the next order.
 	/// </summary>
 	public virtual void decommissionShip () {
 		if (currentFocusedShip == null)
 			return;
+		slipShips[((shipStats)currentFocusedShip.GetComponent(typeof(shipStats))).slipNo] = null;
 		((shipStats)currentFocusedShip.GetComponent(typeof(shipStats))).shipReturned();
 		currentFocusedShip = null;
 		dispFocusedShipName.GetComponent<UnityEngine.UI.Text>().text = "";
+	}
+
+	/// <summary>
+	/// The way back to the front end.
+	/// </summary>
+	public virtual void loadFE () {
+		Application.LoadLevel("starlightFE");
 	}
 
 	/// <summary>

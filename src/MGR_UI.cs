@@ -104,12 +104,19 @@ public class MGR_UI : MonoBehaviour {
 			Canvas_Upgrades.GetComponent<cUpgradeS>().displayCPs();
 			break;
 		case eFunc.GoToSpaceDock:
-			Application.LoadLevel("starlightSpaceDock");
+			loadSpaceDock();
 			break;
 		case eFunc.GoToCPs:
 			Canvas_PurchaseCPs.SetActive(true);
 			break;
 		}
+	}
+
+	/// <summary>
+	/// The campaign screen's access to the SpaceDock.
+	/// </summary>
+	public virtual void loadSpaceDock () {
+		Application.LoadLevel("starlightSpaceDock");
 	}
 
 	/// <summary>

@@ -145,6 +145,7 @@ public virtual void Awake()
 	/// </summary>
 	public virtual void SetSaveInfo()
 	{
+		followSave();
 		// The tag spelling PShipOwned differs in case from the field name. GetSaveInfo uses this
 		// exact spelling both to test that a save exists and to load it.
 		ES2.Save(PshipOwned,"starlighttactics.dat?tag=PShipOwned");
@@ -289,24 +290,53 @@ public virtual void Awake()
 			Debug.Log("Persistant Data Loaded");
 		}
 		
+		followSave();
+		// The ships of every won USF mission are unlocked again.
+		shipNames names = GameObject.Find("MGR_shipInformation").GetComponent<shipNames>();
+		for(int id=1; id<=names.lastUSFID; id++)
+		{
+			int mission = names.availableMission[id];
+			if(mission > 0 && mission < maxMissions && (lieutenantReachedUSF[mission] || captainReachedUSF[mission] || admiralReachedUSF[mission]))
+				names.unlocked[id] = true;
+		}
 		Debug.Log("Status 1 : "+PshipOwned[1]);
 	}
 	
 	/// <summary>
-	/// The save is read once, when the game starts. With none, the new player owns the default
-	/// ship, whole.
+	/// The save is read once, when the game starts.
 	/// </summary>
 	public virtual void Start () {
 		GetSaveInfo();
-		if(!ES2.Exists("starlighttactics.dat?tag=PShipOwned"))
+	}
+
+	/// <summary>
+	/// What follows from the save, whenever it is read, written or reset: a player who owns no ship
+	/// is given the default one whole, and each side's last mission reached is the one after its
+	/// highest win (any rank), at most 50.
+	/// </summary>
+	public virtual void followSave()
+	{
+		shipNames names = GameObject.Find("MGR_shipInformation").GetComponent<shipNames>();
+		if(System.Array.IndexOf(PshipOwned, true) < 0)
 		{
-			shipNames names = GameObject.Find("MGR_shipInformation").GetComponent<shipNames>();
 			int ship = (int)eShipID.ddColinPowell;
 			PshipOwned[ship] = true;
 			Phull[ship] = names.hullMax[ship];
 			Pweapons[ship] = names.weaponsMax[ship];
 			Pengines[ship] = names.enginesMax[ship];
 		}
+		MGR_GameS game = GameObject.Find("MGR_Game_Test").GetComponent<MGR_GameS>();
+		game.lastMissionReachedUSF = missionAfterWins(lieutenantReachedUSF, captainReachedUSF, admiralReachedUSF);
+		game.lastMissionReachedNAN = missionAfterWins(lieutenantReachedNAN, captainReachedNAN, admiralReachedNAN);
+	}
+
+	int missionAfterWins(bool[] lieutenant, bool[] captain, bool[] admiral)
+	{
+		int next = 1;
+		for(int i=1; i<maxMissions; i++)
+			if(lieutenant[i] || captain[i] || admiral[i])
+				next = System.Math.Min(i + 1, 50);
+		return next;
 	}
 	
 	/// <summary>
@@ -421,6 +451,7 @@ public virtual void Awake()
 		missionsCompleteIndependence=0;
 		missionsCompleteXerxes=0;
 		
+		followSave();
 		Debug.Log("Game Data Reset");
 		
 		

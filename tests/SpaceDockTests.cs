@@ -44,6 +44,43 @@ public class SpaceDockTests : Game
     }
 
     [Fact]
+    public void TheDockIsReachedFromTheCampaignScreenAndTheOutcomeAndLeftForTheFrontEnd()
+    {
+        Run("call MGR_UI MGR_UI loadSpaceDock", "frames 3");
+        Assert.Equal("starlightSpaceDock", Engine.currentScene);
+        Run("call MGR_SpaceDock MGR_SpaceDockS loadFE", "frames 3");
+        Assert.Equal("starlightFE", Engine.currentScene);
+
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("call \"NAN_ship1(Clone)\" shipStats damageShip 500 0 plasma false", "frames 150", "call MGR_Mission_UI MGR_MissionUI loadSpaceDock", "frames 3");
+        Assert.Equal("starlightSpaceDock", Engine.currentScene);
+    }
+
+    [Fact]
+    public void AShipUnlockedByAWonMissionIsKeptOverARestartAndOrdered()
+    {
+        Run("set SaveGame persistantSave captainReachedUSF[15] true", "call SaveGame persistantSave SetSaveInfo");
+        Restart();
+        OpenDock();
+        Run("call MGR_SpaceDock MGR_SpaceDockS orderShip 31");
+        Assert.True(Save.PshipPurchased[31]);
+    }
+
+    [Fact]
+    public void ASlipFreedByDecommissioningTakesTheNextOrder()
+    {
+        for (int id = 1; id <= 6; id++) Run($"set SaveGame persistantSave PshipOwned[{id}] true");
+        OpenDock();
+        Run("call MGR_SpaceDock MGR_SpaceDockS orderShip 7");
+        Assert.False(Save.PshipPurchased[7]);
+
+        Run("call MGR_SpaceDock MGR_SpaceDockS setFocusedShip ddSunTzu", "call MGR_SpaceDock MGR_SpaceDockS decommissionShip",
+            "call MGR_SpaceDock MGR_SpaceDockS orderShip 7");
+        Assert.True(Save.PshipPurchased[7]);
+        Assert.Equal(2, Ship("ddWinstonChurchill").slipNo);
+    }
+
+    [Fact]
     public void OrdersAreDeliveredWhenTheirTimeHasPassed()
     {
         Run("set MGR_Game_Test MGR_GameS waitTime 3600", "set SaveGame persistantSave PshipPurchased[3] true",
@@ -110,7 +147,7 @@ public class SpaceDockTests : Game
     }
 
     [Fact]
-    public void DecommissionedShipLeavesTheFleetAndTheSave()
+    public void DecommissioningTheLastShipGivesTheDefaultShipBackWhole()
     {
         Run("set SaveGame persistantSave PshieldsPresent[1] true", "set SaveGame persistantSave XPLevel[1] 3",
             "set SaveGame persistantSave repairPacks[1] 2");
@@ -120,7 +157,8 @@ public class SpaceDockTests : Game
         Assert.Null(GameObject.Find("ddColinPowell"));
         Assert.Null(Dock.currentFocusedShip);
         Assert.DoesNotContain("dispFocusedShipName: SDD-01 USF ddColinPowell", Run("show MGR_SpaceDock"));
-        Assert.False(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[1]);
+        // It was the only ship, so the default ship comes back whole, as to a new player.
+        Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[1]);
         Assert.False(ES2.LoadArray<bool>("starlighttactics.dat?tag=PshieldsPresent")[1]);
         Assert.Equal(0, ES2.LoadArray<float>("starlighttactics.dat?tag=XPLevel")[1]);
         Assert.Equal(0, ES2.LoadArray<int>("starlighttactics.dat?tag=repairPacks")[1]);
