@@ -47,6 +47,8 @@ public static class Scenes
         game.AddComponent<tacticsSteam>();
 
         Fill(new GameObject("MGR_shipInformation").AddComponent<shipNames>(), ("shipSprite", (int)eShipID.sigmaSeven + 1));
+        // The save is read before the menus start, as they show what it holds.
+        Fill(new GameObject("SaveGame").AddComponent<persistantSave>());
 
         // The front-end menus: skirmish setup, the campaign screen and map, upgrades, the popup.
         var singleMission = new GameObject("Canvas_SingleMission").AddComponent<cSingleMission>();
@@ -77,9 +79,8 @@ public static class Scenes
         map.AddComponent<RectTransform>().sizeDelta = new Vector2(Engine.screenWidth, Engine.screenHeight);
         map.AddComponent<touchMoveCanvas>().Canvas_CampaignUSF = map;
 
-        Fill(new GameObject("SaveGame").AddComponent<persistantSave>());
-
-        // The front end's backdrop: a ship sailing on, with the camera circling it.
+        // The front end's backdrop: a ship sailing on, with the camera travelling with it and
+        // circling it.
         var ship = new GameObject("FE_Ship");
         ship.AddComponent<Renderer>();
         ship.AddComponent<FE_MoveTargetShipFwd>();
@@ -87,6 +88,7 @@ public static class Scenes
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 5, -20);
+        camera.transform.parent = ship.transform;
         camera.AddComponent<FE_CameraOrbitaroundShip>().target = ship;
     }
 

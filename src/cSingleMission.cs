@@ -966,7 +966,8 @@ public class cSingleMission : MonoBehaviour{
 		GameObject upgrades = MGR_UIO.GetComponent<MGR_UI>().Canvas_Upgrades;
 		upgrades.SetActive(true);
 		upgrades.GetComponent<cUpgradeS>().setFocusedShip(slot < 6 ? rightShip[slot] : leftShip[slot-6]);
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.upgrades);
+		upgrades.GetComponent<cUpgradeS>().displayCPs();
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(MGR_UIO.GetComponent<MGR_UI>().campaignMode ? eTutorialProgress.upgrades : eTutorialProgress.skirmishUpgrades);
 	}
 
 	/// <summary>

@@ -110,6 +110,35 @@ public class FrontEndMenuTests : Game
     }
 
     [Fact]
+    public void TheMapAndTheIntroReportFollowAWonMissionOverARestart()
+    {
+        Run("set SaveGame persistantSave captainReachedUSF[4] true", "call SaveGame persistantSave SetSaveInfo");
+        Restart();
+        Assert.Equal(-250f, GameObject.Find("Canvas_CampaignUSF").transform.position.x);
+
+        Run("call MGR_UI MGR_UI loadGameScreenCampaign");
+        Assert.True(Get<audioControl>("MGR_Game_Test").introReportUSFPlayed[5]);
+    }
+
+    [Fact]
+    public void GearShowsTheBalanceOfTheModeInHand()
+    {
+        Run("set MGR_Game_Test MGR_GameS commandPts 500", "set MGR_UI MGR_UI campaignMode true", "call Canvas_SingleMission cSingleMission setInitial",
+            "call Canvas_SingleMission cSingleMission configShip 0");
+        Assert.Contains("dispAmountCPs: 500", Run("show Canvas_Upgrades"));
+    }
+
+    [Fact]
+    public void AfterAResetTheCampaignSetupHasTheDefaultShip()
+    {
+        Run("set SaveGame persistantSave PshipOwned[2] true", "call SaveGame persistantSave resetData");
+        Assert.True(Get<persistantSave>("SaveGame").PshipOwned[1]);
+
+        Run("set MGR_UI MGR_UI campaignMode true", "call Canvas_SingleMission cSingleMission setInitial", "frames 20");
+        Assert.Equal(eShipID.ddColinPowell, Get<cSingleMission>("Canvas_SingleMission").rightShip[0]);
+    }
+
+    [Fact]
     public void SkirmishUpgradeIsBoughtAfterAddingCPs()
     {
         Run("call Canvas_Upgrades cUpgradeS setFocusedShip ddAlamo", "call Canvas_Upgrades cUpgradeS purchaseAreYouSure");

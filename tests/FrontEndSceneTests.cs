@@ -18,10 +18,13 @@ public class FrontEndSceneTests : Game
         float cos = (toShip.x * camera.forward.x + toShip.y * camera.forward.y + toShip.z * camera.forward.z) / Vector3.Distance(ship.position, camera.position);
         Assert.True(cos > 0.999f, "the camera looks at the ship");
 
+        Run("frames 550");
+        Assert.Equal(Vector3.Distance(new Vector3(), new Vector3(0, 5, -20)), Vector3.Distance(ship.position, camera.position), 2);
+
         Run("set \"Main Camera\" FE_CameraOrbitaroundShip scriptActive false");
-        Vector3 still = camera.position;
+        Vector3 still = camera.localPosition;
         Run("frames 5");
-        Assert.True(still == camera.position);
+        Assert.True(still == camera.localPosition);
     }
 
     [Fact]
