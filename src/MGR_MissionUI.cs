@@ -84,7 +84,7 @@ public class MGR_MissionUI : MonoBehaviour {
 		if (MGR_Game != null) {
 			maxSlots = MGR_Game.GetComponent<MGR_GameS>().maxSlots;
 			// The options and music, which last across scenes, learn that a battle is on.
-			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).sceneStarted();
+			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).setInitialValues();
 		}
 	}
 
@@ -112,6 +112,7 @@ public class MGR_MissionUI : MonoBehaviour {
 		int player = (level().typeLeftPlayer == eTypePlayer.human1 && level().typeRightPlayer != eTypePlayer.human1) ? 0 : 1;
 		if (!takeTurn(player, false))
 			takeTurn(1 - player, false);
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.combatIntro);
 	}
 
 	// The slot of the ship that last had a turn on each side.
@@ -159,6 +160,8 @@ public class MGR_MissionUI : MonoBehaviour {
 	/// </summary>
 	public virtual void setNextPhase (int step) {
 		currentPhase += step;
+		if (currentPhase == 1)
+			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.fire1);
 		if (currentPhase > 1)
 			advancePastCurrentShip();
 		else
@@ -494,5 +497,9 @@ public class MGR_MissionUI : MonoBehaviour {
 		audio.Canvas_Tutorial.SetActive(false);
 		audio.notOKtoOrbit(true);
 		Debug.Log("Tutorial dismissed: " + calledFrom);
+		// The combat training: the intro and two move screens, then four on firing.
+		if (calledFrom == eTutorialProgress.combatIntro || calledFrom == eTutorialProgress.move1 ||
+		    (calledFrom >= eTutorialProgress.fire1 && calledFrom < eTutorialProgress.finish))
+			audio.showTutorial(calledFrom + 1);
 	}
 }

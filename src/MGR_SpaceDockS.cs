@@ -27,7 +27,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		saveGame = GameObject.Find("SaveGame");
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).sceneStarted();
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).setInitialValues();
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.introSpaceDock);
 
 		// The save's owned and ordered ships, one to a slip.
@@ -162,15 +162,15 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Closes the tutorial screen and goes on in the dock, with the requisition screen after the
-	/// dock's intro.
+	/// Closes the tutorial screen and goes on in the dock, each of its screens after the one
+	/// before, from the dock's intro to decommissioning.
 	/// </summary>
 	public virtual void dismissTutorialCanvas (bool accept, eTutorialProgress calledFrom) {
 		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
 		audio.Canvas_Tutorial.SetActive(false);
 		audio.notOKtoOrbit(true);
 		Debug.Log("Tutorial dismissed: " + calledFrom);
-		if (calledFrom == eTutorialProgress.introSpaceDock)
-			audio.showTutorial(eTutorialProgress.requisition);
+		if (calledFrom >= eTutorialProgress.introSpaceDock && calledFrom < eTutorialProgress.decommission)
+			audio.showTutorial(calledFrom + 1);
 	}
 }

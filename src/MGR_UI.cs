@@ -35,7 +35,7 @@ public class MGR_UI : MonoBehaviour {
 	public virtual void Start () {
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_CampaignUSF = GameObject.Find("MGR_CampaignUSF");
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).sceneStarted();
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).setInitialValues();
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.intro);
 	}
 
@@ -155,5 +155,7 @@ public class MGR_UI : MonoBehaviour {
 			audio.showTutorial(eTutorialProgress.chooseSide);
 		else if (calledFrom == eTutorialProgress.campaignUSF)
 			audio.showTutorial(eTutorialProgress.campaignCPs);
+		else if (calledFrom == eTutorialProgress.skirmishSetup1 || calledFrom == eTutorialProgress.skirmishSetup2)
+			audio.showTutorial(calledFrom + 1);
 	}
 }

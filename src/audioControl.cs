@@ -223,7 +223,6 @@ public class audioControl : MonoBehaviour {
             changeScrollSpeed();
             saveVolumeLevels();
         }
-        setInitialValues();
         // The tutorial state comes back as saveTutorialValues and toggleTutorial wrote it.
         if ( ES2.Exists( "starlighttactics.dat?tag=tutorialActive" ) )
             tutorialActive = ES2.Load<bool>( "starlighttactics.dat?tag=tutorialActive" );
@@ -235,22 +234,17 @@ public class audioControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// A scene has started: the audio control learns which, and the scene's lights take the
-    /// brightness and shadows in force.
-    /// </summary>
-    public virtual void sceneStarted() {
-        changeBrightness();
-        setShadows();
-    }
-
-    /// <summary>
-    /// While the tutorial is on, brings up the screen for this moment, once, spoken by Fleet
-    /// Admiral Heyerdahl or, in the SpaceDock, by Sergeant Johnson.
+    /// While the tutorial is on, brings up the screen for this moment, once, spoken by Sergeant
+    /// Johnson in the SpaceDock, Captain Petrovich in combat and Fleet Admiral Heyerdahl elsewhere.
     /// </summary>
     public virtual void showTutorial( eTutorialProgress which ) {
+        eCharacter speaker = eCharacter.Heyerdahl;
+        if ( which >= eTutorialProgress.combatIntro )
+            speaker = eCharacter.Petrovich;
+        else if ( which >= eTutorialProgress.introSpaceDock && which <= eTutorialProgress.decommission )
+            speaker = eCharacter.Johnson;
         if ( tutorialActive )
-            ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).showScreen( which, eAffiliation.USF,
-                which >= eTutorialProgress.introSpaceDock ? eCharacter.Johnson : eCharacter.Heyerdahl, true );
+            ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).showScreen( which, eAffiliation.USF, speaker, true );
     }
 
     /// <summary>
@@ -525,6 +519,10 @@ public class audioControl : MonoBehaviour {
         AudioListener.volume = volumeSoFX;
         normalsActive = ES2.Load<bool>( "starlighttactics.dat?tag=normalsActive" );
         helperActive = ES2.Load<bool>( "starlighttactics.dat?tag=helperActive" );
+        // The toggles show what was loaded, so their first tap changes it.
+        ( (UnityEngine.UI.Toggle)Button_ToggleNormals.GetComponent( typeof( UnityEngine.UI.Toggle ) ) ).isOn = normalsActive;
+        ( (UnityEngine.UI.Toggle)Button_ToggleHelper.GetComponent( typeof( UnityEngine.UI.Toggle ) ) ).isOn = helperActive;
+        ( (UnityEngine.UI.Toggle)Button_ToggleTutorial.GetComponent( typeof( UnityEngine.UI.Toggle ) ) ).isOn = tutorialActive;
         // 400 admits the higher-detail shader variants and 100 caps every shader at its lowest
         // LOD. toggleNormals switches between the same pair.
         if ( normalsActive )
@@ -627,11 +625,12 @@ public class audioControl : MonoBehaviour {
     /// </summary>
     public virtual void dismissTutorialCanvas( bool accept ) {
         Canvas_Tutorial.SetActive( false );
-        ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).dismissTutorial( tutorialScreen );
+        // Declining turns the tutorial off first, so the screen that would follow is not shown.
         if ( accept == false ) {
             tutorialActive = false;
             Canvas_Tutorial.SetActive( false );
         }
+        ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).dismissTutorial( tutorialScreen );
         saveTutorialValues();
     }
 

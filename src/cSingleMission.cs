@@ -173,7 +173,7 @@ public class cSingleMission : MonoBehaviour{
 
 		ButtonRightShip[2].SetActive(false);
 		Button_ConfigRight[1].SetActive(false);
-		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.manageForces);
+		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(MGR_UIO.GetComponent<MGR_UI>().campaignMode ? eTutorialProgress.manageForces : eTutorialProgress.skirmishSetup1);
 
 		// Campaign USF uses all six right slots; campaign NAN and skirmish use three per side.
 		// Unused slots are hidden and cleared.

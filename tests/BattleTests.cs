@@ -114,7 +114,7 @@ public class BattleTests : Game
     [Fact]
     public void EachShipsTurnShowsItsMoveLine()
     {
-        Run("set MGR_Game_Test MGR_GameS turnMethod alternateSide");
+        Run("set MGR_Game_Test MGR_GameS turnMethod alternateSide", "call MGR_Game_Test audioControl saveVolumeLevels");
         StartSkirmish(new[] { 1, 2 }, new[] { 201 });
         Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2");
 
@@ -174,7 +174,7 @@ public class BattleTests : Game
     [InlineData(eTurnMethod.alternateUnit, "USF0 NAN0 USF1 NAN1 USF0")]
     public void TurnsPassAsTheTurnMethodSays(eTurnMethod method, string order)
     {
-        Run($"set MGR_Game_Test MGR_GameS turnMethod {method}");
+        Run($"set MGR_Game_Test MGR_GameS turnMethod {method}", "call MGR_Game_Test audioControl saveVolumeLevels");
         StartSkirmish(new[] { 1, 2 }, new[] { 201, 202 });
 
         var turns = Enumerable.Range(0, 5).Select(_ =>

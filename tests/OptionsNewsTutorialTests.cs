@@ -107,6 +107,52 @@ public class OptionsNewsTutorialTests : Game
     }
 
     [Fact]
+    public void ARestartBringsTheSavedScrollSpeedToTheBattleCameraAndTheBattlePlaysItsPlanetsTrack()
+    {
+        Run("set sliderScrollSpeed Scrollbar value 0.75", "call MGR_Game_Test audioControl changeScrollSpeed",
+            "call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions");
+        Restart();
+        StartSkirmish(new[] { 1 }, new[] { 201 }, introFrames: 2);
+
+        Assert.Equal(3, Get<mouseOrbitS>("Main Camera").scrollSpeed);
+        Assert.Equal("BGM2", Audio.audioMusic.clip.name);
+    }
+
+    [Fact]
+    public void ARestoredToggleActsOnItsFirstTap()
+    {
+        Restart();
+        Run("set Button_ToggleHelper Toggle isOn false", "call MGR_Game_Test audioControl toggleHelp");
+        Assert.False(Audio.helperActive);
+    }
+
+    [Fact]
+    public void TheBattlesTrainingScreensComeUpInOrderAndNotAfterSkipTraining()
+    {
+        Run("set Button_ToggleTutorial Toggle isOn true", "call MGR_Game_Test audioControl toggleTutorial");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Assert.Equal("characterImage2", Get<tutorialS>("Canvas_Tutorial").characterDisplay.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        foreach (var screen in new[] { eTutorialProgress.combatIntro, eTutorialProgress.move1, eTutorialProgress.move2 })
+        {
+            Assert.Equal(screen, Get<tutorialS>("Canvas_Tutorial").calledFrom);
+            Run("call MGR_Game_Test audioControl dismissTutorialCanvas true");
+        }
+        Assert.False(Audio.Canvas_Tutorial.activeSelf);
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 1");
+        foreach (var screen in new[] { eTutorialProgress.fire1, eTutorialProgress.fire2, eTutorialProgress.fire3, eTutorialProgress.finish })
+        {
+            Assert.Equal(screen, Get<tutorialS>("Canvas_Tutorial").calledFrom);
+            Run("call MGR_Game_Test audioControl dismissTutorialCanvas true");
+        }
+        Assert.False(Audio.Canvas_Tutorial.activeSelf);
+
+        Run("call MGR_Game_Test audioControl resetTutorial", "scene starlightFE", "call MGR_Game_Test audioControl dismissTutorialCanvas false");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Assert.False(Audio.Canvas_Tutorial.activeSelf);
+        Assert.False(Audio.tutorialProgress[(int)eTutorialProgress.chooseSide]);
+    }
+
+    [Fact]
     public void EnteringTheCampaignPlaysItsIntroReportBeforeTheCampaignScreen()
     {
         Run("call MGR_UI MGR_UI loadGameScreenCampaign");
