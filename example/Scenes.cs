@@ -151,6 +151,9 @@ public static class Scenes
         Fill(stats, ("dispFocusedShipPips", 5), ("dispFocusedShipSpecs", 6), ("dispUpgradeMatrix", 14), ("spriteUpgrade", 14),
             ("currentFocusedShip", -1));
         ui.Canvas_Stats = stats.gameObject;
+        // Hidden until a ship is tapped, so it is shown before its Start has found the mission UI.
+        stats.MGR_Mission_UI = ui.gameObject;
+        stats.gameObject.SetActive(false);
         var outcome = new GameObject("Canvas_Outcome").AddComponent<cOutcomeS>();
         Fill(outcome, ("imageRightPlayer", 6), ("imageLeftPlayer", 6), ("frameRightPlayer", 6), ("frameLeftPlayer", 6),
             ("text_ShipNameRightPlayer", 6), ("text_ShipNameLeftPlayer", 6), ("text_StatusRightPlayer", 6), ("text_StatusLeftPlayer", 6),

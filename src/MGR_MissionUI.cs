@@ -63,6 +63,8 @@ public class MGR_MissionUI : MonoBehaviour {
 	public float pitch;
 	public float roll;
 	public int radarHit;
+	// True from a shot until all that the ship fired is gone, when its turn moves on.
+	public bool waitingForShots;
 	public int shipSelectorVisible;
 	/// <summary>
 	/// 1 once a side has no ships left.
@@ -146,6 +148,10 @@ public class MGR_MissionUI : MonoBehaviour {
 		lastSlot[currentPlayer] = slot;
 		currentControlledShip = side(currentPlayer)[slot];
 		currentPhase = 0;
+		waitingForShots = false;
+		// The ship's turn starts: its shields regenerate and its move phase's early heartbeat runs.
+		controlledStats().regenShields();
+		controlledStats().moveHeartbeat(true);
 		setFocusedShip(currentControlledShip);
 		((mouseOrbitS)mainCamera.GetComponent(typeof(mouseOrbitS))).setFocus(currentControlledShip);
 		Debug.Log("Controlled ship: " + currentControlledShip);
@@ -159,6 +165,14 @@ public class MGR_MissionUI : MonoBehaviour {
 	/// Moves the turn on by step phases; after the last phase the next ship takes its turn.
 	/// </summary>
 	public virtual void setNextPhase (int step) {
+		// The phases ended get their late heartbeats, and the weapons phase its early one.
+		shipStats stats = controlledStats();
+		if (currentPhase == 0) {
+			stats.moveHeartbeat(false);
+			stats.weaponsHeartbeat(true);
+		}
+		if (currentPhase + step > 1)
+			stats.weaponsHeartbeat(false);
 		currentPhase += step;
 		if (currentPhase == 1)
 			((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.fire1);
@@ -239,13 +253,20 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fire: the chosen weapon, when the ship carries it; missiles and drones go at the focused
-	/// enemy ship. Then the turn moves on.
+	/// Fire: the chosen weapon, when the ship carries it and has stock left; missiles and drones go
+	/// at the focused enemy ship. The turn moves on once all that was fired is gone. A ship under
+	/// EMP fires nothing and its phase passes.
 	/// </summary>
 	public virtual void fire () {
+		if (waitingForShots)
+			return;
 		ShipMove move = controlledMove();
 		shipStats stats = controlledStats();
 		GameObject enemy = isShip(currentFocusedShip) && currentFocusedShip.tag != currentControlledShip.tag ? currentFocusedShip : null;
+		if (stats.affectedByEMP) {
+			setNextPhase(1);
+			return;
+		}
 		switch (move.getCurrentWeapon()) {
 		case weaponSettingDD.plasma:
 		case weaponSettingDD.plasmaAP:
@@ -254,7 +275,7 @@ public class MGR_MissionUI : MonoBehaviour {
 			move.fireWeapons((int)move.getCurrentWeapon());
 			break;
 		case weaponSettingDD.missiles:
-			if (!stats.missilesPresent || enemy == null)
+			if (!stats.missilesPresent || stats.titanMissiles <= 0 || enemy == null)
 				return;
 			// A salvo is up to three titans.
 			int salvo = stats.titanMissiles < 3 ? stats.titanMissiles : 3;
@@ -262,7 +283,7 @@ public class MGR_MissionUI : MonoBehaviour {
 			stats.adjustTitanMissiles(salvo);
 			break;
 		case weaponSettingDD.empMissiles:
-			if (!stats.EMPPresent || enemy == null)
+			if (!stats.EMPPresent || stats.empMissiles <= 0 || enemy == null)
 				return;
 			move.fireMissiles(enemy.transform, 1, false);
 			stats.adjustEmpMissiles(1);
@@ -279,19 +300,41 @@ public class MGR_MissionUI : MonoBehaviour {
 			look.stealthControl(!look.stealthActive);
 			break;
 		case weaponSettingDD.repairPacks:
-			if (!stats.emergencyRepairsPresent)
+			if (!stats.emergencyRepairsPresent || stats.repairPacks <= 0)
 				return;
 			stats.adjustRepairPacks(1);
 			break;
 		case weaponSettingDD.droneLaunch:
-			if (!stats.dronePresent || enemy == null)
+			if (!stats.upgradedDronePresent || enemy == null)
 				return;
 			stats.launchDrone(eDrone.alquam, enemy);
 			break;
 		default:
 			return;
 		}
-		setNextPhase(1);
+		waitingForShots = true;
+	}
+
+	// What the ship in command fired and is still on its way: shells, a big gun's second volley,
+	// missiles or a drone.
+	bool shotsInFlight () {
+		foreach (projectileHeartbeart shell in FindObjectsOfType(typeof(projectileHeartbeart)))
+			if (shell.firedBy == currentControlledShip)
+				return true;
+		foreach (turretControl turret in controlledMove().GetComponentsInChildren(typeof(turretControl)))
+			if (turret.fireTwice)
+				return true;
+		foreach (GameObject missile in controlledMove().missileObj)
+			if (missile != null)
+				return true;
+		return drone != null;
+	}
+
+	/// <summary>
+	/// The radar button: the next tap on a ship shows its radar range.
+	/// </summary>
+	public virtual void radarMode () {
+		radarHit = 1;
 	}
 
 	/// <summary>
@@ -412,6 +455,10 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	public virtual void Update () {
+		if (waitingForShots && !shotsInFlight()) {
+			waitingForShots = false;
+			setNextPhase(1);
+		}
 		if (outcomeTime < 0)
 			return;
 		outcomeTime += Time.deltaTime;

@@ -49,15 +49,30 @@ public class MGR_UI : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The full stock that comes with buying titan missiles, EMP missiles or emergency repairs.
+	/// </summary>
+	public const int titanMissileStock = 6;
+	public const int empMissileStock = 2;
+	public const int repairPackStock = 2;
+
+	/// <summary>
 	/// Upgrade codes 0 to 13 follow eUpgrade. true marks it in the save and saves, through the
-	/// campaign's own acquireUpgrade; false marks it in the skirmish data.
+	/// campaign's own acquireUpgrade; false marks it in the skirmish data. Missiles, EMP missiles
+	/// and emergency repairs give the ship a full stock in the same table.
 	/// </summary>
 	public virtual void acquireUpgrade (int shipID, int upgrade, bool writeToSaveFile) {
+		persistantSave save = GameObject.Find("SaveGame").GetComponent<persistantSave>();
+		skirmishS add = MGR_Game.GetComponent<skirmishS>();
+		if (upgrade == (int)eUpgrade.missilesPresent)
+			(writeToSaveFile ? save.titanMissiles : add.titanMissiles)[shipID] = titanMissileStock;
+		else if (upgrade == (int)eUpgrade.EMPPresent)
+			(writeToSaveFile ? save.empMissiles : add.empMissiles)[shipID] = empMissileStock;
+		else if (upgrade == (int)eUpgrade.emergencyRepairsPresent)
+			(writeToSaveFile ? save.repairPacks : add.repairPacks)[shipID] = repairPackStock;
 		if (writeToSaveFile) {
 			MGR_CampaignUSF.GetComponent<MGR_CampaignS>().acquireUpgrade(shipID, upgrade, true);
 			return;
 		}
-		skirmishS add = MGR_Game.GetComponent<skirmishS>();
 		bool[][] upgradeFlags = {add.PplasmaAPPresent, add.PplasmaHEASPresent, add.PplasmaSPPresent, add.PmissilesPresent,
 			add.PradarRangePresent, add.PantiMissiles, add.PArmorPresent, add.PablativeArmorPresent, add.PcoreUpgradePresent,
 			add.PshieldsPresent, add.PstealthPresent, add.PEMPPresent, add.PemergencyRepairsPresent, add.PupgradedDronePresent};

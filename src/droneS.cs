@@ -23,8 +23,11 @@ public class droneS : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		if (target == null)
+		// With its target gone, the drone is spent.
+		if (target == null) {
+			Destroy(gameObject);
 			return;
+		}
 		transform.LookAt(target.transform.position);
 		transform.position = Vector3.MoveTowards(transform.position, target.transform.position, speed * Time.deltaTime);
 		if (Vector3.Distance(transform.position, target.transform.position) < 0.5f) {

@@ -27,7 +27,10 @@ public class missileGuidance : MonoBehaviour {
 	}
 
 	public virtual void FixedUpdate () {
-		if (target != null)
+		// With its target gone, the missile is spent.
+		if (target == null)
+			Destroy(gameObject);
+		else
 			transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
 	}
 

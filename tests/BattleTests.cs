@@ -128,9 +128,7 @@ public class BattleTests : Game
         StartSkirmish(new[] { 1 }, new[] { 201 });
         Vector3 cpuStart = Nan(0).transform.position;
 
-        Run("call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200", "call MGR_Mission_UI MGR_MissionUI fire");
-        Assert.Equal(Nan(0), Mission.currentControlledShip);
-        Run("frames 400");
+        Run("call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200", "call MGR_Mission_UI MGR_MissionUI fire", "frames 500");
         // The CPU ship sailed toward the player's, fired its volleys and passed the turn.
         Assert.True(Nan(0).transform.position.x > cpuStart.x + 3);
         Assert.Equal(100 - 6 * 13.5f, Usf(0).GetComponent<shipStats>().hull, 3);
@@ -209,7 +207,7 @@ public class BattleTests : Game
         Assert.Equal(100, Usf(0).GetComponent<shipStats>().hull);
         Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", "call MGR_Mission_UI MGR_MissionUI fire",
+        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 1",
             "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "set \"NAN_ship1(Clone)\" shipStats shields 50",
             $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.plasmaAP}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
@@ -217,24 +215,68 @@ public class BattleTests : Game
     }
 
     [Fact]
-    public void ATitanSalvoCountsDownAndNoneFliesOnceTheyRunOut()
+    public void ABoughtTitanStockCountsDownWithEachSalvoAndThenRefuses()
     {
-        Run("set MGR_Game_Test skirmishS PmissilesPresent[1] true", "set MGR_Game_Test skirmishS titanMissiles[1] 2");
+        Run("set MGR_UI MGR_UI skirmishCPs 10000", "call Canvas_Upgrades cUpgradeS setFocusedShip ddColinPowell",
+            "set Canvas_Upgrades cUpgradeS focusedUpgrade missilesPresent", "call Canvas_Upgrades cUpgradeS purchaseAreYouSure", "call MGR_UI MGR_UI buttonPopup 0");
+        Assert.Contains($"dispTitanMissiles: 0{MGR_UI.titanMissileStock}", Run("show Canvas_Upgrades"));
         StartSkirmish(new[] { 1 }, new[] { 201 });
-        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false");
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false", "set \"NAN_ship1(Clone)\" shipStats hull 500");
         var ship = Usf(0).GetComponent<shipStats>();
+        // Each turn the USF ship skips its move and fires a salvo at the NAN ship, which passes its
+        // turn.
+        string salvo = "call MGR_Mission_UI MGR_MissionUI fire", nanPasses = "call MGR_Mission_UI MGR_MissionUI setNextPhase 2",
+            skipMove = "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", focus = "call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"";
 
-        Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"",
-            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
-        Assert.Equal(2, Usf(0).GetComponent<ShipMove>().missileObj.Count(m => m != null));
+        Run(focus, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", skipMove, salvo, "frames 5");
+        Assert.Equal(3, Usf(0).GetComponent<ShipMove>().missileObj.Count(m => m != null));
+        Assert.Equal(3, ship.titanMissiles);
+        Run("frames 300", nanPasses, focus, skipMove, salvo, "frames 300", nanPasses);
         Assert.Equal(0, ship.titanMissiles);
         Assert.False(ship.missilesPresent);
-        Run("frames 300");
-        Assert.Equal(90 - 2 * 20, Nan(0).GetComponent<shipStats>().hull);
 
-        Run("call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
-        Assert.Equal(90 - 2 * 20, Nan(0).GetComponent<shipStats>().hull);
+        Run(focus, skipMove, salvo, "frames 5");
+        Assert.Equal(0, Usf(0).GetComponent<ShipMove>().missileObj.Count(m => m != null));
         Assert.Equal(Usf(0), Mission.currentControlledShip);
+        Assert.Equal(1, Mission.currentPhase);
+    }
+
+    [Fact]
+    public void ARepairPackHealsOverTheShipsNextTurns()
+    {
+        Run("set MGR_Game_Test skirmishS PemergencyRepairsPresent[1] true", "set MGR_Game_Test skirmishS repairPacks[1] 2");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false", "set \"USF_ship1(Clone)\" shipStats hull 50", "call MGR_Mission_UI MGR_MissionUI setNextPhase 1",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.repairPacks}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 1");
+        var ship = Usf(0).GetComponent<shipStats>();
+        Assert.Equal(1, ship.repairPacks);
+        Assert.Equal(50, ship.hull);
+
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2");
+        Assert.Equal(55, ship.hull, 3);
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2", "call MGR_Mission_UI MGR_MissionUI setNextPhase 2");
+        Assert.Equal(60.5f, ship.hull, 3);
+    }
+
+    [Fact]
+    public void AnEmpStruckCpuShipFiresNothingInItsNextWeaponsPhase()
+    {
+        Run("set MGR_Game_Test skirmishS PEMPPresent[1] true", "set MGR_Game_Test skirmishS empMissiles[1] 1");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"", "call MGR_Mission_UI MGR_MissionUI setNextPhase 1",
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.empMissiles}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 1000");
+
+        Assert.Equal(Usf(0), Mission.currentControlledShip);
+        Assert.Equal(100, Usf(0).GetComponent<shipStats>().hull);
+        Assert.False(Nan(0).GetComponent<shipStats>().affectedByEMP);
+    }
+
+    [Fact]
+    public void AKillByAVolleyIsCreditedToTheShipThatFiredIt()
+    {
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" shipStats hull 10", "call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200");
+        Assert.Contains("Ship Destroyed by: USF_ship1(Clone) (UnityEngine.GameObject)", Run("call MGR_Mission_UI MGR_MissionUI fire", "frames 300"));
     }
 
     [Fact]
@@ -253,14 +295,14 @@ public class BattleTests : Game
         Assert.True(target.affectedByEMP);
         Assert.False(Usf(0).GetComponent<shipStats>().EMPPresent);
 
-        Run("set \"USF_ship1(Clone)\" shipStats dronePresent true",
+        Run("set \"USF_ship1(Clone)\" shipStats upgradedDronePresent true",
             $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.droneLaunch}", fire, "frames 400");
         Assert.Equal(90 - 15, target.hull);
         Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", fire);
+        Run("set \"NAN_ship1(Clone)\" shipStats affectedByEMP false", $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", fire);
         Assert.False(Nan(0).GetComponent<ShipMove>().getShieldState());
-        Run("set \"NAN_ship1(Clone)\" shipStats shieldsPresent true", "set \"NAN_ship1(Clone)\" shipStats stealthPresent true", fire);
+        Run("set \"NAN_ship1(Clone)\" shipStats shieldsPresent true", "set \"NAN_ship1(Clone)\" shipStats stealthPresent true", fire, "frames 1");
         Assert.True(Nan(0).GetComponent<ShipMove>().getShieldState());
 
         var look = Nan(0).GetComponent<shipRenderer>();
@@ -358,6 +400,7 @@ public class BattleTests : Game
     public void TapsPickShipsOpenStatsAndShowRadarRange()
     {
         StartSkirmish(new[] { 1 }, new[] { 201 });
+        Assert.False(Mission.Canvas_Stats.activeSelf);
         Run("set \"Main Camera\" mouseOrbitS scriptActive false", "set \"Main Camera\" Transform position -8,0,-5",
             "set \"Main Camera\" Transform rotation 0,0,0");
 
@@ -371,7 +414,7 @@ public class BattleTests : Game
         Run("click 5 5", "frames 1");
         Assert.False(Mission.Canvas_Stats.activeSelf);
 
-        Run("set MGR_Mission_UI MGR_MissionUI radarHit 1", "click 512 384", "frames 1");
+        Run("call MGR_Mission_UI MGR_MissionUI radarMode", "click 512 384", "frames 1");
         Assert.True(Mission.radarRange.activeSelf);
         Assert.Equal(0, Mission.radarHit);
 
