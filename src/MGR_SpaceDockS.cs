@@ -43,9 +43,9 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts the ship in the first free slip with its stats from shipNames and the save. Its saved hull,
-	/// weapons and engines are the base that repairs add to; an order counts down to delivery and
-	/// a repair goes on.
+	/// Puts the ship in the first free slip with its stats from shipNames and the save. Its saved
+	/// hull, weapons and engines are the base that repairs add to; an order counts down to delivery
+	/// and a repair goes on.
 	/// </summary>
 	void makeShip (int id) {
 		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
