@@ -219,9 +219,11 @@ public class MGR_MissionUI : MonoBehaviour {
 
 	/// <summary>
 	/// The move button: the move target goes where the ship's move line ends, the turn's speed
-	/// change is committed and the ship sails.
+	/// change is committed and the ship sails, in the move phase only.
 	/// </summary>
 	public virtual void moveShip () {
+		if (currentPhase != 0)
+			return;
 		ShipMove move = controlledMove();
 		activateMoveTarget(true, move.moveTgt.transform.position, move.moveEmit.transform.rotation);
 		move.setNewSpeed();
@@ -254,11 +256,11 @@ public class MGR_MissionUI : MonoBehaviour {
 
 	/// <summary>
 	/// Fire: the chosen weapon, when the ship carries it and has stock left; missiles and drones go
-	/// at the focused enemy ship. The turn moves on once all that was fired is gone. A ship under
-	/// EMP fires nothing and its phase passes.
+	/// at the focused enemy ship, in the weapons phase only. The turn moves on once all that was
+	/// fired is gone. A ship under EMP fires nothing and its phase passes.
 	/// </summary>
 	public virtual void fire () {
-		if (waitingForShots)
+		if (waitingForShots || currentPhase != 1)
 			return;
 		ShipMove move = controlledMove();
 		shipStats stats = controlledStats();
@@ -511,17 +513,21 @@ public class MGR_MissionUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaves the battle for the front end (or the scene the outcome's button chose), after the
-	/// exit news report of a won campaign mission if it has one not yet played; the report's
-	/// dismissal comes back here.
+	/// Leaves the battle for the front end (or the scene the outcome's button chose). A won
+	/// campaign mission first plays its exit news report if it has one not yet played, then
+	/// unlocks its ships with a notice; the report's and the notice's dismissals come back here.
 	/// </summary>
 	public virtual void loadFE () {
 		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
 		audioControl audio = (audioControl)MGR_Game.GetComponent(typeof(audioControl));
 		int mission = game.curCampaignMission;
-		if (game.campaignMode && game.curOutcome == eOutcome.victory && audio.exitReportUSF[mission] && !audio.exitReportUSFPlayed[mission]) {
-			audio.playNewsReport(mission, eGameMode.inGame);
-			return;
+		if (game.campaignMode && game.curOutcome == eOutcome.victory) {
+			if (audio.exitReportUSF[mission] && !audio.exitReportUSFPlayed[mission]) {
+				audio.playNewsReport(mission, eGameMode.inGame);
+				return;
+			}
+			if (audio.unlockMissionShips())
+				return;
 		}
 		Application.LoadLevel(exitScene);
 	}

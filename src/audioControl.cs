@@ -999,37 +999,39 @@ public class audioControl : MonoBehaviour {
             audioMusic.volume = volumeMusic;
         switch ( gameMode ) {
             case eGameMode.fe: ( (MGR_UI)MGR_UIO.GetComponent( typeof( MGR_UI ) ) ).loadGameScreenCampaign(); break;
-            case eGameMode.inGame:
-            {
-                shipNames shipInformation = (shipNames)( (MGR_MissionUI)MGR_Mission_UI.GetComponent( typeof( MGR_MissionUI ) ) ).MGR_ShipInformation.GetComponent( typeof( shipNames ) );
-                bool found = new bool();
-                int newShipID = new int();
-                // Every still-locked ship whose availableMission equals the current campaign
-                // mission is unlocked. If several match, all are unlocked, but the notice names
-                // only the last one found.
-                for ( var j = 0; j < shipInformation.lastUSFID; j++ ) {
-
-                    if ( shipInformation.availableMission[j] == ( (MGR_GameS)this.GetComponent( typeof( MGR_GameS ) ) ).curCampaignMission ) {
-                        if ( !shipInformation.unlocked[j] ) {
-                            found = true;
-                            newShipID = j;
-                            shipInformation.unlocked[j] = true;
-                        }
-                    }
-                }
-                // After an unlock, the notify canvas is shown and dismissNotify then returns to
-                // the front end. With no unlock, the front end loads straight away.
-                if ( found )
-                    showNotify( shipInformation.shipTypeVerbose[newShipID] + " is now available for requisition at SpaceDock" );
-                else
-                    ( (MGR_MissionUI)MGR_Mission_UI.GetComponent( typeof( MGR_MissionUI ) ) ).loadFE();
-
-                break;
-            }
+            case eGameMode.inGame: ( (MGR_MissionUI)MGR_Mission_UI.GetComponent( typeof( MGR_MissionUI ) ) ).loadFE(); break;
             default:
                 break;
         }
 
+    }
+
+    /// <summary>
+    /// After a won campaign mission, MGR_MissionUI.loadFE's unlock step; false when no ship was
+    /// waiting for this mission.
+    /// </summary>
+    public virtual bool unlockMissionShips() {
+        shipNames shipInformation = (shipNames)( (MGR_MissionUI)MGR_Mission_UI.GetComponent( typeof( MGR_MissionUI ) ) ).MGR_ShipInformation.GetComponent( typeof( shipNames ) );
+        bool found = new bool();
+        int newShipID = new int();
+        // Every still-locked ship whose availableMission equals the current campaign
+        // mission is unlocked. If several match, all are unlocked, but the notice names
+        // only the last one found.
+        for ( var j = 0; j < shipInformation.lastUSFID; j++ ) {
+
+            if ( shipInformation.availableMission[j] == ( (MGR_GameS)this.GetComponent( typeof( MGR_GameS ) ) ).curCampaignMission ) {
+                if ( !shipInformation.unlocked[j] ) {
+                    found = true;
+                    newShipID = j;
+                    shipInformation.unlocked[j] = true;
+                }
+            }
+        }
+        // After an unlock, the notify canvas is shown and dismissNotify then returns to
+        // MGR_MissionUI.loadFE.
+        if ( found )
+            showNotify( shipInformation.shipTypeVerbose[newShipID] + " is now available for requisition at SpaceDock" );
+        return found;
     }
 
     /// <summary>

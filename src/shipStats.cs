@@ -240,9 +240,12 @@ public class shipStats : MonoBehaviour {
     
     public virtual void adjustTitanMissiles(int num)
     {
-        // num is subtracted, so pass a positive count to spend missiles. The save array is indexed
-        // by shipID and written to disk on every call.
+        // num is subtracted, so pass a positive count to spend missiles. In a campaign the save
+        // array, indexed by shipID, is written to disk on every call; a skirmish ship's stock is
+        // its own.
         titanMissiles -= num;
+        if (!campaignStock(titanMissiles, ref missilesPresent))
+            return;
         
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).titanMissiles[(int)shipID] = titanMissiles;
         
@@ -258,6 +261,8 @@ public class shipStats : MonoBehaviour {
     public virtual void adjustEmpMissiles(int num)
     {
         empMissiles -= num;
+        if (!campaignStock(empMissiles, ref EMPPresent))
+            return;
         
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).empMissiles[(int)shipID] = empMissiles;
         
@@ -273,6 +278,10 @@ public class shipStats : MonoBehaviour {
     public virtual void adjustRepairPacks(int num)
     {
         repairPacks -= num;
+        // Using a pack always starts nanobot repair, including the use that empties the stock.
+        underNanobotRepair = true;
+        if (!campaignStock(repairPacks, ref emergencyRepairsPresent))
+            return;
         
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).repairPacks[(int)shipID] = repairPacks;
 
@@ -282,10 +291,15 @@ public class shipStats : MonoBehaviour {
             ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).PemergencyRepairsPresent[(int)shipID] = false;
         }
         
-        // Using a pack always starts nanobot repair, including the use that empties the stock.
-        underNanobotRepair = true;
-        
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).SetSaveInfo();
+    }
+
+    // An emptied stock clears its flag; only a campaign ship's stock is kept in the save.
+    bool campaignStock(int stock, ref bool present)
+    {
+        if (stock <= 0)
+            present = false;
+        return ((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).campaignMode;
     }
 
     public virtual void launchDrone(eDrone droneType, GameObject curTarget)

@@ -135,7 +135,7 @@ public class BattleTests : Game
         Assert.Equal(Usf(0), Mission.currentControlledShip);
         Assert.Equal(0, Mission.currentPhase);
 
-        Run("call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
+        Run("call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200", "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Contains("text_OutcomeRight: PLAYER 1 VICTORY", Run("show Canvas_Outcome"));
     }
 
@@ -200,18 +200,31 @@ public class BattleTests : Game
 
         // After the move, a volley of three 12.5 cm plasma shells against 3 cm of armour, then the
         // second volley of the big guns after the turn has passed: each shell takes 1 + 12.5.
-        Run("call MGR_Mission_UI MGR_MissionUI setSpeed 3", "call MGR_Mission_UI MGR_MissionUI moveShip", "frames 5",
+        Run("call MGR_Mission_UI MGR_MissionUI setSpeed 3", "call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200",
             "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
         Assert.True(target.onFire);
         Assert.Equal(100, Usf(0).GetComponent<shipStats>().hull);
         Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 1",
-            "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "set \"NAN_ship1(Clone)\" shipStats shields 50",
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 1", $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}",
+            "call MGR_Mission_UI MGR_MissionUI fire", "frames 1", "set \"NAN_ship1(Clone)\" shipStats shields 50", "call MGR_Mission_UI MGR_MissionUI setNextPhase 1",
             $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.plasmaAP}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
         Assert.Equal(90 - 6 * 13.5f, target.hull, 3);
         Assert.True(target.shields < 50);
+    }
+
+    [Fact]
+    public void FireActsOnlyInTheWeaponsPhaseAndTheShipSailsOnlyInTheMovePhase()
+    {
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false", "call MGR_Mission_UI MGR_MissionUI fire", "frames 300");
+        Assert.Equal(90, Nan(0).GetComponent<shipStats>().hull);
+        Assert.Equal(0, Mission.currentPhase);
+
+        Vector3 start = Usf(0).transform.position;
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "call MGR_Mission_UI MGR_MissionUI setSpeed 3", "call MGR_Mission_UI MGR_MissionUI moveShip", "frames 200");
+        Assert.Equal(start, Usf(0).transform.position);
     }
 
     [Fact]
@@ -239,6 +252,21 @@ public class BattleTests : Game
         Assert.Equal(0, Usf(0).GetComponent<ShipMove>().missileObj.Count(m => m != null));
         Assert.Equal(Usf(0), Mission.currentControlledShip);
         Assert.Equal(1, Mission.currentPhase);
+    }
+
+    [Fact]
+    public void ASkirmishSalvoLeavesTheCampaignsStockAlone()
+    {
+        Run("set SaveGame persistantSave PmissilesPresent[1] true", "set SaveGame persistantSave titanMissiles[1] 3",
+            "set MGR_Game_Test skirmishS PmissilesPresent[1] true", "set MGR_Game_Test skirmishS titanMissiles[1] 3");
+        StartSkirmish(new[] { 1 }, new[] { 201 });
+        Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"", $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}",
+            "call MGR_Mission_UI MGR_MissionUI setNextPhase 1", "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
+        Assert.False(Usf(0).GetComponent<shipStats>().missilesPresent);
+
+        var save = Get<persistantSave>("SaveGame");
+        Assert.Equal(3, save.titanMissiles[1]);
+        Assert.True(save.PmissilesPresent[1]);
     }
 
     [Fact]
@@ -285,28 +313,30 @@ public class BattleTests : Game
         StartSkirmish(new[] { 1 }, new[] { 201 });
         Run("set \"NAN_ship1(Clone)\" AI_Control aiActive false");
         var target = Nan(0).GetComponent<shipStats>();
-        string focus = "call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"", fire = "call MGR_Mission_UI MGR_MissionUI fire";
+        string focus = "call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"", fire = "call MGR_Mission_UI MGR_MissionUI fire",
+            skipMove = "call MGR_Mission_UI MGR_MissionUI setNextPhase 1";
 
-        Run(focus, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.empMissiles}", fire, "frames 300");
+        Run(focus, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.empMissiles}", skipMove, fire, "frames 300");
         Assert.False(target.affectedByEMP);
-        Assert.Equal(0, Mission.currentPhase);
+        Assert.Equal(1, Mission.currentPhase);
 
         Run("set \"USF_ship1(Clone)\" shipStats EMPPresent true", "set \"USF_ship1(Clone)\" shipStats empMissiles 1", fire, "frames 300");
         Assert.True(target.affectedByEMP);
         Assert.False(Usf(0).GetComponent<shipStats>().EMPPresent);
 
-        Run("set \"USF_ship1(Clone)\" shipStats upgradedDronePresent true",
+        // The NAN ship's silenced turn passes, then the USF ship launches its drone.
+        Run(skipMove, fire, "set \"USF_ship1(Clone)\" shipStats upgradedDronePresent true", focus, skipMove,
             $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.droneLaunch}", fire, "frames 400");
         Assert.Equal(90 - 15, target.hull);
         Assert.Equal(Nan(0), Mission.currentControlledShip);
 
-        Run("set \"NAN_ship1(Clone)\" shipStats affectedByEMP false", $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", fire);
+        Run(skipMove, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.shields}", fire);
         Assert.False(Nan(0).GetComponent<ShipMove>().getShieldState());
         Run("set \"NAN_ship1(Clone)\" shipStats shieldsPresent true", "set \"NAN_ship1(Clone)\" shipStats stealthPresent true", fire, "frames 1");
         Assert.True(Nan(0).GetComponent<ShipMove>().getShieldState());
 
         var look = Nan(0).GetComponent<shipRenderer>();
-        Run($"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.stealth}", fire, "frames 150");
+        Run("call MGR_Mission_UI MGR_MissionUI setNextPhase 2", skipMove, $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.stealth}", fire, "frames 150");
         Assert.Equal(Usf(0), Mission.currentControlledShip);
         Assert.Equal(0.5f, look.timeLerp, 1);
         Assert.True(look.stealthActive);
@@ -323,7 +353,8 @@ public class BattleTests : Game
         var ship = Usf(0).GetComponent<ShipMove>();
 
         Run("call MGR_Mission_UI MGR_MissionUI setFocusedShip \"NAN_ship1(Clone)\"",
-            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
+            $"call MGR_Mission_UI MGR_MissionUI setWeapon {(int)weaponSettingDD.missiles}", "call MGR_Mission_UI MGR_MissionUI setNextPhase 1",
+            "call MGR_Mission_UI MGR_MissionUI fire", "frames 5");
         Assert.Equal(3, ship.missileObj.Count(m => m != null));
         Run("call \"USF_ship1(Clone)\" ShipMove detonateMissile", "frames 1");
         Assert.Equal(0, ship.missileObj.Count(m => m != null));

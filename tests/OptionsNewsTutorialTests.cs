@@ -168,13 +168,20 @@ public class OptionsNewsTutorialTests : Game
         Assert.Equal(1, Audio.audioMusic.volume);
     }
 
+    // The mission's enemies destroyed, up to its outcome.
+    void WinCampaignMission(int mission)
+    {
+        StartCampaign(mission);
+        foreach (var enemy in Get<MGR_LevelS>("MGR_Level").levelShipsLeft)
+            if (enemy != null) enemy.GetComponent<shipStats>().damageShip(500, 0, eProjectileType.plasma, false);
+        Run("frames 150");
+    }
+
     [Fact]
     public void AWonCampaignMissionsExitReportUnlocksItsShip()
     {
-        StartCampaign(15);
-        foreach (var enemy in Get<MGR_LevelS>("MGR_Level").levelShipsLeft)
-            if (enemy != null) enemy.GetComponent<shipStats>().damageShip(500, 0, eProjectileType.plasma, false);
-        Run("frames 150", "call MGR_Mission_UI MGR_MissionUI loadFE");
+        WinCampaignMission(15);
+        Run("call MGR_Mission_UI MGR_MissionUI loadFE");
         Assert.True(Audio.Canvas_News.activeSelf);
 
         Run("call MGR_Game_Test audioControl dismissNewsReport");
@@ -182,6 +189,19 @@ public class OptionsNewsTutorialTests : Game
         Assert.Contains("textNotify: USF LITTORAL COMBAT SHIP is now available for requisition at SpaceDock", Run("show MGR_Game_Test"));
         Run("call MGR_Game_Test audioControl dismissNotify", "frames 1");
         Assert.Equal("starlightFE", Engine.currentScene);
+    }
+
+    [Fact]
+    public void AWonCampaignMissionWithoutAReportUnlocksItsShipOnTheWayToTheDock()
+    {
+        WinCampaignMission(5);
+        Run("call MGR_Mission_UI MGR_MissionUI loadSpaceDock");
+        Assert.False(Audio.Canvas_News.activeSelf);
+        Assert.True(Get<shipNames>("MGR_shipInformation").unlocked[11]);
+        Assert.Contains("textNotify: USF STEALTH SHIP is now available for requisition at SpaceDock", Run("show MGR_Game_Test"));
+
+        Run("call MGR_Game_Test audioControl dismissNotify", "frames 3", "call MGR_SpaceDock MGR_SpaceDockS orderShip 11");
+        Assert.True(Get<persistantSave>("SaveGame").PshipPurchased[11]);
     }
 
     [Fact]
