@@ -621,7 +621,7 @@ public class audioControl : MonoBehaviour {
 
     /// <summary>
     /// The tutorial component is told which screen was dismissed. Declining also turns the tutorial
-    /// off, and the state is saved either way.
+    /// off, and its toggle with it, and the state is saved either way.
     /// </summary>
     public virtual void dismissTutorialCanvas( bool accept ) {
         Canvas_Tutorial.SetActive( false );
@@ -629,6 +629,7 @@ public class audioControl : MonoBehaviour {
         if ( accept == false ) {
             tutorialActive = false;
             Canvas_Tutorial.SetActive( false );
+            ( (UnityEngine.UI.Toggle)Button_ToggleTutorial.GetComponent( typeof( UnityEngine.UI.Toggle ) ) ).isOn = tutorialActive;
         }
         ( (tutorialS)Canvas_Tutorial.GetComponent( typeof( tutorialS ) ) ).dismissTutorial( tutorialScreen );
         saveTutorialValues();

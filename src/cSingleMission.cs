@@ -245,6 +245,7 @@ public class cSingleMission : MonoBehaviour{
 
 			clearButtonDisplay(eAffiliation.NAN, 4);
 			clearButtonDisplay(eAffiliation.NAN, 5);
+			showPlayersAndPlanet();
 		}
 	}
 
@@ -1006,18 +1007,25 @@ public class cSingleMission : MonoBehaviour{
 	/// </summary>
 	public virtual void changeRightPlayer(){
 		rightPlayer = (eTypePlayer)(((int)rightPlayer + 1) % 3);
-		Button_RightPlayer.GetComponent<UnityEngine.UI.Text>().text = rightPlayer.ToString();
+		showPlayersAndPlanet();
 	}
 
 	public virtual void changeLeftPlayer(){
 		leftPlayer = (eTypePlayer)(((int)leftPlayer + 1) % 3);
-		Button_LeftPlayer.GetComponent<UnityEngine.UI.Text>().text = leftPlayer.ToString();
+		showPlayersAndPlanet();
 	}
 
 	public virtual void changePlanet(){
 		MGR_GameS game = MGR_Game.GetComponent<MGR_GameS>();
 		game.typePlanet = (game.typePlanet + 1) % 10;
-		Button_Planet.GetComponent<UnityEngine.UI.Text>().text = ((eTypePlanet)game.typePlanet).ToString();
+		showPlayersAndPlanet();
+	}
+
+	// The buttons show the players held and the planet that Start will use.
+	void showPlayersAndPlanet(){
+		Button_RightPlayer.GetComponent<UnityEngine.UI.Text>().text = rightPlayer.ToString();
+		Button_LeftPlayer.GetComponent<UnityEngine.UI.Text>().text = leftPlayer.ToString();
+		Button_Planet.GetComponent<UnityEngine.UI.Text>().text = ((eTypePlanet)MGR_Game.GetComponent<MGR_GameS>().typePlanet).ToString();
 	}
 
 	/// <summary>

@@ -32,6 +32,16 @@ public class FrontEndMenuTests : Game
     }
 
     [Fact]
+    public void TheSkirmishScreenOpensShowingItsPlayersAndThePlanetStartWillUse()
+    {
+        StartSkirmish(new[] { 1 }, new[] { 201 }, introFrames: 2);
+        Run("call MGR_Mission_UI MGR_MissionUI loadFE", "frames 3", "call Canvas_SingleMission cSingleMission setInitial");
+
+        var shown = Run("show Button_RightPlayer", "show Button_LeftPlayer", "show Button_Planet");
+        Assert.Equal(new[] { "Button_RightPlayer: human1", "Button_LeftPlayer: CPU", "Button_Planet: Earth" }, shown.FindAll(line => line.StartsWith("Button_")));
+    }
+
+    [Fact]
     public void NewPlayersCampaignSlotStaysOnTheDefaultShipAndMoreNeedTheDock()
     {
         Run("set MGR_UI MGR_UI campaignMode true", "call Canvas_SingleMission cSingleMission setInitial",

@@ -107,6 +107,18 @@ public class OptionsNewsTutorialTests : Game
     }
 
     [Fact]
+    public void AfterSkipTrainingTheTutorialToggleShowsOffAndItsNextTapTurnsItOn()
+    {
+        Run("set Button_ToggleTutorial Toggle isOn true", "call MGR_Game_Test audioControl toggleTutorial",
+            "call Canvas_Options GameObject SetActive true", "call MGR_Game_Test audioControl dismissOptions", "frames 2",
+            "call MGR_Game_Test audioControl dismissTutorialCanvas false");
+        Assert.False(Get<UnityEngine.UI.Toggle>("Button_ToggleTutorial").isOn);
+
+        Run("set Button_ToggleTutorial Toggle isOn true", "call MGR_Game_Test audioControl toggleTutorial");
+        Assert.True(Audio.tutorialActive);
+    }
+
+    [Fact]
     public void ARestartBringsTheSavedScrollSpeedToTheBattleCameraAndTheBattlePlaysItsPlanetsTrack()
     {
         Run("set sliderScrollSpeed Scrollbar value 0.75", "call MGR_Game_Test audioControl changeScrollSpeed",
