@@ -30,11 +30,16 @@ public class MGR_SpaceDockS : MonoBehaviour {
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).setInitialValues();
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.introSpaceDock);
 
-		// The save's owned and ordered ships, one to a slip.
-		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
 		slipShips = new GameObject[slipPoints.Length];
+		fillSlips();
+	}
+
+	// The save's owned and ordered ships not yet in a slip, one to a slip.
+	void fillSlips () {
+		persistantSave save = (persistantSave)saveGame.GetComponent(typeof(persistantSave));
 		for (int id = 1; id < save.PshipOwned.Length && freeSlip() >= 0; id++)
-			if (save.PshipOwned[id] || save.PshipPurchased[id])
+			if ((save.PshipOwned[id] || save.PshipPurchased[id]) && !System.Array.Exists(slipShips,
+					ship => ship != null && ((shipStats)ship.GetComponent(typeof(shipStats))).shipID == (eShipID)id))
 				makeShip(id);
 	}
 
@@ -45,7 +50,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 	/// <summary>
 	/// Puts the ship in the first free slip with its stats from shipNames and the save. Its saved
 	/// hull, weapons and engines are the base that repairs add to; an order counts down to delivery
-	/// and a repair goes on.
+	/// and a repair goes on, the repair vehicle going to it when it is free.
 	/// </summary>
 	void makeShip (int id) {
 		shipNames names = (shipNames)GameObject.Find("MGR_shipInformation").GetComponent(typeof(shipNames));
@@ -73,6 +78,9 @@ public class MGR_SpaceDockS : MonoBehaviour {
 		if (stats.purchasedAwaitingDelivery)
 			stats.startCountdown(true);
 		stats.startRepairs(true);
+		MCVControl vehicle = (MCVControl)MCV.GetComponent(typeof(MCVControl));
+		if (stats.underRepair && !vehicle.assigned)
+			vehicle.repairShip(true, ship, stats.section, slipNo, stats.sizeSlip, ship);
 	}
 
 	/// <summary>
@@ -107,7 +115,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 
 	/// <summary>
 	/// The decommission button: the focused ship leaves the fleet and the save, and its slip is
-	/// free for the next order.
+	/// free for the next order; the default ship that the save gives for a last one stands in it.
 	/// </summary>
 	public virtual void decommissionShip () {
 		if (currentFocusedShip == null)
@@ -116,6 +124,7 @@ public class MGR_SpaceDockS : MonoBehaviour {
 		((shipStats)currentFocusedShip.GetComponent(typeof(shipStats))).shipReturned();
 		currentFocusedShip = null;
 		dispFocusedShipName.GetComponent<UnityEngine.UI.Text>().text = "";
+		fillSlips();
 	}
 
 	/// <summary>

@@ -106,7 +106,7 @@ public class SpaceDockTests : Game
     }
 
     [Fact]
-    public void ARepairResumesAfterARestartByTheTimePassed()
+    public void ARepairResumesAfterARestartByTheTimePassedWithTheRepairVehicleAtTheShip()
     {
         OwnDamagedAlamo();
         Run("set SaveGame persistantSave underRepair[2] true",
@@ -118,6 +118,11 @@ public class SpaceDockTests : Game
         var ship = Ship("ddAlamo");
         Assert.Equal(new[] { 50f, 70f, 80f }, new[] { ship.hull, ship.weapons, ship.engines }.Select(v => (float)Math.Round(v)));
         Assert.True(ship.underRepair);
+        Assert.Equal(ship.gameObject, Get<MCVControl>("MCV").shipAssigned);
+        Assert.True(GameObject.Find("sparks").activeSelf);
+
+        Run($"set ddAlamo shipStats timeRepairStarted {DateTime.Now.AddHours(-3).ToBinary()}", "frames 2");
+        Assert.False(Get<MCVControl>("MCV").assigned);
     }
 
     [Fact]
@@ -147,17 +152,22 @@ public class SpaceDockTests : Game
     }
 
     [Fact]
-    public void DecommissioningTheLastShipGivesTheDefaultShipBackWhole()
+    public void DecommissioningTheLastShipGivesTheDefaultShipBackWholeInItsSlip()
     {
         Run("set SaveGame persistantSave PshieldsPresent[1] true", "set SaveGame persistantSave XPLevel[1] 3",
             "set SaveGame persistantSave repairPacks[1] 2");
         OpenDock();
+        var decommissioned = GameObject.Find("ddColinPowell");
         Run("click 512 384", "frames 1", "call MGR_SpaceDock MGR_SpaceDockS decommissionShip", "frames 1");
 
-        Assert.Null(GameObject.Find("ddColinPowell"));
         Assert.Null(Dock.currentFocusedShip);
         Assert.DoesNotContain("dispFocusedShipName: SDD-01 USF ddColinPowell", Run("show MGR_SpaceDock"));
-        // It was the only ship, so the default ship comes back whole, as to a new player.
+        // It was the only ship, so the default ship comes back whole, as to a new player, and
+        // stands in the freed slip.
+        var given = GameObject.Find("ddColinPowell");
+        Assert.NotSame(decommissioned, given);
+        Assert.Same(given, Dock.slipShips[0]);
+        Assert.Equal(given.GetComponent<shipStats>().hullMax, given.GetComponent<shipStats>().hull);
         Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=PShipOwned")[1]);
         Assert.False(ES2.LoadArray<bool>("starlighttactics.dat?tag=PshieldsPresent")[1]);
         Assert.Equal(0, ES2.LoadArray<float>("starlighttactics.dat?tag=XPLevel")[1]);
