@@ -234,7 +234,7 @@ public static class Scenes
         move.missEMP = Missile("missEMP");
         move.missSpawnPt = Child(ship, "missSpawnPt");
         move.animObject = Child(ship, "missileDoors", typeof(Renderer), typeof(Animation), typeof(animationControllerS));
-        move.animObject.animation.AddClip(new AnimationClip { length = 1 }, "doors");
+        move.animObject.GetComponent<Animation>().AddClip(new AnimationClip { length = 1 }, "doors");
         move.animObject.GetComponent<animationControllerS>().animObject = new[] { move.animObject };
         move.rearThrusters = new[] { Child(ship, "rearThruster", typeof(ParticleEmitter)) };
         move.fwdThrusters = new[] { Child(ship, "fwdThruster", typeof(ParticleEmitter)) };
@@ -250,6 +250,7 @@ public static class Scenes
         turret.projectile = new Rigidbody[4];
         for (int i = 0; i < 4; i++) turret.projectile[i] = Shell();
         turret.tRenderer = Prefab(new GameObject("targetLine")).AddComponent<LineRenderer>();
+        turret.gun_minX = 0; // the guns reach from level up to gun_maxX
         Fill(turret);
 
         look.changeObjectsHull = new[] { Child(ship, "hull", typeof(Renderer)) };

@@ -80,6 +80,9 @@ public class MGR_CampaignS : MonoBehaviour {
 	public Vector3[] secondaryPos_02;
 	public Vector3[] secondaryPos_03;
 	public bool loadData;
+	// The mission setupCampaignData is setting up, 0 outside it; there changeShipName renames for
+	// the chosen mission only.
+	int missionSetUp;
 
 	public GameObject[] dispSDAssets;
 	public GameObject[] dispHDAssets;
@@ -146,6 +149,7 @@ public class MGR_CampaignS : MonoBehaviour {
 	//reset the static campaign data
 	//-------------------------------------------------------------------------------
 	public virtual void setupCampaignData () {
+		GameObject.Find("MGR_shipInformation").GetComponent<shipNames>().resetNames();
 		//reset all ships
 		for (int i = 1; i < maxMissions; i++) {
 			// Missions are 1-based. Index 0 of every per-mission array is never filled, and the
@@ -174,6 +178,7 @@ public class MGR_CampaignS : MonoBehaviour {
 			// tiers above, mission 12 gets a base of 1250 and mission 50 gets 5000. Index 0 stays
 			// 0.
 			shipInformation = GameObject.Find("MGR_shipInformation");
+			missionSetUp = i;
 
 			//set up each mission
 			switch (i) {
@@ -181,10 +186,9 @@ public class MGR_CampaignS : MonoBehaviour {
 				setTitle (1, "15 MARCH 2112", "EARTH PROXIMITY", eTypePlanet.Earth, "TUESDAY");
 				// 261 is above 260, so setShip gives this ship no starting plasma upgrades.
 				setShip(1, 1, 261); //UPE "Nuri-91" with GC lancers
-				// changeShipName renames a ship ID in shipNames for the whole campaign, not just
-				// this mission. All missions are set up in one pass, so an ID that several
-				// missions rename (210, 220, 250 and others) is left with the name from the
-				// highest-numbered mission that renames it.
+				// changeShipName renames a ship ID in shipNames for the chosen mission only, so
+				// an ID that several missions rename (210, 220, 250 and others) has the name its
+				// mission gives it; the setup runs again when a mission is chosen.
 				changeShipName(261, "Nuri", "91", "ST-AKE");
 				break;
 			case 2:
@@ -409,10 +413,10 @@ public class MGR_CampaignS : MonoBehaviour {
 				setShip(36, 2, 229); //USF "Ogo-06" "Takoohee" I
 				setShip(36, 3, 230); //USF "Yongdam-07" "Takoohee" I
 				setShip(36, 4, 220); //USF "Mokjeo-09" "Takoohee" I
-				changeShipName(228, "Ogo", "06", "SCA");
-				changeShipName(229, "Yongdam", "07", "SCA");
-				changeShipName(230, "Mokjeo", "09", "SCA");
-				changeShipName(220, "Delphi", "07", "SDDC");
+				changeShipName(229, "Ogo", "06", "SCA");
+				changeShipName(230, "Yongdam", "07", "SCA");
+				changeShipName(220, "Mokjeo", "09", "SCA");
+				changeShipName(228, "Delphi", "07", "SDDC");
 				break;
 			case 37:
 				setTitle (37, "2 APRIL 2112", "MOON PROXIMITY", eTypePlanet.Moon, "SATURDAY");
@@ -558,6 +562,7 @@ public class MGR_CampaignS : MonoBehaviour {
 				break;
 			}
 		}
+		missionSetUp = 0;
 	}
 	//-------------------------------------------------------------------------------
 	//show mission briefings from button click on START GAME PANEL
@@ -586,6 +591,7 @@ public class MGR_CampaignS : MonoBehaviour {
 		MGR_Game.GetComponent<MGR_GameS>().textDate = text_day[mission] + ", " + text_date[mission];
 		MGR_Game.GetComponent<MGR_GameS>().textArena = text_arena[mission];
 		MGR_Game.GetComponent<MGR_GameS>().curCampaignMission = mission;
+		setupCampaignData();
 		((audioControl)MGR_Game.GetComponent(typeof(audioControl))).showTutorial(eTutorialProgress.missionSetup);
 
 		//find enemy ships and update images
@@ -847,6 +853,8 @@ public class MGR_CampaignS : MonoBehaviour {
 	}
 	//-------------------------------------------------------------------------------
 	public virtual void changeShipName (int shipID, string name, string number, string type) {
+		if (missionSetUp != 0 && missionSetUp != MGR_Game.GetComponent<MGR_GameS>().curCampaignMission)
+			return;
 		// This builds two labels. For ("Hera", "02", "SFF") they are "SFF-02 NAN Hera" and "SFF -
 		// 02". The NAN text is added for every ship renamed here.
 		shipInformation.GetComponent<shipNames>().changeName((eShipID)shipID, name, number, type + "-" + number + " NAN " + name, type + " - " + number);

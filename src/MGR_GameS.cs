@@ -144,7 +144,9 @@ public class MGR_GameS : MonoBehaviour {
  			textArena = arenaText;
  		
  		// Counts up to the highest filled slot, gaps included, so slots [ship, none, ship] give 3.
- 		// If every slot is none, the old counts stay.
+ 		// If every slot is none, the count is 0.
+ 		numShipsRight = 0;
+ 		numShipsLeft = 0;
  		for (int n = 0; n < maxSlots; n++) {
  			if(typeShipRight[n] != eShipType.none)
  				numShipsRight = n + 1;

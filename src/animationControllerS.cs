@@ -20,7 +20,7 @@ public class animationControllerS : MonoBehaviour
             }
 
             Debug.Log("Open Doors");
-            animObject[0].animation.Play();
+            animObject[0].GetComponent<Animation>().Play();
             
         }
         else
@@ -42,7 +42,7 @@ public class animationControllerS : MonoBehaviour
                     state.speed = -1; // play backwards
                 }
             }
-            animObject[0].animation.Play();
+            animObject[0].GetComponent<Animation>().Play();
 
           
             

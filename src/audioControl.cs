@@ -392,12 +392,12 @@ public class audioControl : MonoBehaviour {
         gameAwareness();
         brightness = ( (UnityEngine.UI.Scrollbar)sliderBrightness.GetComponent( typeof( UnityEngine.UI.Scrollbar ) ) ).value;
         // Two linear ranges meet at the default. Slider 0.5 gives 1.0, so each light sits at its
-        // default intensity; 0.25 gives 0.5 and 1.0 gives 6.0.
+        // default intensity; 0.25 gives 0.5, 0.75 gives 3.5 and 1.0 gives 6.0.
         float mod;
         if ( brightness <= 0.5 )
             mod = brightness * 2;
         else
-            mod = brightness * 6;
+            mod = 1 + ( brightness - 0.5f ) * 10;
         // numlights stays 0 for any other mode, so the loop below does nothing.
         int numlights = new int();
         switch ( gameMode ) {

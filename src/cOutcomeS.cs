@@ -631,19 +631,22 @@ public class cOutcomeS : MonoBehaviour
 			}
 			else//if false, player 2 perspective
 			{
-				((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(13);
-				((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions = ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions + 1;
-				if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 10)
+				if (!((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).campaignMode)
 				{
-					((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(14);
-				}
-				if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 100)
-				{
-					((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(15);
-				}
-				if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 1000)
-				{
-					((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(16);
+					((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(13);
+					((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions = ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions + 1;
+					if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 10)
+					{
+						((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(14);
+					}
+					if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 100)
+					{
+						((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(15);
+					}
+					if (((persistantSave)saveGame.GetComponent(typeof(persistantSave))).amtSkirmishMissions > 1000)
+					{
+						((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).awardAchievement(16);
+					}
 				}
 
 				// From this side only achievement 57 is checked, and no difficulty bonus is

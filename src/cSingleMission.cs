@@ -535,6 +535,7 @@ public class cSingleMission : MonoBehaviour{
 			}
 		}
 		Debug.Log ("NextShip" + nextShip);
+		searchPrevious = false;
 		setFocusedShipSpecs(false,slot, side);
 	}
 	

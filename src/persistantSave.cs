@@ -204,10 +204,13 @@ public virtual void Awake()
 
 	/// <summary>
 	/// Writes only the achievement array and the counters listed here. Ship, campaign and other
-	/// tags in the file are left as last saved.
+	/// tags in the file are left as last saved; before the first full save, whose ship tag
+	/// GetSaveInfo looks for, the whole save is written.
 	/// </summary>
 	public virtual void saveAchievements()
 	{
+		if(!ES2.Exists("starlighttactics.dat?tag=PShipOwned"))
+			SetSaveInfo();
 
 		ES2.Save(achievementCompleted,"starlighttactics.dat?tag=achievementCompleted");
 		ES2.Save(roundsFired,"starlighttactics.dat?tag=roundsFired");

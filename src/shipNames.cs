@@ -137,6 +137,8 @@ public class shipNames : MonoBehaviour {
 		setClass(261, 266, eShipType.hsupply, "ST-AKE", "NAN SUPPLY SHIP", 120, 0, 0, 2, 35, 4000, 250, 0);
 		setClass(267, 272, eShipType.ttanker, "SAO", "NAN TANKER", 150, 0, 0, 2, 30, 5000, 250, 0);
 		setClass(400, 400, eShipType.sigmaSeven, "SIGMA", "SIGMA SEVEN", 1000, 12, 40, 12, 20, 20000, 5000, 0);
+		givenNames = new string[][] {(string[])decalShipName.Clone(), (string[])decalShipNumber.Clone(),
+			(string[])shipName.Clone(), (string[])fullShipNumber.Clone()};
 
 		// The campaign pays more the further it goes: missions 1 and 2 pay 500, up to 5000 for
 		// missions 46 to 50.
@@ -218,13 +220,23 @@ public class shipNames : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Renames one ship for the rest of the session: the decal name and number, the full name and
-	/// the full hull number.
+	/// Renames one ship until resetNames: the decal name and number, the full name and the full
+	/// hull number.
 	/// </summary>
 	public virtual void changeName (eShipID id, string name, string number, string fullName, string fullNumber) {
 		decalShipName[(int)id] = name;
 		decalShipNumber[(int)id] = number;
 		shipName[(int)id] = fullName;
 		fullShipNumber[(int)id] = fullNumber;
+	}
+
+	// The names the classes give, before any campaign mission renames a ship.
+	string[][] givenNames;
+
+	public virtual void resetNames () {
+		givenNames[0].CopyTo(decalShipName, 0);
+		givenNames[1].CopyTo(decalShipNumber, 0);
+		givenNames[2].CopyTo(shipName, 0);
+		givenNames[3].CopyTo(fullShipNumber, 0);
 	}
 }

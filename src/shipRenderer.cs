@@ -19,16 +19,16 @@ public class shipRenderer : MonoBehaviour {
 	
 	//materials
 	public Material matTrans;
-	public Material[] matHull;
-	public Material[] matHullB;
-	public Material[] matTurret;
-	public Material[] matMissileDoors;
-	public Material[] matInside;
-	public Material[] transMatHull;
-	public Material[] transMatHullB;
-	public Material[] transMatTurret;
-	public Material[] transMatMissileDoors;
-	public Material[] transMatInside;
+	public Material[][] matHull;
+	public Material[][] matHullB;
+	public Material[][] matTurret;
+	public Material[][] matMissileDoors;
+	public Material[][] matInside;
+	public Material[][] transMatHull;
+	public Material[][] transMatHullB;
+	public Material[][] transMatTurret;
+	public Material[][] transMatMissileDoors;
+	public Material[][] transMatInside;
 	
 	public bool hasBridge;
 	public GameObject bridgeObject;
@@ -51,53 +51,63 @@ public class shipRenderer : MonoBehaviour {
 		
 		int i;
 		// In Unity, reading renderer.materials makes per-renderer copies, so the saved arrays
-		// point at this ship's own instances.
+		// point at this ship's own instances. Each part keeps its own set.
+		matHull = new Material[changeObjectsHull.Length][];
 		for(i = 0; i < changeObjectsHull.Length; i++){
-			matHull = changeObjectsHull[i].renderer.materials; 
+			matHull[i] = changeObjectsHull[i].renderer.materials; 
 		}
 		//if this Ship has two hulls, initialize the other materials
 		if(multipleHulls){
+			matHullB = new Material[changeObjectsHullB.Length][];
 			for(i = 0; i < changeObjectsHullB.Length; i++){
-				matHullB = changeObjectsHullB[i].renderer.materials; 
+				matHullB[i] = changeObjectsHullB[i].renderer.materials; 
 			}
 		}
+		matTurret = new Material[changeObjectsTurret.Length][];
 		for(i = 0; i < changeObjectsTurret.Length; i++){
-			matTurret = changeObjectsTurret[i].renderer.materials; 
+			matTurret[i] = changeObjectsTurret[i].renderer.materials; 
 		}
+		matMissileDoors = new Material[changeObjectsMissileDoors.Length][];
 		for(i = 0; i < changeObjectsMissileDoors.Length; i++){
-			matMissileDoors = changeObjectsMissileDoors[i].renderer.materials; 
+			matMissileDoors[i] = changeObjectsMissileDoors[i].renderer.materials; 
 		}
+		matInside = new Material[changeObjectsInside.Length][];
 		for(i = 0; i < changeObjectsInside.Length; i++){
-			matInside = changeObjectsInside[i].renderer.materials;
+			matInside[i] = changeObjectsInside[i].renderer.materials;
 		}
 		
 		//we know the materials at this spot, now setup the transparent materials
-		transMatHull = new Material[matHull.Length];
+		transMatHull = new Material[matHull.Length][];
 		// With a single hull, transMatHullB stays unallocated and every HullB step below is
 		// skipped the same way.
-		if(multipleHulls) transMatHullB = new Material[matHullB.Length];
-		transMatTurret = new Material[matTurret.Length];
-		transMatMissileDoors = new Material[matMissileDoors.Length];
-		transMatInside = new Material[matInside.Length];
+		if(multipleHulls) transMatHullB = new Material[matHullB.Length][];
+		transMatTurret = new Material[matTurret.Length][];
+		transMatMissileDoors = new Material[matMissileDoors.Length][];
+		transMatInside = new Material[matInside.Length][];
 		
 		// Every slot gets the one shared matTrans, one entry per saved slot, so a part keeps its
 		// slot count when swapped.
 		for(i = 0; i < matHull.Length; i++){
-			transMatHull[i] = matTrans;
+			transMatHull[i] = new Material[matHull[i].Length];
+			for(int j = 0; j < matHull[i].Length; j++) transMatHull[i][j] = matTrans;
 		}
 		if(multipleHulls){
 			for (i = 0; i < matHullB.Length; i++){
-				transMatHullB[i] = matTrans;
+				transMatHullB[i] = new Material[matHullB[i].Length];
+				for(int j = 0; j < matHullB[i].Length; j++) transMatHullB[i][j] = matTrans;
 			}
 		}
 		for (i = 0; i < matTurret.Length; i++){
-			transMatTurret[i] = matTrans;
+			transMatTurret[i] = new Material[matTurret[i].Length];
+			for(int j = 0; j < matTurret[i].Length; j++) transMatTurret[i][j] = matTrans;
 		}		
 		for (i = 0; i < matMissileDoors.Length; i++){
-			transMatMissileDoors[i] = matTrans;
+			transMatMissileDoors[i] = new Material[matMissileDoors[i].Length];
+			for(int j = 0; j < matMissileDoors[i].Length; j++) transMatMissileDoors[i][j] = matTrans;
 		}
 		for (i = 0; i < matInside.Length; i++){
-			transMatInside[i] = matTrans;
+			transMatInside[i] = new Material[matInside[i].Length];
+			for(int j = 0; j < matInside[i].Length; j++) transMatInside[i][j] = matTrans;
 		}
 		
 		timeLerp = 0.0f;			//this variable will be used for the _Blend mat variable to change opacity
@@ -109,11 +119,14 @@ public class shipRenderer : MonoBehaviour {
 	/// timeLerp toward the other end.
 	/// </summary>
 	public void stealthControl(bool on){
+		// A fade still running the other way stops, so only one fade moves timeLerp.
 		if(on == true){
 			transitionToStealth = true;
+			transitionFromStealth = false;
 			timeLerp = 0.0f;
 		}else{
 			transitionFromStealth = true;	//reached by setting the stealthActive variable to false
+			transitionToStealth = false;
 			timeLerp = 1.0f;
 		}
 		
@@ -173,39 +186,39 @@ public class shipRenderer : MonoBehaviour {
 		int i;
 		if(change){
 			for(i = 0; i < changeObjectsHull.Length; i++){
-				changeObjectsHull[i].renderer.materials = transMatHull; 
+				changeObjectsHull[i].renderer.materials = transMatHull[i]; 
 			}
 			if(multipleHulls){
 				for(i = 0; i < changeObjectsHullB.Length; i++){
-					changeObjectsHullB[i].renderer.materials = transMatHullB; 
+					changeObjectsHullB[i].renderer.materials = transMatHullB[i]; 
 				}
 			}
 			for(i = 0; i < changeObjectsTurret.Length; i++){
-				changeObjectsTurret[i].renderer.materials = transMatTurret; 
+				changeObjectsTurret[i].renderer.materials = transMatTurret[i]; 
 			}
 			for(i = 0; i < changeObjectsMissileDoors.Length; i++){
-				changeObjectsMissileDoors[i].renderer.materials = transMatMissileDoors; 
+				changeObjectsMissileDoors[i].renderer.materials = transMatMissileDoors[i]; 
 			}
 			for(i = 0; i < changeObjectsInside.Length; i++){
-				changeObjectsInside[i].renderer.materials = transMatInside;
+				changeObjectsInside[i].renderer.materials = transMatInside[i];
 			}
 		}else{
 			for(i = 0; i < changeObjectsHull.Length; i++){
-				changeObjectsHull[i].renderer.materials = matHull; 
+				changeObjectsHull[i].renderer.materials = matHull[i]; 
 			}
 			if(multipleHulls){
 				for(i = 0; i < changeObjectsHullB.Length; i++){
-					changeObjectsHullB[i].renderer.materials = matHullB; 
+					changeObjectsHullB[i].renderer.materials = matHullB[i]; 
 				}
 			}
 			for(i = 0; i < changeObjectsTurret.Length; i++){
-				changeObjectsTurret[i].renderer.materials = matTurret; 
+				changeObjectsTurret[i].renderer.materials = matTurret[i]; 
 			}
 			for(i = 0; i < changeObjectsMissileDoors.Length; i++){
-				changeObjectsMissileDoors[i].renderer.materials = matMissileDoors; 
+				changeObjectsMissileDoors[i].renderer.materials = matMissileDoors[i]; 
 			}
 			for(i = 0; i < changeObjectsInside.Length; i++){
-				changeObjectsInside[i].renderer.materials = matInside;
+				changeObjectsInside[i].renderer.materials = matInside[i];
 			}
 		}
 	}
@@ -236,9 +249,8 @@ public class shipRenderer : MonoBehaviour {
 		int i;
 		if(transitionToStealth == true){
 			for(i = 0; i < changeObjectsHull.Length; i++){
-				// Each hull object needs at least matHull.Length material slots, or the index
-				// throws.
-				for(int j = 0; j < matHull.Length; j++){
+				// Each part has the slots saved for it in Awake.
+				for(int j = 0; j < matHull[i].Length; j++){
 					// The value is written before it is stepped, so the last value sent is the
 					// first one at or above 1.
 					changeObjectsHull[i].renderer.materials[j].SetFloat("_Blend", timeLerp);
@@ -246,23 +258,23 @@ public class shipRenderer : MonoBehaviour {
 			}
 			if(multipleHulls){
 				for(i = 0; i < changeObjectsHullB.Length; i++){
-					for(int j = 0; j < matHullB.Length; j++){
+					for(int j = 0; j < matHullB[i].Length; j++){
 						changeObjectsHullB[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 					}
 				}
 			}
 			for(i = 0; i < changeObjectsTurret.Length; i++){
-				for(int j = 0; j < matTurret.Length; j++){
+				for(int j = 0; j < matTurret[i].Length; j++){
 					changeObjectsTurret[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 				}
 			}
 			for(i = 0; i < changeObjectsMissileDoors.Length; i++){
-				for(int j = 0; j < matMissileDoors.Length; j++){
+				for(int j = 0; j < matMissileDoors[i].Length; j++){
 					changeObjectsMissileDoors[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 				}
 			}
 			for(i = 0; i < changeObjectsInside.Length; i++){
-				for(int j = 0; j < matInside.Length; j++){
+				for(int j = 0; j < matInside[i].Length; j++){
 					changeObjectsInside[i].renderer.materials[j].SetFloat("_Blend", timeLerp);
 				}
 			}
@@ -279,29 +291,29 @@ public class shipRenderer : MonoBehaviour {
     	
     	if(transitionFromStealth == true){
 			for(i = 0; i < changeObjectsHull.Length; i++){
-				for(int j = 0; j < matHull.Length; j++){
+				for(int j = 0; j < matHull[i].Length; j++){
 					changeObjectsHull[i].renderer.materials[j].SetFloat("_Blend", timeLerp);
 				}
 			}
 			if(multipleHulls){
 				for(i = 0; i < changeObjectsHullB.Length; i++){
-					for(int j = 0; j < matHullB.Length; j++){
+					for(int j = 0; j < matHullB[i].Length; j++){
 						changeObjectsHullB[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 					}
 				}
 			}
 			for(i = 0; i < changeObjectsTurret.Length; i++){
-				for(int j = 0; j < matTurret.Length; j++){
+				for(int j = 0; j < matTurret[i].Length; j++){
 					changeObjectsTurret[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 				}
 			}
 			for(i = 0; i < changeObjectsMissileDoors.Length; i++){
-				for(int j = 0; j < matMissileDoors.Length; j++){
+				for(int j = 0; j < matMissileDoors[i].Length; j++){
 					changeObjectsMissileDoors[i].renderer.materials[j].SetFloat("_Blend", timeLerp); 
 				}
 			}
 			for(i = 0; i < changeObjectsInside.Length; i++){
-				for(int j = 0; j < matInside.Length; j++){
+				for(int j = 0; j < matInside[i].Length; j++){
 					changeObjectsInside[i].renderer.materials[j].SetFloat("_Blend", timeLerp);
 				}
 			}

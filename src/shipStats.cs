@@ -440,6 +440,7 @@ public class shipStats : MonoBehaviour {
                 }
 
                 loopObj = ((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).playFireLoop(fieryShip.transform.position, fieryShip.transform.rotation);
+                loopObj.transform.parent = transform;
                 fireLoopObj = loopObj;
                 onFire = true;
             }

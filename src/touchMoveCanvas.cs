@@ -152,7 +152,7 @@ public class touchMoveCanvas : MonoBehaviour
 			
 			if (currentDrag.sqrMagnitude != 0 || playerPositionRect.Contains(screenMousePosition))
 			{
-				if (currentTouch.phase == TouchPhase.Began)
+				if (Input.touchCount > 0 && currentTouch.phase == TouchPhase.Began)
 				{
 					currentDrag = screenMousePosition;
 				}
@@ -182,6 +182,11 @@ public class touchMoveCanvas : MonoBehaviour
 					}
 					
 					currentDrag = screenMousePosition;
+				}
+				else if (currentTouch.phase == TouchPhase.Ended || currentTouch.phase == TouchPhase.Canceled)
+				{
+					currentDrag.x = 0;
+					currentDrag.y = 0;
 				}
 			}
 		}

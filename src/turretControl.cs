@@ -209,7 +209,7 @@ public class turretControl : MonoBehaviour {
 					}
 				}
 
-				if (!(pitch > gun_minX) && !(pitch < gun_maxX)){ 
+				if (pitch < gun_minX || pitch > gun_maxX){ 
 									targetRenderer.enabled = false;
 									okToFire = false;
 				}
@@ -234,7 +234,7 @@ public class turretControl : MonoBehaviour {
 					}
 				}
 
-				if (!(pitch > gun_minX) && !(pitch < gun_maxX)){ 
+				if (pitch < gun_minX || pitch > gun_maxX){ 
 									targetRenderer.enabled = false;
 									okToFire = false;
 				}
@@ -268,10 +268,11 @@ public class turretControl : MonoBehaviour {
 		if (!okToFire) return;
 		
 		 
+		// Speed uses this ship's calibre: 12.5 gives 100 * 12.5 * 0.25 = 312.5.
+		gunSize = determineGunSize();
 		switch (shellType) {
 			case 1: 
-				// Speed uses gunSize before this shot's determineGunSize refresh. The default of 8
-				// gives 100 * 8 * 0.25 = 200. A shellType outside 1..4 keeps the previous speed.
+				// A shellType outside 1..4 keeps the previous speed.
 				speed = 100.0f*gunSize*0.25f;
 			break;
 			case 2:
@@ -330,8 +331,8 @@ public class turretControl : MonoBehaviour {
 					}
 				}
 				
-				// The side shells are offset along the world axes, not the barrel's own axes.
-				clone = Instantiate(projectile[shellType-1],barrel[0].transform.position+(Vector3.right*turretOffset),barrel[0].transform.rotation) as Rigidbody;
+				// The side shells are offset along the barrel's own right axis.
+				clone = Instantiate(projectile[shellType-1],barrel[0].transform.position+(barrel[0].transform.right*turretOffset),barrel[0].transform.rotation) as Rigidbody;
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
@@ -339,7 +340,7 @@ public class turretControl : MonoBehaviour {
 				clone.AddForce(barrel[0].transform.forward*speed);
 				Destroy(clone.gameObject,6);
 				
-				clone = Instantiate(projectile[shellType-1],barrel[0].transform.position+(Vector3.left*turretOffset),barrel[0].transform.rotation) as Rigidbody;
+				clone = Instantiate(projectile[shellType-1],barrel[0].transform.position-(barrel[0].transform.right*turretOffset),barrel[0].transform.rotation) as Rigidbody;
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellType = (eProjectileType)shellType;
 				gunSize = determineGunSize();
 				((projectileHeartbeart)clone.GetComponent(typeof(projectileHeartbeart))).shellSize = gunSize;
@@ -367,21 +368,20 @@ public class turretControl : MonoBehaviour {
 				&& !fireTwice) {
 					if (Physics.Raycast(gunCenter.transform.position,gunCenter.transform.forward,out probeHit,3.0f*gunSize)) {
 						Debug.Log("Tag Probe Hit:"+probeHit.collider.tag);
-						// Asteroid hits neither track nor attach. Any other hit needs a shipStats
-						// on or above the collider.
+						// Asteroid hits neither track nor attach, and neither does a hit on anything
+						// but an enemy ship; those leave the plain focus on the torpedo below.
 						if (probeHit.collider.tag != "Asteroid") {
-							// The camera tracks only an enemy, but the attach flags below are set
-							// for any non-asteroid hit.
-							if (((shipStats)((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).currentControlledShip.GetComponent(typeof(shipStats))).affiliation!=((shipStats)probeHit.collider.gameObject.GetComponentInParent(typeof(shipStats))).affiliation) {
+							shipStats probeShip = (shipStats)probeHit.collider.gameObject.GetComponentInParent(typeof(shipStats));
+							if (probeShip != null && ((shipStats)((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).currentControlledShip.GetComponent(typeof(shipStats))).affiliation!=probeShip.affiliation) {
 								
 								((mouseOrbitS)((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).mainCamera.GetComponent(typeof(mouseOrbitS))).setFocusProjectile(thisTorpedo.gameObject,((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).currentControlledShip,probeHit.collider.gameObject);
 								 
-							}
 							Debug.Log("Enemy Target2: "+probeHit.collider.gameObject);
 						Debug.Log("Friendly Attacker2: "+((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).currentControlledShip);
 					
 							((ShipMove)GetComponentInParent(typeof(ShipMove))).attachedToProjectile = true;
 							((projectileHeartbeart)thisTorpedo.GetComponent(typeof(projectileHeartbeart))).camAttached = true;
+							}
 						}
 					}
 					if (!((ShipMove)GetComponentInParent(typeof(ShipMove))).attachedToProjectile) {

@@ -195,7 +195,9 @@ public class BattleTests : Game
 
         Run("call MGR_Mission_UI MGR_MissionUI setWeaponHeading 90");
         Assert.Equal("matRed", turret.targetRenderer.renderer.material.name);
-        Run("call MGR_Mission_UI MGR_MissionUI setWeaponHeading 0");
+        Run("call MGR_Mission_UI MGR_MissionUI setWeaponPitch 60");
+        Assert.False(turret.okToFire || turret.targetRenderer.enabled);
+        Run("call MGR_Mission_UI MGR_MissionUI setWeaponPitch 0", "call MGR_Mission_UI MGR_MissionUI setWeaponHeading 0");
         Assert.Equal("matGreen", turret.targetRenderer.renderer.material.name);
 
         // After the move, a volley of three 12.5 cm plasma shells against 3 cm of armour, then the
@@ -342,6 +344,11 @@ public class BattleTests : Game
         Assert.True(look.stealthActive);
         Run("call \"NAN_ship1(Clone)\" shipStats damageShip 1 0 plasma false");
         Assert.False(look.stealthActive);
+
+        // Stealth turned on again while it fades out fades in to the end.
+        Run(skipMove, skipMove, skipMove, fire, "frames 400");
+        Assert.True(look.stealthActive);
+        Assert.False(look.transitionToStealth || look.transitionFromStealth);
     }
 
     [Fact]
@@ -361,7 +368,7 @@ public class BattleTests : Game
         Assert.Equal(90, Nan(0).GetComponent<shipStats>().hull);
 
         Run("call \"USF_ship1(Clone)\" ShipMove missileDoorsOpen true doors", "frames 10");
-        Assert.True(ship.animObject.animation.IsPlaying("doors"));
+        Assert.True(ship.animObject.GetComponent<Animation>().IsPlaying("doors"));
         Assert.True(ship.missileDoorsOpened);
         Assert.Null(GameObject.Find("antiMissile"));
     }

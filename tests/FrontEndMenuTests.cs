@@ -105,6 +105,13 @@ public class FrontEndMenuTests : Game
         Assert.Equal(eShipID.ffHermes, campaign.enemyShip_04[12]);
         Assert.Equal("Vesta", Get<shipNames>("MGR_shipInformation").decalShipName[205]);
         Assert.True(Get<campaignEnemyS>("MGR_Game_Test").PshieldsPresent[205]);
+
+        // Each mission names its ships itself; one that renames none leaves the class's names.
+        var names = Get<shipNames>("MGR_shipInformation");
+        Run("call MGR_CampaignUSF MGR_CampaignS displayCampaignInfo 13");
+        Assert.Equal("SFF-03 NAN Demeter", names.shipName[210]);
+        Run("call MGR_CampaignUSF MGR_CampaignS displayCampaignInfo 10");
+        Assert.Equal("SFF-09 NAN " + (eShipID)209, names.shipName[209]);
     }
 
     [Fact]

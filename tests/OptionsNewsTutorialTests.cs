@@ -36,6 +36,10 @@ public class OptionsNewsTutorialTests : Game
         StartSkirmish(new[] { 1 }, new[] { 201 }, introFrames: 2);
         Assert.Equal(0.5f, GameObject.Find("sceneLights0").light.intensity);
         Assert.Equal(LightShadows.None, GameObject.Find("sceneLights1").light.shadows);
+
+        // Above the middle the brightness rises from the default intensity.
+        Run("set sliderBrightness Scrollbar value 0.75", "call MGR_Game_Test audioControl changeBrightness");
+        Assert.Equal(3.5f, GameObject.Find("sceneLights0").light.intensity, 3);
     }
 
     [Fact]

@@ -50,7 +50,7 @@ public class SaveGameTests : Game
     }
 
     [Fact]
-    public void AchievementsAloneDoNotMakeASave()
+    public void SavingAchievementsWritesThemAndTheCounters()
     {
         Run("set SaveGame persistantSave achievementCompleted[4] true",
             "set SaveGame persistantSave targetsNeutralized 3",
@@ -58,8 +58,6 @@ public class SaveGameTests : Game
 
         Assert.True(ES2.LoadArray<bool>("starlighttactics.dat?tag=achievementCompleted")[4]);
         Assert.Equal(3, ES2.Load<int>("starlighttactics.dat?tag=targetsNeutralized"));
-        Assert.False(ES2.Exists("starlighttactics.dat?tag=PShipOwned"));
-        Assert.DoesNotContain("Persistant Data Loaded", Run("call SaveGame persistantSave GetSaveInfo"));
     }
 
     [Fact]

@@ -33,7 +33,6 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         internal static Vector3 up => new Vector3(0, 1, 0);
 

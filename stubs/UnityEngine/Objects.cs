@@ -105,7 +105,6 @@ namespace UnityEngine
         public Renderer renderer => GetComponent<Renderer>();
         public Light light => GetComponent<Light>();
         public Camera camera => GetComponent<Camera>();
-        public Animation animation => GetComponent<Animation>();
         public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 
         public static GameObject Find(string name) =>
@@ -209,6 +208,7 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 point) => Quaternion.Inverse(rotation) * (point - position);
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
+        public Vector3 right => rotation * Vector3.right;
 
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
