@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -59,7 +57,7 @@ public class cUpgradeS : MonoBehaviour
         MGR_UIO = GameObject.Find("MGR_UI");
         MGR_SaveGame = GameObject.Find("SaveGame");
         MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
-        Debug.Log(RuntimeServices.op_Addition("MGR_ShipInformation ", MGR_ShipInformation));
+        Debug.Log("MGR_ShipInformation " + MGR_ShipInformation);
         // The background is shown only in campaign mode.
         if (!((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
@@ -74,9 +72,7 @@ public class cUpgradeS : MonoBehaviour
     public virtual void displayCPs()
     {
         // "#0" shows a zero balance as "0" rather than an empty string.
-        int temp_0 = ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).getCPs();
-
-        ((Text)dispAmountCPs.GetComponent(typeof(Text))).text = temp_0.ToString("#0");
+        ((Text)dispAmountCPs.GetComponent(typeof(Text))).text = ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).getCPs().ToString("#0");
     }
     public virtual void setFocusedShip(eShipID shipID)
     {
@@ -88,10 +84,10 @@ public class cUpgradeS : MonoBehaviour
         // Everything drawn by displayCurrentInfo indexes by curShip, so it is assigned before that
         // call.
         curShip = shipID;
-        Debug.Log(RuntimeServices.op_Addition("Curship retrieved: ", curShip));
+        Debug.Log("Curship retrieved: " + curShip);
         // shipType is indexed by ship ID, and curShipType keeps its value as an integer.
-        curShipType = System.Convert.ToInt32(((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).shipType[System.Convert.ToInt32(curShip)]);
-        Debug.Log(RuntimeServices.op_Addition("Found matching shiptype: ", curShipType));
+        curShipType = (int)((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).shipType[(int)curShip];
+        Debug.Log("Found matching shiptype: " + curShipType);
         displayCurrentInfo();
     }
     public virtual void setFocusedShipType()
@@ -102,21 +98,19 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual void displayStatSlots(float slot, float slotMax, GameObject widget)
     {
-        bool getStats = true;
-        float tempn;
-        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == getStats)
+        float width;
+        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
             // Width is the share of slotMax scaled to 200 units, and the int cast drops the
             // fraction. For example, hull 30 of 120 gives 50, and 50 of 120 gives 83. Outside
             // campaign mode the bar is always full at 200.
-            tempn = ((slot / slotMax) * 200f);
+            width = slot / slotMax * 200f;
         }
         else
         {
-            tempn = 200;
+            width = 200;
         }
-        int temp = ((int)tempn);
-        ((Image)((Image)widget.GetComponent(typeof(Image)))).rectTransform.sizeDelta = new Vector2(temp, ((Image)((Image)widget.GetComponent(typeof(Image)))).rectTransform.sizeDelta.y);
+        ((Image)widget.GetComponent(typeof(Image))).rectTransform.sizeDelta = new Vector2((int)width, ((Image)widget.GetComponent(typeof(Image))).rectTransform.sizeDelta.y);
     }
     /// <summary>
     /// Redraws every panel for curShip. curShip must be a valid index into every shipNames,
@@ -124,74 +118,30 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual void displayCurrentInfo()
     {
-        bool eqCheck = true;
         Debug.Log("Enter DisplayCurrentInfo");
         // Looked up again here so that displayStatInfo, which runs below without its own lookup,
         // reads the current shipNames object.
         MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
-        Debug.Log(RuntimeServices.op_Addition("ShipInfo: ", MGR_ShipInformation));
+        Debug.Log("ShipInfo: " + MGR_ShipInformation);
         shipNames shipInfo = (shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames));
-        string temp_0 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).shipName[System.Convert.ToInt32(curShip)];
-
-        ((Text)dispFocusedShipName.GetComponent(typeof(Text))).text = temp_0;
-        Image temp_1 = (Image)dispFocusedShipType.GetComponent(typeof(Image));
-        var temp_2 = shipInfo.shipSprite;
-
-        temp_1.sprite = temp_2[System.Convert.ToInt32(curShip)];
-        persistantSave temp_3 = (persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave));
-        float temp_4 = temp_3.Phull[System.Convert.ToInt32(curShip)];
-        shipNames temp_5 = (shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames));
-        float temp_6 = temp_5.hullMax[System.Convert.ToInt32(curShip)];
-
-        displayStatSlots(temp_4, temp_6, dispFocusedShipDamage);
-        Text temp_7 = (Text)dispFocusedShipSpecs[0].GetComponent(typeof(Text));
-        string temp_9 = shipInfo.shipTypeVerbose[System.Convert.ToInt32(curShip)];
-
-        temp_7.text = temp_9;
+        ((Text)dispFocusedShipName.GetComponent(typeof(Text))).text = shipInfo.shipName[(int)curShip];
+        ((Image)dispFocusedShipType.GetComponent(typeof(Image))).sprite = shipInfo.shipSprite[(int)curShip];
+        displayStatSlots(((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).Phull[(int)curShip], shipInfo.hullMax[(int)curShip], dispFocusedShipDamage);
+        ((Text)dispFocusedShipSpecs[0].GetComponent(typeof(Text))).text = shipInfo.shipTypeVerbose[(int)curShip];
         displayStatInfo();
-        Text temp_10 = (Text)dispFocusedShipSpecs[4].GetComponent(typeof(Text));
-        var temp_12 = shipInfo.numMainGuns;
-        int temp_13 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-        int temp_11 = System.Convert.ToInt32(temp_12[temp_13]);
-        var temp_15 = shipInfo.mainGunSize;
-        int temp_16 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-        float temp_14 = temp_15[temp_16];
-
         // Reads, for example, "4 x 12.5 cm Main Guns", with the gun size rounded to one decimal.
-        temp_10.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(temp_11.ToString("#0 x "), temp_14.ToString("#0.0 cm Main Guns")), "");
+        ((Text)dispFocusedShipSpecs[4].GetComponent(typeof(Text))).text = System.Convert.ToInt32(shipInfo.numMainGuns[(int)curShip]).ToString("#0 x ") + shipInfo.mainGunSize[(int)curShip].ToString("#0.0 cm Main Guns");
         // The second spec line shows the second and third gun groups together when the third group
         // has any guns. It shows only the second group when that group alone has guns, and it is
         // hidden when neither does.
-        if (!(System.Convert.ToInt32(shipInfo.numMainGuns3[UnityBuiltins.parseInt(System.Convert.ToInt32(curShip))]) <= 0))
+        if (System.Convert.ToInt32(shipInfo.numMainGuns3[(int)curShip]) > 0)
         {
-            Text temp_17 = (Text)dispFocusedShipSpecs[5].GetComponent(typeof(Text));
-            var temp_19 = shipInfo.numMainGuns2;
-            int temp_20 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            int temp_18 = System.Convert.ToInt32(temp_19[temp_20]);
-            var temp_22 = shipInfo.mainGunSize2;
-            int temp_23 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            float temp_21 = temp_22[temp_23];
-            var temp_25 = shipInfo.numMainGuns3;
-            int temp_26 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            int temp_24 = System.Convert.ToInt32(temp_25[temp_26]);
-            var temp_28 = shipInfo.mainGunSize3;
-            int temp_29 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            float temp_27 = temp_28[temp_29];
-
-            temp_17.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(temp_18.ToString("#0 x "), temp_21.ToString("#0.0 cm Guns  ")), temp_24.ToString("#0 x ")), temp_27.ToString("#0.0 cm Guns  ")), "");
+            ((Text)dispFocusedShipSpecs[5].GetComponent(typeof(Text))).text = System.Convert.ToInt32(shipInfo.numMainGuns2[(int)curShip]).ToString("#0 x ") + shipInfo.mainGunSize2[(int)curShip].ToString("#0.0 cm Guns  ") + System.Convert.ToInt32(shipInfo.numMainGuns3[(int)curShip]).ToString("#0 x ") + shipInfo.mainGunSize3[(int)curShip].ToString("#0.0 cm Guns  ");
             dispFocusedShipSpecs[5].SetActive(true);
         }
-        else if (!(System.Convert.ToInt32(shipInfo.numMainGuns2[UnityBuiltins.parseInt(System.Convert.ToInt32(curShip))]) <= 0))
+        else if (System.Convert.ToInt32(shipInfo.numMainGuns2[(int)curShip]) > 0)
         {
-            Text temp_30 = (Text)dispFocusedShipSpecs[5].GetComponent(typeof(Text));
-            var temp_32 = shipInfo.numMainGuns2;
-            int temp_33 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            int temp_31 = System.Convert.ToInt32(temp_32[temp_33]);
-            var temp_35 = shipInfo.mainGunSize2;
-            int temp_36 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-            float temp_34 = temp_35[temp_36];
-
-            temp_30.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(temp_31.ToString("#0 x "), temp_34.ToString("#0.0 cm Guns")), "");
+            ((Text)dispFocusedShipSpecs[5].GetComponent(typeof(Text))).text = System.Convert.ToInt32(shipInfo.numMainGuns2[(int)curShip]).ToString("#0 x ") + shipInfo.mainGunSize2[(int)curShip].ToString("#0.0 cm Guns");
             dispFocusedShipSpecs[5].SetActive(true);
         }
         else
@@ -199,10 +149,9 @@ public class cUpgradeS : MonoBehaviour
             dispFocusedShipSpecs[5].SetActive(false);
         }
         // Pips come from the saved XP level, so they are drawn only in campaign mode.
-        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == eqCheck)
+        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
-            persistantSave temp_37 = (persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave));
-            float nextLevel = System.Convert.ToSingle(temp_37.XPLevel[System.Convert.ToInt32(curShip)]);
+            float nextLevel = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).XPLevel[(int)curShip];
             // Pip i is closed while i + 1 is at most XPLevel, so level 3 closes pips 0–2 and
             // leaves pips 3–4 open. dispFocusedShipPips needs at least pipSlotsMax entries.
             // Outside campaign mode the pips keep whatever sprites they had.
@@ -210,15 +159,11 @@ public class cUpgradeS : MonoBehaviour
             {
                 if (!((i + 1) > nextLevel))
                 {
-                    Image temp_38 = (Image)dispFocusedShipPips[i].GetComponent(typeof(Image));
-
-                    temp_38.sprite = spritePipClosed;
+                    ((Image)dispFocusedShipPips[i].GetComponent(typeof(Image))).sprite = spritePipClosed;
                 }
                 else
                 {
-                    Image temp_39 = (Image)dispFocusedShipPips[i].GetComponent(typeof(Image));
-
-                    temp_39.sprite = spritePipOpen;
+                    ((Image)dispFocusedShipPips[i].GetComponent(typeof(Image))).sprite = spritePipOpen;
                 }
             }
         }
@@ -235,29 +180,24 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual void displayStatInfo()
     {
-        bool eqCheck = true;
         shipNames shipInfo = (shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames));
-        var temp_0 = shipInfo.armorAmount;
-        int temp_1 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-        float armor = System.Convert.ToSingle(temp_0[temp_1]);
-        var temp_2 = shipInfo.maxSpeed;
-        int temp_3 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-        int speed = System.Convert.ToInt32(temp_2[temp_3]);
+        float armor = shipInfo.armorAmount[(int)curShip];
+        int speed = shipInfo.maxSpeed[(int)curShip];
         // Campaign reads flags from persistantSave and skirmish reads them from skirmishS. In
         // both, every array is indexed by ship ID.
-        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == eqCheck)
+        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
-            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PArmorPresent[System.Convert.ToInt32(curShip)])
+            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PArmorPresent[(int)curShip])
             {
                 // Armor (+1) and ablative armor (+3) stack, so a 4.0 cm base with both shows "8.0
                 // cm Armor".
                 armor += 1;
             }
-            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PablativeArmorPresent[System.Convert.ToInt32(curShip)])
+            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PablativeArmorPresent[(int)curShip])
             {
                 armor += 3;
             }
-            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PcoreUpgradePresent[System.Convert.ToInt32(curShip)])
+            if (((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PcoreUpgradePresent[(int)curShip])
             {
                 // The core upgrade adds 10 percent before conversion to int, so 50 KPS shows as
                 // 55.
@@ -266,33 +206,24 @@ public class cUpgradeS : MonoBehaviour
         }
         else
         {
-            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PArmorPresent[System.Convert.ToInt32(curShip)])
+            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PArmorPresent[(int)curShip])
             {
                 armor += 1;
             }
-            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PablativeArmorPresent[System.Convert.ToInt32(curShip)])
+            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PablativeArmorPresent[(int)curShip])
             {
                 armor += 3;
             }
-            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PcoreUpgradePresent[System.Convert.ToInt32(curShip)])
+            if (((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PcoreUpgradePresent[(int)curShip])
             {
                 speed = UnityBuiltins.parseInt(1.1f * speed);
             }
         }
         // Spec slot 2 holds armour and slot 3 holds weight and speed. displayCurrentInfo fills
         // slots 0, 4 and 5.
-        Text temp_4 = (Text)dispFocusedShipSpecs[2].GetComponent(typeof(Text));
-        var temp_7 = shipInfo.weight;
-        int temp_8 = UnityBuiltins.parseInt(System.Convert.ToInt32(curShip));
-        var temp_6 = temp_7[temp_8];
-
-        temp_4.text = armor.ToString("#0.0 cm Armor");
-        Text temp_9 = (Text)dispFocusedShipSpecs[3].GetComponent(typeof(Text));
-        string temp_10 = temp_6.ToString("Weight #0");
+        ((Text)dispFocusedShipSpecs[2].GetComponent(typeof(Text))).text = armor.ToString("#0.0 cm Armor");
         // Reads, for example, "Weight 1200 MT     Speed 55 KPS".
-        string temp_5 = (((("" + temp_10) + " MT     Speed ") + speed.ToString("#0 KPS")));
-
-        temp_9.text = ("" + temp_5);
+        ((Text)dispFocusedShipSpecs[3].GetComponent(typeof(Text))).text = shipInfo.weight[(int)curShip].ToString("Weight #0") + " MT     Speed " + speed.ToString("#0 KPS");
     }
     public virtual void displayUpgradeMatrix()
     {
@@ -310,214 +241,164 @@ public class cUpgradeS : MonoBehaviour
     }
     public virtual bool isUpgradePresent(int upgradeVar)
     {
-        bool getStats = true;
         bool isPresent = false;
-        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == getStats)
+        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
             // Integers 0–13 follow eUpgrade order, and any other value leaves isPresent false.
             // Campaign flags come from persistantSave on MGR_SaveGame and skirmish flags from
             // skirmishS on MGR_Game. Both sets of arrays are indexed by ship ID.
-            int tempswitch_0 = upgradeVar;
-            if (tempswitch_0 == 0)
+            if (upgradeVar == 0)
             {
-                var temp_0 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaAPPresent;
-                isPresent = System.Convert.ToBoolean(temp_0[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaAPPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 1)
+            else if (upgradeVar == 1)
             {
-                var temp_1 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaHEASPresent;
-                isPresent = System.Convert.ToBoolean(temp_1[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaHEASPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 2)
+            else if (upgradeVar == 2)
             {
-                var temp_2 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaSPPresent;
-                isPresent = System.Convert.ToBoolean(temp_2[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PplasmaSPPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 3)
+            else if (upgradeVar == 3)
             {
-                var temp_3 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PmissilesPresent;
-                isPresent = System.Convert.ToBoolean(temp_3[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PmissilesPresent[(int)curShip];
                 dispTitanMissiles.SetActive(isPresent);
-                Debug.Log(RuntimeServices.op_Addition("Titan Missiles Present: ", isPresent));
-                if (isPresent == getStats)
+                Debug.Log("Titan Missiles Present: " + isPresent);
+                if (isPresent)
                 {
-                    Text temp_4 = (Text)dispTitanMissiles.GetComponent(typeof(Text));
-                    var temp_5 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).titanMissiles;
-
                     // "#00" pads to two digits, so 7 missiles show as "07".
-                    temp_4.text = System.Convert.ToInt32(temp_5[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispTitanMissiles.GetComponent(typeof(Text))).text = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).titanMissiles[(int)curShip].ToString("#00");
                 }
             }
-            else if (tempswitch_0 == 4)
+            else if (upgradeVar == 4)
             {
-                var temp_6 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PradarRangePresent;
-                isPresent = System.Convert.ToBoolean(temp_6[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PradarRangePresent[(int)curShip];
             }
-            else if (tempswitch_0 == 5)
+            else if (upgradeVar == 5)
             {
-                var temp_7 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PantiMissiles;
-                isPresent = System.Convert.ToBoolean(temp_7[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PantiMissiles[(int)curShip];
             }
-            else if (tempswitch_0 == 6)
+            else if (upgradeVar == 6)
             {
-                var temp_8 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PArmorPresent;
-                isPresent = System.Convert.ToBoolean(temp_8[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PArmorPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 7)
+            else if (upgradeVar == 7)
             {
-                var temp_9 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PablativeArmorPresent;
-                isPresent = System.Convert.ToBoolean(temp_9[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PablativeArmorPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 8)
+            else if (upgradeVar == 8)
             {
-                var temp_10 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PcoreUpgradePresent;
-                isPresent = System.Convert.ToBoolean(temp_10[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PcoreUpgradePresent[(int)curShip];
             }
-            else if (tempswitch_0 == 9)
+            else if (upgradeVar == 9)
             {
-                var temp_11 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PshieldsPresent;
-                isPresent = System.Convert.ToBoolean(temp_11[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PshieldsPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 10)
+            else if (upgradeVar == 10)
             {
-                var temp_12 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PstealthPresent;
-                isPresent = System.Convert.ToBoolean(temp_12[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PstealthPresent[(int)curShip];
             }
-            else if (tempswitch_0 == 11)
+            else if (upgradeVar == 11)
             {
-                var temp_13 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PEMPPresent;
-                isPresent = System.Convert.ToBoolean(temp_13[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PEMPPresent[(int)curShip];
                 dispEMPMissiles.SetActive(isPresent);
-                if (isPresent == getStats)
+                if (isPresent)
                 {
-                    Text temp_14 = (Text)dispEMPMissiles.GetComponent(typeof(Text));
-                    var temp_15 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).empMissiles;
-
-                    temp_14.text = System.Convert.ToInt32(temp_15[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispEMPMissiles.GetComponent(typeof(Text))).text = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).empMissiles[(int)curShip].ToString("#00");
                 }
             }
-            else if (tempswitch_0 == 12)
+            else if (upgradeVar == 12)
             {
-                var temp_16 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PemergencyRepairsPresent;
-                isPresent = System.Convert.ToBoolean(temp_16[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PemergencyRepairsPresent[(int)curShip];
                 dispRepairPacks.SetActive(isPresent);
-                if (isPresent == getStats)
+                if (isPresent)
                 {
-                    Text temp_17 = (Text)dispRepairPacks.GetComponent(typeof(Text));
-                    var temp_18 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).repairPacks;
-
-                    temp_17.text = System.Convert.ToInt32(temp_18[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispRepairPacks.GetComponent(typeof(Text))).text = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).repairPacks[(int)curShip].ToString("#00");
                 }
             }
-            else if (tempswitch_0 == 13)
+            else if (upgradeVar == 13)
             {
-                var temp_19 = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PupgradedDronePresent;
-                isPresent = System.Convert.ToBoolean(temp_19[System.Convert.ToInt32(curShip)]);
+                isPresent = ((persistantSave)MGR_SaveGame.GetComponent(typeof(persistantSave))).PupgradedDronePresent[(int)curShip];
             }
         }
         else
         {
-            int temp_20 = upgradeVar;
-            if (temp_20 == 0)
+            if (upgradeVar == 0)
             {
-                var temp_21 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaAPPresent;
-                isPresent = System.Convert.ToBoolean(temp_21[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaAPPresent[(int)curShip];
             }
-            else if (temp_20 == 1)
+            else if (upgradeVar == 1)
             {
-                var temp_22 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaHEASPresent;
-                isPresent = System.Convert.ToBoolean(temp_22[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaHEASPresent[(int)curShip];
             }
-            else if (temp_20 == 2)
+            else if (upgradeVar == 2)
             {
-                var temp_23 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaSPPresent;
-                isPresent = System.Convert.ToBoolean(temp_23[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PplasmaSPPresent[(int)curShip];
             }
-            else if (temp_20 == 3)
+            else if (upgradeVar == 3)
             {
-                var temp_24 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PmissilesPresent;
-                isPresent = System.Convert.ToBoolean(temp_24[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PmissilesPresent[(int)curShip];
                 dispTitanMissiles.SetActive(isPresent);
-                if (isPresent == getStats)
+                if (isPresent)
                 {
-                    Text temp_25 = (Text)dispTitanMissiles.GetComponent(typeof(Text));
-                    var temp_26 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).titanMissiles;
-
-                    temp_25.text = System.Convert.ToInt32(temp_26[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispTitanMissiles.GetComponent(typeof(Text))).text = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).titanMissiles[(int)curShip].ToString("#00");
                 }
             }
-            else if (temp_20 == 4)
+            else if (upgradeVar == 4)
             {
-                var temp_27 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PradarRangePresent;
-                isPresent = System.Convert.ToBoolean(temp_27[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PradarRangePresent[(int)curShip];
             }
-            else if (temp_20 == 5)
+            else if (upgradeVar == 5)
             {
-                var temp_28 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PantiMissiles;
-                isPresent = System.Convert.ToBoolean(temp_28[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PantiMissiles[(int)curShip];
             }
-            else if (temp_20 == 6)
+            else if (upgradeVar == 6)
             {
-                var temp_29 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PArmorPresent;
-                isPresent = System.Convert.ToBoolean(temp_29[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PArmorPresent[(int)curShip];
             }
-            else if (temp_20 == 7)
+            else if (upgradeVar == 7)
             {
-                var temp_30 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PablativeArmorPresent;
-                isPresent = System.Convert.ToBoolean(temp_30[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PablativeArmorPresent[(int)curShip];
             }
-            else if (temp_20 == 8)
+            else if (upgradeVar == 8)
             {
-                var temp_31 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PcoreUpgradePresent;
-                isPresent = System.Convert.ToBoolean(temp_31[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PcoreUpgradePresent[(int)curShip];
             }
-            else if (temp_20 == 9)
+            else if (upgradeVar == 9)
             {
-                var temp_32 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PshieldsPresent;
-                isPresent = System.Convert.ToBoolean(temp_32[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PshieldsPresent[(int)curShip];
             }
-            else if (temp_20 == 10)
+            else if (upgradeVar == 10)
             {
-                var temp_33 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PstealthPresent;
-                isPresent = System.Convert.ToBoolean(temp_33[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PstealthPresent[(int)curShip];
             }
-            else if (temp_20 == 11)
+            else if (upgradeVar == 11)
             {
-                var temp_34 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PEMPPresent;
-                isPresent = System.Convert.ToBoolean(temp_34[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PEMPPresent[(int)curShip];
                 dispEMPMissiles.SetActive(isPresent);
-                if (isPresent == getStats)
+                if (isPresent)
                 {
-                    Text temp_35 = (Text)dispEMPMissiles.GetComponent(typeof(Text));
-                    var temp_36 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).empMissiles;
-
-                    temp_35.text = System.Convert.ToInt32(temp_36[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispEMPMissiles.GetComponent(typeof(Text))).text = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).empMissiles[(int)curShip].ToString("#00");
                 }
             }
-            else if (temp_20 == 12)
+            else if (upgradeVar == 12)
             {
-                var temp_37 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PemergencyRepairsPresent;
-                isPresent = System.Convert.ToBoolean(temp_37[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PemergencyRepairsPresent[(int)curShip];
                 dispRepairPacks.SetActive(isPresent);
-                if (isPresent == getStats)
+                if (isPresent)
                 {
-                    Text temp_38 = (Text)dispRepairPacks.GetComponent(typeof(Text));
-                    var temp_39 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).repairPacks;
-
-                    temp_38.text = System.Convert.ToInt32(temp_39[System.Convert.ToInt32(curShip)]).ToString("#00");
+                    ((Text)dispRepairPacks.GetComponent(typeof(Text))).text = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).repairPacks[(int)curShip].ToString("#00");
                 }
             }
-            else if (temp_20 == 13)
+            else if (upgradeVar == 13)
             {
-                var temp_40 = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PupgradedDronePresent;
-                isPresent = System.Convert.ToBoolean(temp_40[System.Convert.ToInt32(curShip)]);
+                isPresent = ((skirmishS)MGR_Game.GetComponent(typeof(skirmishS))).PupgradedDronePresent[(int)curShip];
             }
         }
         return isPresent;
     }
     public virtual void focusNextUpgrade(bool reverse)
     {
-        bool eqCheck = true;
         if (reverse == false)
         {
             // The enum arithmetic relies on eUpgrade values being consecutive from plasmaAPPresent
@@ -538,7 +419,7 @@ public class cUpgradeS : MonoBehaviour
                 focusedUpgrade = eUpgrade.upgradedDronePresent;
             }
         }
-        if (checkCanHaveFocusedUpgrade() == eqCheck)
+        if (checkCanHaveFocusedUpgrade())
         {
             showFocusedUpgrade();
         }
@@ -557,118 +438,87 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual bool checkCanHaveFocusedUpgrade()
     {
-        eUpgrade tempswitch_0 = focusedUpgrade;
         bool canHaveUpgrade = false;
-        if (tempswitch_0 == eUpgrade.plasmaAPPresent)
+        if (focusedUpgrade == eUpgrade.plasmaAPPresent)
         {
-            var temp_0 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_0[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.plasmaHEASPresent)
+        else if (focusedUpgrade == eUpgrade.plasmaHEASPresent)
         {
-            var temp_1 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_1[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.plasmaSPPresent)
+        else if (focusedUpgrade == eUpgrade.plasmaSPPresent)
         {
-            var temp_2 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_2[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHavePlasma[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.missilesPresent)
+        else if (focusedUpgrade == eUpgrade.missilesPresent)
         {
-            var temp_3 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveMissiles;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_3[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveMissiles[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.radarRangePresent)
+        else if (focusedUpgrade == eUpgrade.radarRangePresent)
         {
-            var temp_4 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveMissiles;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_4[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveMissiles[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.antiMissiles)
+        else if (focusedUpgrade == eUpgrade.antiMissiles)
         {
-            var temp_5 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveAntiMissiles;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_5[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveAntiMissiles[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.ArmorPresent)
+        else if (focusedUpgrade == eUpgrade.ArmorPresent)
         {
-            var temp_6 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveArmor;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_6[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveArmor[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.ablativeArmorPresent)
+        else if (focusedUpgrade == eUpgrade.ablativeArmorPresent)
         {
-            var temp_7 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveArmor;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_7[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveArmor[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.coreUpgradePresent)
+        else if (focusedUpgrade == eUpgrade.coreUpgradePresent)
         {
-            var temp_8 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canUpgradeEngines;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_8[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canUpgradeEngines[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.shieldsPresent)
+        else if (focusedUpgrade == eUpgrade.shieldsPresent)
         {
-            var temp_9 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveShields;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_9[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveShields[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.stealthPresent)
+        else if (focusedUpgrade == eUpgrade.stealthPresent)
         {
-            var temp_10 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveStealth;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_10[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveStealth[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.EMPPresent)
+        else if (focusedUpgrade == eUpgrade.EMPPresent)
         {
-            var temp_11 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveEMP;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_11[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveEMP[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.emergencyRepairsPresent)
+        else if (focusedUpgrade == eUpgrade.emergencyRepairsPresent)
         {
-            var temp_12 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveRepairs;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_12[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveRepairs[(int)curShip];
         }
-        else if (tempswitch_0 == eUpgrade.upgradedDronePresent)
+        else if (focusedUpgrade == eUpgrade.upgradedDronePresent)
         {
-            var temp_13 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveUpgradedDrone;
-            canHaveUpgrade = System.Convert.ToBoolean(temp_13[System.Convert.ToInt32(curShip)]);
+            canHaveUpgrade = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).canHaveUpgradedDrone[(int)curShip];
         }
         return canHaveUpgrade;
     }
     public virtual void showFocusedUpgrade()
     {
-        bool errorCheck = true;
         MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
-        Image temp_0 = (Image)dispFocusedUpgrade.GetComponent(typeof(Image));
         // spriteUpgrade, upgradeText, upgradeTextDesc and upgradeCosts are all indexed by the
         // eUpgrade value. Each needs an entry for every value, in enum order.
-        temp_0.sprite = spriteUpgrade[System.Convert.ToInt32(focusedUpgrade)];
-        Debug.Log(RuntimeServices.op_Addition("Focused Upgrade", focusedUpgrade));
-        Text temp_1 = (Text)dispFocusedUpgradeName.GetComponent(typeof(Text));
-        var temp_2 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeText;
-
-        temp_1.text = temp_2[System.Convert.ToInt32(focusedUpgrade)];
-        Text temp_3 = (Text)dispFocusedUpgradeSpecs[0].GetComponent(typeof(Text));
-        var temp_4 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeTextDesc;
-
-        temp_3.text = temp_4[System.Convert.ToInt32(focusedUpgrade)];
+        ((Image)dispFocusedUpgrade.GetComponent(typeof(Image))).sprite = spriteUpgrade[(int)focusedUpgrade];
+        Debug.Log("Focused Upgrade" + focusedUpgrade);
+        ((Text)dispFocusedUpgradeName.GetComponent(typeof(Text))).text = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeText[(int)focusedUpgrade];
+        ((Text)dispFocusedUpgradeSpecs[0].GetComponent(typeof(Text))).text = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeTextDesc[(int)focusedUpgrade];
         // Calling isUpgradePresent here also refreshes the ammo counter for the missile, EMP and
         // repair upgrades.
-        bool isPresent = isUpgradePresent(System.Convert.ToInt32(focusedUpgrade));
-        if (isPresent == errorCheck)
+        bool isPresent = isUpgradePresent((int)focusedUpgrade);
+        if (isPresent)
         {
-            Text temp_5 = (Text)dispInstallStatus.GetComponent(typeof(Text));
-
-            temp_5.text = "Installed";
+            ((Text)dispInstallStatus.GetComponent(typeof(Text))).text = "Installed";
         }
         else
         {
-            Text temp_6 = (Text)dispInstallStatus.GetComponent(typeof(Text));
-
-            temp_6.text = "Purchase";
+            ((Text)dispInstallStatus.GetComponent(typeof(Text))).text = "Purchase";
         }
-        Text temp_7 = (Text)dispInstallCost.GetComponent(typeof(Text));
-        var temp_9 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts;
-        int temp_8 = System.Convert.ToInt32(temp_9[System.Convert.ToInt32(focusedUpgrade)]);
-
         // Shows "Cost 250 CPs" for a cost of 250, whether or not the upgrade is already installed.
-        temp_7.text = "Cost " + temp_8 + " CPs";
+        ((Text)dispInstallCost.GetComponent(typeof(Text))).text = "Cost " + ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade] + " CPs";
     }
     /// <summary>
     /// Offers a confirmation only when the upgrade is absent and its cost is at most the current
@@ -677,18 +527,17 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual void purchaseAreYouSure()
     {
-        bool errorCheck = true;
-        bool isPresent = isUpgradePresent(System.Convert.ToInt32(focusedUpgrade));
+        bool isPresent = isUpgradePresent((int)focusedUpgrade);
         MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
         // An already installed upgrade gets a single dismiss popup and no cost check.
-        if (isPresent == errorCheck)
+        if (isPresent)
         {
             ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).invokePopup(1, "UPGRADE ALREADY PRESENT", "OK", "OK", eFunc.Dismiss);
         }
         else
         {
             int CPsAvaliable;
-            if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == errorCheck)
+            if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
             {
                 // Campaign balance is MGR_GameS.commandPts and skirmish balance is
                 // MGR_UI.skirmishCPs, the same fields purchaseUpgrade deducts from.
@@ -698,16 +547,11 @@ public class cUpgradeS : MonoBehaviour
             {
                 CPsAvaliable = ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).skirmishCPs;
             }
-            if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == errorCheck)
+            if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
             {
-                var temp_0 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts;
-                int temp_1 = System.Convert.ToInt32(temp_0[System.Convert.ToInt32(focusedUpgrade)]);
-                if (temp_1 <= CPsAvaliable)
+                if (((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade] <= CPsAvaliable)
                 {
-                    var temp_2 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts;
-                    int temp_3 = System.Convert.ToInt32(temp_2[System.Convert.ToInt32(focusedUpgrade)]);
-
-                    ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).invokePopup(2, "PURCHASE THIS UPGRADE FOR " + temp_3 + " CPS?", "YES", "NO", eFunc.Purchase);
+                    ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).invokePopup(2, "PURCHASE THIS UPGRADE FOR " + ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade] + " CPS?", "YES", "NO", eFunc.Purchase);
                 }
                 else if (((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).allowInAppPurchase)
                 {
@@ -720,14 +564,9 @@ public class cUpgradeS : MonoBehaviour
             }
             else
             {
-                var temp_4 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts;
-                int temp_5 = System.Convert.ToInt32(temp_4[System.Convert.ToInt32(focusedUpgrade)]);
-                if (temp_5 <= CPsAvaliable)
+                if (((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade] <= CPsAvaliable)
                 {
-                    var temp_6 = ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts;
-                    int temp_7 = System.Convert.ToInt32(temp_6[System.Convert.ToInt32(focusedUpgrade)]);
-
-                    ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).invokePopup(2, "PURCHASE THIS UPGRADE FOR " + temp_7 + " CPS?", "YES", "NO", eFunc.Purchase);
+                    ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).invokePopup(2, "PURCHASE THIS UPGRADE FOR " + ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade] + " CPS?", "YES", "NO", eFunc.Purchase);
                 }
                 else
                 {
@@ -743,18 +582,11 @@ public class cUpgradeS : MonoBehaviour
     /// </summary>
     public virtual void purchaseUpgrade()
     {
-        bool errorCheck = true;
         MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
-        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode == errorCheck)
+        if (((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).campaignMode)
         {
-            MGR_GameS temp_6 = (MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS));
-            int temp_7 = temp_6.commandPts;
-            shipNames temp_8 = (shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames));
-            var temp_9 = temp_8.upgradeCosts;
-            int temp_10 = System.Convert.ToInt32(temp_9[System.Convert.ToInt32(focusedUpgrade)]);
-
-            ((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).commandPts = temp_7 - temp_10;
-            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).acquireUpgrade(System.Convert.ToInt32(curShip), System.Convert.ToInt32(focusedUpgrade), true);
+            ((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).commandPts -= ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade];
+            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).acquireUpgrade((int)curShip, (int)focusedUpgrade, true);
             // Redraws everything that depends on the balance or the upgrade flags, after
             // acquireUpgrade has run.
             displayCPs();
@@ -764,14 +596,8 @@ public class cUpgradeS : MonoBehaviour
         }
         else
         {
-            MGR_UI temp_16 = (MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI));
-            int temp_17 = temp_16.skirmishCPs;
-            shipNames temp_18 = (shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames));
-            var temp_19 = temp_18.upgradeCosts;
-            int temp_20 = System.Convert.ToInt32(temp_19[System.Convert.ToInt32(focusedUpgrade)]);
-
-            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).skirmishCPs = temp_17 - temp_20;
-            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).acquireUpgrade(System.Convert.ToInt32(curShip), System.Convert.ToInt32(focusedUpgrade), false);
+            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).skirmishCPs -= ((shipNames)MGR_ShipInformation.GetComponent(typeof(shipNames))).upgradeCosts[(int)focusedUpgrade];
+            ((MGR_UI)MGR_UIO.GetComponent(typeof(MGR_UI))).acquireUpgrade((int)curShip, (int)focusedUpgrade, false);
             displayCPs();
             Debug.Log("Display Skirmish Stats");
             displayStatInfo();
