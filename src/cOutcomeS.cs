@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class cOutcomeS : MonoBehaviour

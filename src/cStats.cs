@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -57,10 +56,10 @@ public class cStats : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.MGR_Game = GameObject.Find("MGR_Game_Test") as GameObject;
-		this.MGR_Level = GameObject.Find("MGR_Level") as GameObject;
-		this.MGR_Mission_UI = GameObject.Find("MGR_Mission_UI") as GameObject;
-		this.MGR_ShipInformation = GameObject.Find("MGR_shipInformation") as GameObject;
+		this.MGR_Game = GameObject.Find("MGR_Game_Test");
+		this.MGR_Level = GameObject.Find("MGR_Level");
+		this.MGR_Mission_UI = GameObject.Find("MGR_Mission_UI");
+		this.MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
 		// Runs after deserialization, so an inspector value for upgradeSlotsMax is replaced by 14,
 		// while pipSlotsMax keeps its inspector value.
 		this.upgradeSlotsMax = 14;
@@ -72,28 +71,28 @@ public class cStats : MonoBehaviour
 		this.currentFocusedShip = (this.MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI)) as MGR_MissionUI).currentFocusedShip;
 		shipStats shipInfo = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats);
 		this.curShip = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).shipID;
-		Debug.Log(RuntimeServices.op_Addition("Display Current Ship", this.curShip));
-		this.MGR_ShipInformation = GameObject.Find("MGR_shipInformation") as GameObject;
-		Debug.Log(RuntimeServices.op_Addition("Display ShipInfo", (this.MGR_ShipInformation.GetComponent(typeof(shipNames)) as shipNames).shipType[(int) this.curShip]));
+		Debug.Log("Display Current Ship" + this.curShip);
+		this.MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
+		Debug.Log("Display ShipInfo" + (this.MGR_ShipInformation.GetComponent(typeof(shipNames)) as shipNames).shipType[(int) this.curShip]);
 		// The ship ID is cast to an index into shipType, so every eShipID value must be a valid
 		// index there.
 		this.curShipType = (this.MGR_ShipInformation.GetComponent(typeof(shipNames)) as shipNames).shipType[(int) this.curShip];
 		(this.dispFocusedShipSpecs[0].GetComponent(typeof(Text)) as Text).text = shipInfo.shipTypeVerbose;
 		(this.dispFocusedShipSpecs[2].GetComponent(typeof(Text)) as Text).text = shipInfo.armorAmount.ToString("#0.0 cm Armor");
-		(this.dispFocusedShipSpecs[3].GetComponent(typeof(Text)) as Text).text = ((((shipInfo.weight.ToString("Weight #0") + " MT     Speed ") + shipInfo.maxSpeed.ToString("#0 KPS")) as string) + "") as string;
-		(this.dispFocusedShipSpecs[4].GetComponent(typeof(Text)) as Text).text = (((shipInfo.numMainGuns.ToString("#0 x ") + shipInfo.caliberMainGuns.ToString("#0.0 cm Main Guns")) as string) + "") as string;
+		(this.dispFocusedShipSpecs[3].GetComponent(typeof(Text)) as Text).text = shipInfo.weight.ToString("Weight #0") + " MT     Speed " + shipInfo.maxSpeed.ToString("#0 KPS");
+		(this.dispFocusedShipSpecs[4].GetComponent(typeof(Text)) as Text).text = shipInfo.numMainGuns.ToString("#0 x ") + shipInfo.caliberMainGuns.ToString("#0.0 cm Main Guns");
 		// Batteries 2 and 3 share the one spec row. With a third battery both are written there,
 		// otherwise the second battery alone.
 		if (shipInfo.numMainGuns3 > 0)
 		{
-			(this.dispFocusedShipSpecs[5].GetComponent(typeof(Text)) as Text).text = ((((((shipInfo.numMainGuns2.ToString("#0 x ") + shipInfo.caliberMainGuns2.ToString("#0.0 cm Guns  ")) as string) + shipInfo.numMainGuns3.ToString("#0 x ")) as string) + shipInfo.caliberMainGuns3.ToString("#0.0 cm Guns  ")) as string);
+			(this.dispFocusedShipSpecs[5].GetComponent(typeof(Text)) as Text).text = shipInfo.numMainGuns2.ToString("#0 x ") + shipInfo.caliberMainGuns2.ToString("#0.0 cm Guns  ") + shipInfo.numMainGuns3.ToString("#0 x ") + shipInfo.caliberMainGuns3.ToString("#0.0 cm Guns  ");
 			this.dispFocusedShipSpecs[5].SetActive(true);
 		}
 		else
 		{
 			if (shipInfo.numMainGuns2 > 0)
 			{
-				(this.dispFocusedShipSpecs[5].GetComponent(typeof(Text)) as Text).text = ((((shipInfo.numMainGuns2.ToString("#0 x ") + shipInfo.caliberMainGuns2.ToString("#0.0 cm Guns")) as string) + "") as string);
+				(this.dispFocusedShipSpecs[5].GetComponent(typeof(Text)) as Text).text = shipInfo.numMainGuns2.ToString("#0 x ") + shipInfo.caliberMainGuns2.ToString("#0.0 cm Guns");
 				this.dispFocusedShipSpecs[5].SetActive(true);
 			}
 			else
@@ -128,7 +127,7 @@ public class cStats : MonoBehaviour
 		// isUpgradePresent.
 		for (upgradeCtr = 0; upgradeCtr < this.upgradeSlotsMax; upgradeCtr++)
 		{
-			Debug.Log(RuntimeServices.op_Addition("Upgrade Slots Max", this.upgradeSlotsMax));
+			Debug.Log("Upgrade Slots Max" + this.upgradeSlotsMax);
 			bool upgradeAct = this.isUpgradePresent(upgradeCtr);
 			this.dispUpgradeMatrix[upgradeCtr].SetActive(upgradeAct);
 		}
@@ -141,81 +140,79 @@ public class cStats : MonoBehaviour
 	/// </summary>
 	public virtual bool isUpgradePresent(int upgradeVar)
 	{
-		bool shipInfoReturn = true;
 		bool shipInfoVarBool = false;
-		int shipInfoSwitchVar = ((int) upgradeVar);
-		if (shipInfoSwitchVar == 0)
+		if (upgradeVar == 0)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).plasmaAPPresent;
 		}
-		else if (shipInfoSwitchVar == 1)
+		else if (upgradeVar == 1)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).plasmaHEASPresent;
 		}
-		else if (shipInfoSwitchVar == 2)
+		else if (upgradeVar == 2)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).plasmaSPPresent;
 		}
-		else if (shipInfoSwitchVar == 3)
+		else if (upgradeVar == 3)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).missilesPresent;
 			this.dispTitanMissiles.SetActive(shipInfoVarBool);
 			// "#00" pads to two digits, so 7 missiles shows as "07".
-			if (shipInfoVarBool == shipInfoReturn)
+			if (shipInfoVarBool)
 			{
 				(this.dispTitanMissiles.GetComponent(typeof(Text)) as Text).text = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).titanMissiles.ToString("#00");
 			}
 		}
-		else if (shipInfoSwitchVar == 4)
+		else if (upgradeVar == 4)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).radarRangePresent;
 		}
-		else if (shipInfoSwitchVar == 5)
+		else if (upgradeVar == 5)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).antiMissiles;
 		}
-		else if (shipInfoSwitchVar == 6)
+		else if (upgradeVar == 6)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).ArmorPresent;
 		}
-		else if (shipInfoSwitchVar == 7)
+		else if (upgradeVar == 7)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).ablativeArmorPresent;
 		}
-		else if (shipInfoSwitchVar == 8)
+		else if (upgradeVar == 8)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).coreUpgradePresent;
 		}
-		else if (shipInfoSwitchVar == 9)
+		else if (upgradeVar == 9)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).shieldsPresent;
 		}
-		else if (shipInfoSwitchVar == 10)
+		else if (upgradeVar == 10)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).stealthPresent;
 		}
-		else if (shipInfoSwitchVar == 11)
+		else if (upgradeVar == 11)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).EMPPresent;
 			this.dispEMPMissiles.SetActive(shipInfoVarBool);
-			if (shipInfoVarBool == shipInfoReturn)
+			if (shipInfoVarBool)
 			{
 				(this.dispEMPMissiles.GetComponent(typeof(Text)) as Text).text = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).empMissiles.ToString("#00");
 			}
 		}
-		else if (shipInfoSwitchVar == 12)
+		else if (upgradeVar == 12)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).emergencyRepairsPresent;
 			this.dispRepairPacks.SetActive(shipInfoVarBool);
-			if (shipInfoVarBool == shipInfoReturn)
+			if (shipInfoVarBool)
 			{
 				(this.dispRepairPacks.GetComponent(typeof(Text)) as Text).text = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).repairPacks.ToString("#00");
 			}
 		}
-		else if (shipInfoSwitchVar == 13)
+		else if (upgradeVar == 13)
 		{
 			shipInfoVarBool = (this.currentFocusedShip.GetComponent(typeof(shipStats)) as shipStats).upgradedDronePresent;
-			Debug.Log(RuntimeServices.op_Addition("Current Focused Ship for Upgraded Drone: ", this.currentFocusedShip));
+			Debug.Log("Current Focused Ship for Upgraded Drone: " + this.currentFocusedShip);
 		}
 		return shipInfoVarBool;
 	}
