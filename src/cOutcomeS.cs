@@ -228,11 +228,11 @@ public class cOutcomeS : MonoBehaviour
 							((Text)text_StatusLeftPlayer[i].GetComponent(typeof(Text))).text = "UNDAMAGED";
 							if (rightPlayerisPlayer1)
 							{
-								tallyCommandPts(-System.Convert.ToInt32(curValue), false, i);
+								tallyCommandPts(-curValue, false, i);
 							}
 							else
 							{
-								tallyCommandPts(System.Convert.ToInt32(curValue), false, i);
+								tallyCommandPts(curValue, false, i);
 							}
 
 						}
@@ -258,11 +258,11 @@ public class cOutcomeS : MonoBehaviour
 						shipsDestroyedLeft++;
 						if (rightPlayerisPlayer1)
 						{
-							tallyCommandPts(System.Convert.ToInt32(curValue), false, i);
+							tallyCommandPts(curValue, false, i);
 						}
 						else
 						{
-							tallyCommandPts(-System.Convert.ToInt32(curValue), false, i);
+							tallyCommandPts(-curValue, false, i);
 						}
 					}
 					else if (curStatus == eStatus.withdrew)
@@ -288,7 +288,7 @@ public class cOutcomeS : MonoBehaviour
 						}
 						else
 						{
-							tallyCommandPts(-System.Convert.ToInt32(curValue), false, i);
+							tallyCommandPts(-curValue, false, i);
 						}
 
 					}
@@ -355,11 +355,11 @@ public class cOutcomeS : MonoBehaviour
 							((Text)text_StatusRightPlayer[i].GetComponent(typeof(Text))).text = "UNDAMAGED";
 							if (rightPlayerisPlayer1)
 							{
-								tallyCommandPts(System.Convert.ToInt32(curValue), true, i);
+								tallyCommandPts(curValue, true, i);
 							}
 							else
 							{
-								tallyCommandPts(-System.Convert.ToInt32(curValue), true, i);
+								tallyCommandPts(-curValue, true, i);
 							}
 						}
 					}
@@ -402,11 +402,11 @@ public class cOutcomeS : MonoBehaviour
 						shipsDestroyedRight++;
 						if (rightPlayerisPlayer1)
 						{
-							tallyCommandPts(-System.Convert.ToInt32(curValue), true, i);
+							tallyCommandPts(-curValue, true, i);
 						}
 						else
 						{
-							tallyCommandPts(System.Convert.ToInt32(curValue), true, i);
+							tallyCommandPts(curValue, true, i);
 						}
 					}
 					else if (curStatus == eStatus.withdrew)
@@ -428,7 +428,7 @@ public class cOutcomeS : MonoBehaviour
 						shipsDestroyedRight++;
 						if (rightPlayerisPlayer1)
 						{
-							tallyCommandPts(-System.Convert.ToInt32(curValue), true, i);
+							tallyCommandPts(-curValue, true, i);
 						}
 						else
 						{
@@ -549,7 +549,7 @@ public class cOutcomeS : MonoBehaviour
                                 // The bonus is cpAward for this mission times the integer value of
                                 // the difficulty enum. For example, a cpAward of 150 and an enum
                                 // value of 3 give 450.
-                                tempBonusValue *= System.Convert.ToInt32((int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel);
+                                tempBonusValue *= (int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel;
 							}
 						}
 						else if (tempDifficulty == eDifficulty.hard)//captain
@@ -558,7 +558,7 @@ public class cOutcomeS : MonoBehaviour
 							{
 								((persistantSave)saveGame.GetComponent(typeof(persistantSave))).captainReachedUSF[((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).curCampaignMission] = true;
                                 tempBonusValue = ((shipNames)shipInformation.GetComponent(typeof(shipNames))).cpAward[((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).curCampaignMission];
-                                tempBonusValue *= System.Convert.ToInt32((int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel);
+                                tempBonusValue *= (int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel;
 							}
 						}
 						else if (tempDifficulty == eDifficulty.impossible)//admiral
@@ -567,7 +567,7 @@ public class cOutcomeS : MonoBehaviour
 							{
 								((persistantSave)saveGame.GetComponent(typeof(persistantSave))).admiralReachedUSF[((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).curCampaignMission] = true;
                                 tempBonusValue = ((shipNames)shipInformation.GetComponent(typeof(shipNames))).cpAward[((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).curCampaignMission];
-                                tempBonusValue *= System.Convert.ToInt32((int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel);
+                                tempBonusValue *= (int)((MGR_GameS)MGR_Game.GetComponent(typeof(MGR_GameS))).difficultyLevel;
 							}
 						}
 					}
