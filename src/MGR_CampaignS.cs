@@ -707,11 +707,10 @@ public class MGR_CampaignS : MonoBehaviour {
 	}
 	//--------------------------------------------------------------------------------
 	public virtual void acquireUpgrade (int shipID, int upgrade, bool writeToSaveFile) {
-		bool isSaving = true;
 
 		// true marks the upgrade in the player's save and persists it. false only marks it in the
 		// campaign enemy data on MGR_Game.
-		if (writeToSaveFile == isSaving) {
+		if (writeToSaveFile) {
 			persistantSave add = saveGame.GetComponent<persistantSave>();
 
 			// Upgrade codes 0 to 13 each set one flag. Any other code sets nothing, but the save
@@ -869,12 +868,11 @@ public class MGR_CampaignS : MonoBehaviour {
 	}
 	//-------------------------------------------------------------------------------
 	public virtual void LateUpdate () {
-		bool isLoading = true;
 
 		// Setup runs once, in the first LateUpdate after Start has sized the arrays and found
 		// MGR_Game and SaveGame. Setting loadData back to true would rebuild every mission and run
 		// all renames and upgrades again.
-		if (loadData == isLoading) {
+		if (loadData) {
 			setupCampaignData();
 			loadData = false;
 		}

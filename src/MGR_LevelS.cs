@@ -532,10 +532,9 @@ public class MGR_LevelS : MonoBehaviour {
 	/// table values.
 	/// </summary>
 	public virtual void setupShipVars( int shipID ){
-		bool isCampaign = true;
 		
 		// isCampaign is always true, so this branch is taken only when campaignMode is true.
-		if( ( ( (MGR_GameS)( MGR_Game.GetComponent(typeof(MGR_GameS)) ) ) ).campaignMode == isCampaign ) {
+		if( ( ( (MGR_GameS)( MGR_Game.GetComponent(typeof(MGR_GameS)) ) ) ).campaignMode ) {
 			// The USF range has only an upper bound, so any ID up to lastUSFID loads from the
 			// save.
 			if( ( ( (MGR_GameS)( MGR_Game.GetComponent(typeof(MGR_GameS)) ) ) ).curCampaign == eAffiliation.USF && shipID <= ( ( (shipNames)( MGR_ShipInformation.GetComponent(typeof(shipNames)) ) ) ).lastUSFID) {

@@ -316,15 +316,13 @@ public class ShipMove : MonoBehaviour
     public virtual void setMoveCollider(bool state)
     {
 
-        bool on = true;
-
         if (moveCollider != null)
         {
             moveCollider.SetActive(state);
 
             // Counters reset only when the collider is switched on, so each move starts a fresh
             // explosion cadence.
-            if (state == on)
+            if (state)
             {
 
                 hitCounter = 0;
@@ -768,8 +766,6 @@ public class ShipMove : MonoBehaviour
 
     public virtual void fireMissiles(Transform tgt, int num, bool titan)
     {
-        bool titanLaunch = true;
-        bool bayFire = true;
 
         Debug.Log("Fire Missiles Tracker");
 
@@ -787,7 +783,7 @@ public class ShipMove : MonoBehaviour
         // three, and a num of 0 or less launches none.
         if (num > 0)
         {
-            if (titan == titanLaunch)
+            if (titan)
             {
                 clone = (Rigidbody)Instantiate(missTitan, missSpawnPt.transform.position, missSpawnPt.transform.rotation);
                 ((missileGuidance)clone.GetComponent(typeof(missileGuidance))).type = eMissileType.titan;
@@ -810,10 +806,10 @@ public class ShipMove : MonoBehaviour
                 ((missileGuidance)clone.GetComponent(typeof(missileGuidance))).canAttachCamera = true;
 
             clone.AddForce(clone.transform.up * 25);
-            ((missileGuidance)clone.GetComponent(typeof(missileGuidance))).launchMissile(tgt, bayFire);
+            ((missileGuidance)clone.GetComponent(typeof(missileGuidance))).launchMissile(tgt, true);
         }
 
-        if (titan == titanLaunch)
+        if (titan)
         {
 
             if (num > 1)
@@ -869,11 +865,10 @@ public class ShipMove : MonoBehaviour
 
     public virtual void missileDoorsOpen(bool openState, string playing)
     {
-        bool on = true;
 
         // The door sound plays on every open request, but the animation runs only when the state
         // changes.
-        if (openState == on)
+        if (openState)
             ((MGR_MissionUI)missionUI.GetComponent(typeof(MGR_MissionUI))).playMissileDoors(transform.position, transform.rotation);
 
         if (missileDoorsOpened != openState)

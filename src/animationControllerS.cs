@@ -8,9 +8,8 @@ public class animationControllerS : MonoBehaviour
 
     public void missileDoorsOpen(bool open, string playing)
     {
-        bool f = true;
 
-        if (open == f)
+        if (open)
         {
             foreach (AnimationState state in this.GetComponent<Animation>())
             {

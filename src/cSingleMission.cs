@@ -165,7 +165,6 @@ public class cSingleMission : MonoBehaviour{
 	}
 
 	public virtual void setInitial(){
-		bool tempbool = true;
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_UIO = GameObject.Find("MGR_UI");
 		MGR_SaveGame = GameObject.Find("SaveGame");
@@ -177,7 +176,7 @@ public class cSingleMission : MonoBehaviour{
 
 		// Campaign USF uses all six right slots; campaign NAN and skirmish use three per side.
 		// Unused slots are hidden and cleared.
-		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 			if (MGR_UIO.GetComponent<MGR_UI>().curCampaign == eAffiliation.USF){
 				Debug.Log("setRightShips");
 				rightShip[0] = eShipID.ddColinPowell;
@@ -250,9 +249,8 @@ public class cSingleMission : MonoBehaviour{
 	}
 
 	public virtual void setupFirstShip(){
-		bool tempbool = true;
 
-		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 			if (MGR_UIO.GetComponent<MGR_UI>().curCampaign == eAffiliation.USF){
 				rightShip[0] = eShipID.ddColinPowell;
 				rightShip[1] = eShipID.none;
@@ -295,7 +293,6 @@ public class cSingleMission : MonoBehaviour{
 	/// range (USF 1–200, NAN 201–399).
 	/// </summary>
 	public virtual void setFocusedShipSpecs(bool reverse, int slot, eAffiliation side){
-		bool tempbool = true;
 		MGR_SaveGame = GameObject.Find("SaveGame");
 		MGR_Game = GameObject.Find("MGR_Game_Test");
 		MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
@@ -305,7 +302,7 @@ public class cSingleMission : MonoBehaviour{
 			Debug.Log("SearchStarted");
 			bool ownedSingleMission = false;
 
-			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 				curShip = (eShipID)nextShip;
 				Debug.Log("Curship retrieved: " + curShip);
 				ownedSingleMission = MGR_SaveGame.GetComponent<persistantSave>().PshipOwned[nextShip];
@@ -317,7 +314,7 @@ public class cSingleMission : MonoBehaviour{
 
 			
 			
-			if (ownedSingleMission == tempbool){
+			if (ownedSingleMission){
 				Debug.Log("Found owned Ship: " + curShip);
 				Debug.Log("Slot" + slot);
 				
@@ -372,7 +369,6 @@ public class cSingleMission : MonoBehaviour{
 	/// 3-based.
 	/// </summary>
 	public virtual bool isCurShipAlreadyPicked(int slot, eAffiliation side){
-		bool tempbool = true;
 		bool isAlreadyPicked = false;
 		int maxSlots = 3;
 
@@ -380,7 +376,7 @@ public class cSingleMission : MonoBehaviour{
 			return false;
 		}
 
-		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool && side == eAffiliation.USF){
+		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode && side == eAffiliation.USF){
 			maxSlots = 6;
 		}
 
@@ -408,26 +404,25 @@ public class cSingleMission : MonoBehaviour{
 	/// and index leftShip and the NAN arrays at slot-3, so (1,3) means leftShip[0].
 	/// </summary>
 	public virtual void displayCurrentInfo(int affiliation, int slot, bool initialDisplay){
-		bool tempbool = true;
 		MGR_ShipInformation = GameObject.Find("MGR_shipInformation");
 		MGR_SaveGame = GameObject.Find("SaveGame");
 		Debug.Log("Display Current Info Slot: " + slot);
 
 		// Ownership is only checked in campaign mode. In skirmish, an unowned curShip is shown as
 		// is.
-		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+		if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 			bool ownedSingleMission = MGR_SaveGame.GetComponent<persistantSave>().PshipOwned[(int)curShip];
 
 			// On first display an unowned ship is not searched at once. The redraw is deferred by
 			// waitTime through Update, which calls back with initialDisplay false.
-			if (initialDisplay == tempbool && ownedSingleMission == false && affiliation == 0){
+			if (initialDisplay && ownedSingleMission == false && affiliation == 0){
 
 				lerpTime = 0;
 				triggerWaitUSF = true;
 				return;
 			}
 
-			if (initialDisplay == tempbool && ownedSingleMission == false && affiliation == 1){
+			if (initialDisplay && ownedSingleMission == false && affiliation == 1){
 
 				lerpTime = 0;
 				triggerWaitNAN = true;
@@ -452,7 +447,7 @@ public class cSingleMission : MonoBehaviour{
 
 		// The same ship may not be in two slots of one side, so a duplicate moves on in the
 		// current search direction.
-		if (isCurShipAlreadyPicked(slot, (eAffiliation) affiliation) == tempbool){
+		if (isCurShipAlreadyPicked(slot, (eAffiliation) affiliation)){
 			Debug.Log("Current Ship Already Picked" + slot);
 			Debug.Log("Current Affiliation" + affiliation);
 			Debug.Log("Current Ship that is Picked" + curShip);
@@ -594,7 +589,6 @@ public class cSingleMission : MonoBehaviour{
 	/// 201–399.
 	/// </summary>
 	public virtual int findHighestShipIDOwned(eAffiliation side){
-		bool tempbool = true;
 		int minShip = 0;
 		int maxShip = 0;
 		int currentstaticSlot = 0;
@@ -613,7 +607,7 @@ public class cSingleMission : MonoBehaviour{
 		for (int i = minShip; i < maxShip; i++){
 			bool ownedSingleMission; 
 
-			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 				ownedSingleMission = MGR_SaveGame.GetComponent<persistantSave>().PshipOwned[i];
 			}
 			else{
@@ -621,7 +615,7 @@ public class cSingleMission : MonoBehaviour{
 				ownedSingleMission = MGR_Game.GetComponent<skirmishS>().PshipOwned[i];
 			}
 
-			if (ownedSingleMission == tempbool){
+			if (ownedSingleMission){
 				if (side == eAffiliation.USF){
 					amountShipsOwnedUSF += 1;
 					bool tripflag = false;
@@ -663,7 +657,6 @@ public class cSingleMission : MonoBehaviour{
 	/// placed, and updates the owned counts.
 	/// </summary>
 	public virtual int findAmountShipsOwned(eAffiliation side){
-		bool tempbool = true;
 		int minShip = 0;
 		int maxShip = 0;
 		int currentstaticSlot = 0;
@@ -680,9 +673,9 @@ public class cSingleMission : MonoBehaviour{
 		}
 
 		for (int i = minShip; i < maxShip; i++){
-			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode == tempbool){
+			if (MGR_UIO.GetComponent<MGR_UI>().campaignMode){
 				bool ownedSingleMission = MGR_SaveGame.GetComponent<persistantSave>().PshipOwned[i];
-				if (ownedSingleMission == tempbool){
+				if (ownedSingleMission){
 					currentstaticSlot = i;
 					if (side == eAffiliation.USF){
 						amountShipsOwnedUSF += 1;
@@ -693,7 +686,7 @@ public class cSingleMission : MonoBehaviour{
 			}else{
 				MGR_Game = GameObject.Find("MGR_Game_Test");
 				bool ownedSingleMission = MGR_Game.GetComponent<skirmishS>().PshipOwned[i];
-				if (ownedSingleMission == tempbool){
+				if (ownedSingleMission){
 					currentstaticSlot = i;
 					if (side == eAffiliation.USF){
 						amountShipsOwnedUSF += 1;
@@ -1051,10 +1044,9 @@ public class cSingleMission : MonoBehaviour{
 	}
 
 	public virtual void Update(){
-		bool tempbool = true;
 
 		// Both waits share lerpTime, which is reset each time a wait starts.
-		if (triggerWaitUSF == tempbool){
+		if (triggerWaitUSF){
 			lerpTime += Time.deltaTime;
 			if (lerpTime > waitTime){
 				displayCurrentInfo(0,0,false);
@@ -1062,7 +1054,7 @@ public class cSingleMission : MonoBehaviour{
 			}
 		}
 
-		if (triggerWaitNAN == tempbool){
+		if (triggerWaitNAN){
 			lerpTime += Time.deltaTime;
 			if (lerpTime > waitTime){
 				displayCurrentInfo(1,3,false);

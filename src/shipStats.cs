@@ -615,9 +615,8 @@ public class shipStats : MonoBehaviour {
     
     public virtual void regenShields()
     {
-        bool shieldsOn = true;
         if (shieldsMax > 0)
-            if (this.gameObject.GetComponent<ShipMove>().shieldBubble.GetComponent<shieldControl>().shieldsStateOn == shieldsOn)
+            if (this.gameObject.GetComponent<ShipMove>().shieldBubble.GetComponent<shieldControl>().shieldsStateOn)
                 {
                     // Shields regain 0.5 per call, but only when the ship has shields and the
                     // bubble is on.
@@ -645,7 +644,6 @@ public class shipStats : MonoBehaviour {
 
     public virtual void destroyShip(bool selfDestruct)
     {
-        bool autoDestruct = true;
         GameObject attacker = ((MGR_MissionUI) MGR_Mission_UI.GetComponent(typeof (MGR_MissionUI))).currentControlledShip;
 
         if (attacker != null)
@@ -654,7 +652,7 @@ public class shipStats : MonoBehaviour {
         ((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).playExplode(transform.position, transform.rotation);
         ((MGR_MissionUI)MGR_Mission_UI.GetComponent(typeof(MGR_MissionUI))).playGfxExplosion(sizeExplosion, transform.position, transform.rotation);
 
-        if (selfDestruct == autoDestruct)
+        if (selfDestruct)
         {
              // Self-destruct hits every non-marker ship on both sides within 10 units. Damage
              // falls off linearly: at 4 units the factor is 0.6 and damage is 30 to 45, and at 10
@@ -826,7 +824,7 @@ public class shipStats : MonoBehaviour {
 
         // In campaign mode, a destroyed ship whose AI is inactive loses every upgrade, its XP and
         // its consumables in the save. Ownership stays set, unlike in shipReturned.
-        if (((MGR_GameS) MGR_Game.GetComponent(typeof (MGR_GameS))).campaignMode == autoDestruct)
+        if (((MGR_GameS) MGR_Game.GetComponent(typeof (MGR_GameS))).campaignMode)
         {
         if (!GetComponent<AI_Control>().aiActive)
         {
@@ -1052,9 +1050,8 @@ public class shipStats : MonoBehaviour {
     /// </summary>
     public virtual void isShipDelivered()
     {
-        bool on = true;
-        if (purchasedAwaitingDelivery == on)
-            startTimeCountdown = on;
+        if (purchasedAwaitingDelivery)
+            startTimeCountdown = true;
     }
 
     public virtual void calculateAdditionalRepairs()
@@ -1092,10 +1089,9 @@ public class shipStats : MonoBehaviour {
     
     public virtual void FixedUpdate()
     {
-        bool on = true;
 
         // Delivery completes once deliveryTime seconds have passed since timeOrdered.
-        if ((startTimeCountdown == on) && (purchasedAwaitingDelivery))
+        if (startTimeCountdown && purchasedAwaitingDelivery)
         {
             System.DateTime tim = System.DateTime.Now;
             System.DateTime where = System.DateTime.FromBinary(timeOrdered);
@@ -1112,7 +1108,7 @@ public class shipStats : MonoBehaviour {
                 startTimeCountdown = false;
             }
         }
-        if (startRepairCountdown == on)
+        if (startRepairCountdown)
             if (underRepair)
             {
                 calculateAdditionalRepairs();
