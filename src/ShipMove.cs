@@ -173,10 +173,10 @@ public class ShipMove : MonoBehaviour
     public virtual void adjustMoveLine(float heading, float pitch, float roll)
     {
 
-        shipStats shipStats1 = (shipStats)GetComponent(typeof(shipStats));
-        float hMax = shipStats1.turnHeadingMax;
-        float pMax = shipStats1.turnPitchMax;
-        float rMax = shipStats1.turnRollMax;
+        shipStats stats = (shipStats)GetComponent(typeof(shipStats));
+        float hMax = stats.turnHeadingMax;
+        float pMax = stats.turnPitchMax;
+        float rMax = stats.turnRollMax;
         // Inputs are fractions of the ship's turn limits. A heading of 0.5 with turnHeadingMax 60
         // gives 30 degrees.
         heading = heading * hMax;
@@ -427,14 +427,14 @@ public class ShipMove : MonoBehaviour
 
     public virtual void calculateNewSpeed()
     {
-        shipStats shipStats1 = (shipStats)GetComponent(typeof(shipStats));
+        shipStats stats = (shipStats)GetComponent(typeof(shipStats));
         //first factor in damage of engines-->return values from 0 for full damage to 1 for no damage
-        float engines = (float)shipStats1.engines / ((float)shipStats1.enginesMax);
+        float engines = stats.engines / stats.enginesMax;
 
-        float accelMax = shipStats1.accelMax * engines;
-        float decelMax = shipStats1.decelMax * engines;
-        float ftMax = shipStats1.speedMax * engines;
-        float rtMax = shipStats1.reverseSpeedMax * engines;
+        float accelMax = stats.accelMax * engines;
+        float decelMax = stats.decelMax * engines;
+        float ftMax = stats.speedMax * engines;
+        float rtMax = stats.reverseSpeedMax * engines;
 
         // This cap persists in moveSpeed itself, so engine damage also lowers the speed that later
         // turns start from.
@@ -444,7 +444,7 @@ public class ShipMove : MonoBehaviour
         // Without the core upgrade, stealth halves every limit. moveSpeedDiminished makes the
         // extra cap on moveSpeed happen only on the first call after stealth starts. The flag
         // clears once stealth is off.
-        if (!shipStats1.coreUpgradePresent)
+        if (!stats.coreUpgradePresent)
         {
             if (((shipRenderer)GetComponent(typeof(shipRenderer))).stealthActive)
             {
@@ -608,11 +608,11 @@ public class ShipMove : MonoBehaviour
     public virtual void setNewSpeed()
     {
 
-        shipStats shipStats1 = (shipStats)GetComponent(typeof(shipStats));
-        float accelMax = shipStats1.accelMax;
-        float decelMax = shipStats1.decelMax;
-        float ftMax = shipStats1.speedMax;
-        float rtMax = shipStats1.reverseSpeedMax;
+        shipStats stats = (shipStats)GetComponent(typeof(shipStats));
+        float accelMax = stats.accelMax;
+        float decelMax = stats.decelMax;
+        float ftMax = stats.speedMax;
+        float rtMax = stats.reverseSpeedMax;
         
         switch (currentSpeed)
         {

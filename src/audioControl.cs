@@ -273,21 +273,15 @@ public class audioControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Vector2 is a struct, so the reference resolution is copied, one axis is changed and the copy
-    /// is written back. Assigning to referenceResolution.x directly would not compile.
+    /// Vector2 is a struct, so the reference resolution is copied, both axes are changed and the
+    /// copy is written back. Assigning to referenceResolution.x directly would not compile.
     /// </summary>
     public virtual void setReferenceResolution( GameObject currentUI, int width, int height ) {
-        int x = width;
-        CanvasScaler CanvasScaler_currentUI = (CanvasScaler)currentUI.GetComponent( typeof( CanvasScaler ) );
-        Vector2 this_referenceResolution = CanvasScaler_currentUI.referenceResolution;
-        this_referenceResolution.x = x;
-        ( (CanvasScaler)currentUI.GetComponent( typeof( CanvasScaler ) ) ).referenceResolution = this_referenceResolution;
-
-        int y = height;
-        CanvasScaler CanvasScaler_currentUI2 = (CanvasScaler)currentUI.GetComponent( typeof( CanvasScaler ) );
-        Vector2 this_referenceResolution2 = CanvasScaler_currentUI2.referenceResolution;
-        this_referenceResolution2.y = y;
-        ( (CanvasScaler)currentUI.GetComponent( typeof( CanvasScaler ) ) ).referenceResolution = this_referenceResolution2;
+        CanvasScaler canvasScaler = (CanvasScaler)currentUI.GetComponent( typeof( CanvasScaler ) );
+        Vector2 referenceResolution = canvasScaler.referenceResolution;
+        referenceResolution.x = width;
+        referenceResolution.y = height;
+        canvasScaler.referenceResolution = referenceResolution;
     }
 
     /// <summary>

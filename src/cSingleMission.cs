@@ -618,30 +618,30 @@ public class cSingleMission : MonoBehaviour{
 			if (ownedSingleMission){
 				if (side == eAffiliation.USF){
 					amountShipsOwnedUSF += 1;
-					bool tripflag = false;
+					bool isPlaced = false;
 
 					for (int j = 0; j < rightShip.Length; j++){
 						if ((int)rightShip[j] == i){
 							excludedFromUSFSearch[j] = true;
-							tripflag = true;
+							isPlaced = true;
 							Debug.Log("Highest USF Ship ID is selected");
 						}
 					}
-					if (tripflag == false){
+					if (isPlaced == false){
 						currentstaticSlot = i;
 					}
 				}else{
 					amountShipsOwnedNAN += 1;
-					bool tripflag = false;
+					bool isPlaced = false;
 
 					for (int j = 0; j < leftShip.Length; j++){	
 						if ((int)leftShip[j] == i){	
 							excludedFromNANSearch[j] = true;
-							tripflag = true;
+							isPlaced = true;
 							Debug.Log("Highest NAN Ship ID is selected");
 						}	
 					}
-					if (tripflag == false){
+					if (isPlaced == false){
 						currentstaticSlot = i;
 					}
 						
@@ -739,12 +739,12 @@ public class cSingleMission : MonoBehaviour{
 
 		rightShip[whichslot] = (eShipID)rightInt;
 
-		bool tripflag = false;
+		bool isPlaced = false;
 
 		for (int i = 0; i < rightShip.Length; i++){
 			if ((int)rightShip[i] == tempValue){
-				tripflag = true;
-				Debug.Log("Highest Ship ID is selected" + tripflag);
+				isPlaced = true;
+				Debug.Log("Highest Ship ID is selected" + isPlaced);
 				break;
 			}
 		}

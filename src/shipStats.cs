@@ -1030,8 +1030,8 @@ public class shipStats : MonoBehaviour {
         // ToBinary keeps the DateTime kind, so FromBinary in calculateAdditionalRepairs recovers
         // the same local time. The hull, weapons and engines saved here are the base values that
         // time-based repairs are added to.
-        long tim2 = System.DateTime.Now.ToBinary();
-        timeRepairStarted = tim2;
+        long repairStarted = System.DateTime.Now.ToBinary();
+        timeRepairStarted = repairStarted;
         underRepair = true;
         origHull = hull;
         origWeapons = weapons;
@@ -1041,7 +1041,7 @@ public class shipStats : MonoBehaviour {
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Phull[(int)shipID] = hull;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Pweapons[(int)shipID] = weapons;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).Pengines[(int)shipID] = engines;
-        ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).timeRepairStarted[(int)shipID] = tim2;
+        ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).timeRepairStarted[(int)shipID] = repairStarted;
         ((persistantSave)saveGame.GetComponent(typeof(persistantSave))).SetSaveInfo();
     }
     
@@ -1058,13 +1058,13 @@ public class shipStats : MonoBehaviour {
     {
         if (underRepair)
         {
-            System.DateTime tim = System.DateTime.Now;
-            System.DateTime where = System.DateTime.FromBinary(timeRepairStarted);
+            System.DateTime now = System.DateTime.Now;
+            System.DateTime repairStart = System.DateTime.FromBinary(timeRepairStarted);
 
-            System.TimeSpan stuff = tim.Subtract(where);
+            System.TimeSpan elapsed = now.Subtract(repairStart);
                 
             // Elapsed seconds are the whole time passed, days included: 1 h 2 m 5 s gives 3725.
-            int timeCheck = (int)stuff.TotalSeconds;
+            int timeCheck = (int)elapsed.TotalSeconds;
 
             // With waitTime above zero, each stat gains 1 point per 120 s, so an hour adds 30.
             // Otherwise each stat gains 10 points per second.
@@ -1093,12 +1093,12 @@ public class shipStats : MonoBehaviour {
         // Delivery completes once deliveryTime seconds have passed since timeOrdered.
         if (startTimeCountdown && purchasedAwaitingDelivery)
         {
-            System.DateTime tim = System.DateTime.Now;
-            System.DateTime where = System.DateTime.FromBinary(timeOrdered);
+            System.DateTime now = System.DateTime.Now;
+            System.DateTime ordered = System.DateTime.FromBinary(timeOrdered);
 
-            System.TimeSpan stuff = tim.Subtract(where);
+            System.TimeSpan elapsed = now.Subtract(ordered);
 
-            int timeCheck = (int)stuff.TotalSeconds;
+            int timeCheck = (int)elapsed.TotalSeconds;
 
             float timeLeft = deliveryTime - timeCheck;
             
