@@ -7,5 +7,4 @@ public class AI_Control : MonoBehaviour
 	/// Starts false unless it is set otherwise in the Inspector.
 	/// </summary>
 	public bool	aiActive = false;
-	public void Main () {}
 }

@@ -11,6 +11,4 @@ public class BGM_Holder : MonoBehaviour
 	public AudioClip	[] BGM;
 	public AudioClip	victoryMusic;
 	public AudioClip	defeatMusic;
-
-	public void Main () {}
 }

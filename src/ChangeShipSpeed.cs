@@ -25,6 +25,4 @@ public class ChangeShipSpeed : MonoBehaviour
      	 anotherScript.startMove = (int) speed;
      	         
      }
-
-     public void Main () {}
 }

@@ -17,6 +17,4 @@ public class ExampleBehaviourScriptJ : MonoBehaviour {
 		gameObject.renderer.material.color = Color.blue;
       
     }
-
-    public void Main () {}
 }

@@ -22,6 +22,4 @@ public class FE_CameraOrbitaroundShip : MonoBehaviour
 			transform.RotateAround (target.transform.position, new Vector3(0, 1, 0), 20 * Time.deltaTime * speedMod);
 		}
 	}
-	
-	public void Main () {}
 }

@@ -16,6 +16,4 @@ public class FE_MoveTargetShipFwd : MonoBehaviour
 		end = gameObject.transform.position + new Vector3(0, 0, dist); 
 		gameObject.transform.position = end;
 	}
-
-	public void Main () {}
 }

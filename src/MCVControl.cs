@@ -88,6 +88,4 @@ public class MCVControl : MonoBehaviour
 			}
 		}
 	}
-	
-	public void Main () {}
 }

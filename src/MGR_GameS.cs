@@ -164,6 +164,4 @@ public class MGR_GameS : MonoBehaviour {
 			shipIDLeft [i] = eShipID.none;	
 		}
 	}
-    public virtual void Main(){
-    }
 }

@@ -1062,8 +1062,4 @@ public class cSingleMission : MonoBehaviour{
 			}
 		}
 	}
-
-	public virtual void Main(){
-
-	}
 }

@@ -216,8 +216,4 @@ public class cStats : MonoBehaviour
 		}
 		return shipInfoVarBool;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

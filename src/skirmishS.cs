@@ -147,9 +147,4 @@ public class skirmishS : MonoBehaviour
         Pengines[shipID] = enginesMax;
         Pweapons[shipID] = weaponsMax;
     }
-
-
-    public void Main()
-    {
-    }
 }

@@ -12,9 +12,4 @@ public class spinWheel : MonoBehaviour
 	public void Update ()
 	{
 	}
-
-	// Use this for initialization
-	public void Main ()
-	{
-	}
 }

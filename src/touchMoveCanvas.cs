@@ -191,9 +191,4 @@ public class touchMoveCanvas : MonoBehaviour
 			}
 		}
     }
-
-
-    public void Main()
-    {
-    }
 }

@@ -113,8 +113,4 @@ public class touchShipTest : MonoBehaviour
             }
         }
     }
-
-    public void Main()
-    {
-    }
 }

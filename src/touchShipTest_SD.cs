@@ -77,8 +77,4 @@ public class touchShipTest_SD : MonoBehaviour
             }
         }
     }
-
-    public void Main()
-    {
-    }
 }

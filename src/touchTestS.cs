@@ -29,8 +29,4 @@ public class touchTestS : MonoBehaviour
             overUI = 0;
         }
     }
-
-    public void Main()
-    {
-    }
 }
