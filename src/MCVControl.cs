@@ -32,22 +32,17 @@ public class MCVControl : MonoBehaviour
 			Debug.Log("MCV Assigned");
 			transform.position = targetPt.transform.position;
 			// These offsets apply in parent space after the snap: 0.35 up, then 0.2 back.
-			float	newY			= transform.localPosition.y + 0.35f;
-			Vector3	mod0y			= transform.localPosition; 
-			mod0y.y					= newY;
-			transform.localPosition		= mod0y;
-			float	newZ			= transform.localPosition.z - 0.2f;
-			Vector3	mod0z			= transform.localPosition; 
-			mod0z.z					= newZ;
-			transform.localPosition		= mod0z;
+			Vector3	localPosition	= transform.localPosition;
+			localPosition.y			+= 0.35f;
+			localPosition.z			-= 0.2f;
+			transform.localPosition	= localPosition;
 
 			// Only the pitch changes here. Yaw and roll keep their current values.
-			int		xang			= 45;
-			Quaternion	angleMod		= transform.rotation;
-			Vector3	mod1			= angleMod.eulerAngles;
-			mod1.x					= xang;
-			angleMod.eulerAngles		= mod1;
-			transform.rotation			= angleMod;
+			Quaternion	rotation	= transform.rotation;
+			Vector3	angles			= rotation.eulerAngles;
+			angles.x				= 45;
+			rotation.eulerAngles	= angles;
+			transform.rotation		= rotation;
 					
 			section			= sectionNo;
 			slipNo			= slip;
@@ -60,12 +55,11 @@ public class MCVControl : MonoBehaviour
 		{
 			transform.position = attachPt.transform.position;
 
-			int		xang			= 0;
-			Quaternion angleMod		= transform.rotation;
-			Vector3 mod1			= angleMod.eulerAngles;
-			mod1.x					= xang;
-			angleMod.eulerAngles	= mod1;
-			transform.rotation		= angleMod;
+			Quaternion	rotation	= transform.rotation;
+			Vector3	angles			= rotation.eulerAngles;
+			angles.x				= 0;
+			rotation.eulerAngles	= angles;
+			transform.rotation		= rotation;
 			assigned				= false;
 		}
 	}

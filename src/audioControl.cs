@@ -393,7 +393,7 @@ public class audioControl : MonoBehaviour {
         else
             mod = 1 + ( brightness - 0.5f ) * 10;
         // numlights stays 0 for any other mode, so the loop below does nothing.
-        int numlights = new int();
+        int numlights = 0;
         switch ( gameMode ) {
             case eGameMode.fe:
                 numlights = ( (MGR_UI)MGR_UIO.GetComponent( typeof( MGR_UI ) ) ).sceneLights.Length;
@@ -656,10 +656,9 @@ public class audioControl : MonoBehaviour {
     }
 
     public virtual void saveTutorialValues() {
-        int tutScreenInt = default( int );
         // tutorialScreen is stored as its enum ordinal, so reordering eTurnTutorialScreen values
         // changes the meaning of saved data.
-        tutScreenInt = (int)tutorialScreen;
+        int tutScreenInt = (int)tutorialScreen;
 
         ES2.Save<bool>( tutorialActive, "starlighttactics.dat?tag=tutorialActive" );
         ES2.Save<int>( tutScreenInt, "starlighttactics.dat?tag=tutorialScreen" );
@@ -1007,8 +1006,8 @@ public class audioControl : MonoBehaviour {
     /// </summary>
     public virtual bool unlockMissionShips() {
         shipNames shipInformation = (shipNames)( (MGR_MissionUI)MGR_Mission_UI.GetComponent( typeof( MGR_MissionUI ) ) ).MGR_ShipInformation.GetComponent( typeof( shipNames ) );
-        bool found = new bool();
-        int newShipID = new int();
+        bool found = false;
+        int newShipID = 0;
         // Every still-locked ship whose availableMission equals the current campaign
         // mission is unlocked. If several match, all are unlocked, but the notice names
         // only the last one found.

@@ -705,9 +705,9 @@ public class cSingleMission : MonoBehaviour{
 	public virtual void selectUSFShip(int whichslot){
 		searchPrevious = false;
 		
-		int tempValue = findHighestShipIDOwned(eAffiliation.USF);
+		int highestOwned = findHighestShipIDOwned(eAffiliation.USF);
 
-		Debug.Log("Highest USF Ship Owned: " + tempValue);
+		Debug.Log("Highest USF Ship Owned: " + highestOwned);
 
 		// Slots fill in order, so a slot index must be below the owned count, e.g. owning 2 ships
 		// allows slots 0 and 1. Any later slot opens the spacedock popup instead.
@@ -742,7 +742,7 @@ public class cSingleMission : MonoBehaviour{
 		bool isPlaced = false;
 
 		for (int i = 0; i < rightShip.Length; i++){
-			if ((int)rightShip[i] == tempValue){
+			if ((int)rightShip[i] == highestOwned){
 				isPlaced = true;
 				Debug.Log("Highest Ship ID is selected" + isPlaced);
 				break;
@@ -751,7 +751,7 @@ public class cSingleMission : MonoBehaviour{
 
 		// The jump passed the highest owned ship not already in a slot, so the slot wraps. Slot 0
 		// goes back to the default ship and is never left empty; other slots become empty.
-		if ((int)rightShip[whichslot] > tempValue){
+		if ((int)rightShip[whichslot] > highestOwned){
 			if (whichslot == 0){
 				rightShip[whichslot] = eShipID.ddColinPowell;
 			}
@@ -867,9 +867,9 @@ public class cSingleMission : MonoBehaviour{
 
 		Debug.Log("NAN WhichSlot: " + whichslot);
 
-		int tempValue = findHighestShipIDOwned(eAffiliation.NAN);
+		int highestOwned = findHighestShipIDOwned(eAffiliation.NAN);
 
-		Debug.Log("Highest NAN Ship Owned: " + tempValue);
+		Debug.Log("Highest NAN Ship Owned: " + highestOwned);
 
 		int leftInt = (int) leftShip[whichslot];
 
@@ -888,7 +888,7 @@ public class cSingleMission : MonoBehaviour{
 
 		// Slot 0 falls back to the default NAN ship; emptying slot 1 also empties and hides slot
 		// 2.
-		if ((int)leftShip[whichslot] > tempValue){
+		if ((int)leftShip[whichslot] > highestOwned){
 			if (whichslot == 0){
 				leftShip[whichslot] = eShipID.ffAthena;
 			}

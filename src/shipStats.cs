@@ -191,10 +191,10 @@ public class shipStats : MonoBehaviour {
             turnHeadingMax *= 1 + (.02f * (int)XPLevel);
         }
 
-        var aS = GetComponents<AudioSource>();
+        var audioSources = GetComponents<AudioSource>();
         // The object needs at least three AudioSource components; the third is used as the
         // explosion sound.
-        expSound = aS[2];
+        expSound = audioSources[2];
     }
 
     public virtual void moveHeartbeat(bool early)
@@ -579,9 +579,7 @@ public class shipStats : MonoBehaviour {
     /// </summary>
     public virtual GameObject spawnDamage(object tp, object tr)
     {
-        GameObject go = (GameObject)(GameObject) Instantiate(fieryShipObj, (Vector3) tp, (Quaternion) tr);
-
-        return go;
+        return (GameObject) Instantiate(fieryShipObj, (Vector3) tp, (Quaternion) tr);
     }
 
     public virtual void damageEngines(float amount, float shellSize, eProjectileType shellType)
