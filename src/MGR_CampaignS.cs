@@ -568,10 +568,8 @@ public class MGR_CampaignS : MonoBehaviour {
 	//show mission briefings from button click on START GAME PANEL
 	//-------------------------------------------------------------------------------
 	public virtual void displayCampaignInfo (int mission) {
-		// This is always true, so the comparisons below only test the saved flags. mission must be
-		// between 1 and maxMissions - 1, because it indexes every per-mission array and the save
-		// flags.
-		bool mission_accomplished =  true;
+		// mission must be between 1 and maxMissions - 1, because it indexes every per-mission array
+		// and the save flags.
 
 //update campaign panel
 		dispTextDate.GetComponent<Text>().text = text_date[mission];
@@ -629,11 +627,11 @@ public class MGR_CampaignS : MonoBehaviour {
 		text_HardCPs.GetComponent<Text>().text = " +" + cpsAwarded + " CPs";
 
 		//set button for the last difficulty completed
-		if (saveGame.GetComponent<persistantSave>().admiralReachedUSF[mission] == mission_accomplished)
+		if (saveGame.GetComponent<persistantSave>().admiralReachedUSF[mission])
 			setDifficultyLevel(3);
-		else if (saveGame.GetComponent<persistantSave>().captainReachedUSF[mission] == mission_accomplished)
+		else if (saveGame.GetComponent<persistantSave>().captainReachedUSF[mission])
 			setDifficultyLevel(3);
-		else if (saveGame.GetComponent<persistantSave>().lieutenantReachedUSF[mission] == mission_accomplished)
+		else if (saveGame.GetComponent<persistantSave>().lieutenantReachedUSF[mission])
 			setDifficultyLevel(2);
 		else setDifficultyLevel(1);
 
