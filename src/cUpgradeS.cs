@@ -157,7 +157,7 @@ public class cUpgradeS : MonoBehaviour
             // Outside campaign mode the pips keep whatever sprites they had.
             for (int i = 0; i < pipSlotsMax; i++)
             {
-                if (!((i + 1) > nextLevel))
+                if (i + 1 <= nextLevel)
                 {
                     ((Image)dispFocusedShipPips[i].GetComponent(typeof(Image))).sprite = spritePipClosed;
                 }
